@@ -1,0 +1,9 @@
+namespace Monitor.BLL.Service
+{
+    /// <summary>
+    /// 显示屏读取完成消息
+    /// </summary>
+    public class ScreenReadComplateMessage
+    {
+    }
+}

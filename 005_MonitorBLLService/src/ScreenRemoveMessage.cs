@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Monitor.BLL.Common;
+
+namespace Monitor.BLL.Service
+{
+    /// <summary>
+    /// 显示屏移出消息
+    /// </summary>
+    public class ScreenRemoveMessage
+    {
+        /// <summary>
+        /// 显示屏地址列表
+        /// </summary>
+        public List<ScreenAddress> Screens { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+using SQLite;
+using System.Collections.Generic;
+
+namespace Monitor.DB.Sqlite
+{
+    /// <summary>
+    /// Keeps one connection per database path for the whole process; every accesser on the same
+    /// path shares it and locks on it.
+    /// </summary>
+    public class SqliteConnectionPool
+    {
+        static Dictionary<string, SQLiteConnection> connectionDic = new Dictionary<string, SQLiteConnection>();
+        static object lockObj = new object();
+
+        public static SQLiteConnection GetConnection(string dbpath)
+        {
+            lock (lockObj)
+            {
+                // The check and add happen under the lock so two first callers cannot both create
+                // a connection for one path.
+                if (!connectionDic.ContainsKey(dbpath))
+                {
+                    connectionDic.Add(dbpath, new SQLiteConnection(dbpath,true));
+                }
+            }
+            return connectionDic[dbpath];
+        }
+    }
+}

@@ -1,0 +1,36 @@
+namespace Monitor.HWAccesser.Common
+{
+    /// <summary>
+    /// 整屏硬件开关机操作枚举
+    /// </summary>
+    public enum PowerOperate
+    {
+        /// <summary>
+        /// 开机
+        /// </summary>
+        Start = 0,
+        /// <summary>
+        /// 关机
+        /// </summary>
+        Stop = 1
+    }
+    /// <summary>
+    /// 模组亮度分裂设置
+    /// </summary>
+    public enum MasterSlaveModel
+    {
+        /// <summary>
+        /// 主
+        /// </summary>
+        Master = 0x00,
+        /// <summary>
+        ///  从
+        /// </summary>
+        Slave = 0x01,
+        /// <summary>
+        /// 主从
+        /// </summary>
+        MasterANDSlave = 0x02
+    }
+
+}

@@ -1,0 +1,7 @@
+namespace ColorMessageCommon {
+    /// <summary>
+    /// Has no members yet, so an instance carries no data.
+    /// </summary>
+    public class SendDataToHW {
+    }
+}

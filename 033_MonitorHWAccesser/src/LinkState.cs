@@ -1,0 +1,11 @@
+namespace Monitor.HWAccesser
+{
+    /// <summary>
+    /// One value per port, in the order the link list was read.
+    /// </summary>
+    public enum LinkState
+    {
+        Linked,
+        UnLinked
+    }
+}
