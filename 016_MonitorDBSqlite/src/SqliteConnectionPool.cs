@@ -1,5 +1,6 @@
 using SQLite;
 using System.Collections.Generic;
+using System.IO;
 
 namespace Monitor.DB.Sqlite
 {
@@ -20,7 +21,8 @@ namespace Monitor.DB.Sqlite
                 // a connection for one path.
                 if (!connectionDic.ContainsKey(dbpath))
                 {
-                    connectionDic.Add(dbpath, new SQLiteConnection(dbpath,true));
+                    // the native library sees the path as given, so Windows separators are mapped here
+                    connectionDic.Add(dbpath, new SQLiteConnection(dbpath.Replace('\\', Path.DirectorySeparatorChar),true));
                 }
             }
             return connectionDic[dbpath];
