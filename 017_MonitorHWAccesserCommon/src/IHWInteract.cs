@@ -1,7 +1,4 @@
 using Nova.Equipment.Protocol.TGProtocol;
-using Nova.LCT.GigabitSystem.DataClass;
-using Nova.LCT.GigabitSystem.DataClass.Model;
-using Nova.Monitor.Protocol.TGProtocol;
 using System.Collections.Generic;
 
 namespace Monitor.HWAccesser.Common

@@ -29,9 +29,14 @@ namespace ServerProxy
         /// </summary>
         Sender = 0,
         /// <summary>
+        /// 发送单元（MCTRL型号）
+        /// </summary>
+        MCTRLv3 = 0,
+        /// <summary>
         /// 接收单元
         /// </summary>
         ScanDB = 1,
+        ScanBD = 1,
         /// <summary>
         /// 多功能卡
         /// </summary>
@@ -43,6 +48,10 @@ namespace ServerProxy
     /// </summary>
     public enum RequestResult
     {
+        /// <summary>
+        /// 未发送，尚无应答
+        /// </summary>
+        无应答后返回 = 0,
         /// <summary>
         /// ACK正确返回OK
         /// </summary>

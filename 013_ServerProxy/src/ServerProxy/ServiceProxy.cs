@@ -133,6 +133,10 @@ namespace ServerProxy
                 _proxySub.EquipmentChangeEvent -= _proxySub_EquipmentChangeEvent;
                 _proxySub.CompleteConnectEquipment -= _proxySub_CompleteConnectEquipment;
                 _proxySub.CompleteConnectAllController -= _proxySub_CompleteConnectAllController;
+                if (_proxySub is LCTServerProxyTest)
+                {
+                    (_proxySub as LCTServerProxyTest).CompleteConnectAllController -= _proxySub_CompleteConnectAllController;
+                }
                 _proxySub.NotifyRegisterErrEvent -= _proxySub_NotifyRegisterErrEvent;
                 if (_proxySub is LCTServerCacheProxy)
                 {

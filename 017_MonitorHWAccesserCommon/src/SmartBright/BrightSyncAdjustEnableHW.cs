@@ -50,5 +50,13 @@ namespace Monitor.HWAccesser.Common.SmartBright
 
             return new HWReadDate(addr, readLength);
         }
+
+        /// <summary>
+        /// 0xA8 enables the correction; FromArray reads any other byte as disabled.
+        /// </summary>
+        public HWWriteDate GetWriteData()
+        {
+            return new HWWriteDate(0x0200004Eu, new byte[] { (byte)(this.Enable ? 0xA8 : 0x00) });
+        }
     }
 }

@@ -1,13 +1,5 @@
 using Log4NetLibrary;
 using Nova.LCT.GigabitSystem.Common;
-using Nova.LCT.GigabitSystem.DataClass;
-using Nova.LCT.GigabitSystem.DataClass.Model;
-using Nova.Monitor.CommunicationServer.MsgConversion;
-using Nova.Monitor.CommunicationServer.Proxy;
-using Nova.Monitor.Ioc;
-using Nova.Monitor.Process.Server.Proxy;
-using Nova.Monitor.Protocol.Common;
-using Nova.Monitor.Protocol.TGProtocol;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -196,9 +188,7 @@ namespace Monitor.HWAccesser.Common.SmartBright
                 allFrame[14] = (byte)(AutoAdjustPeriod >> 8);
 
                 allFrame[15] = AutoBrightReadLuxCnt; //光照采集次数
-                // Byte 16 is always written as 1, so IsSmartEnable is not serialized; FromArray
-                // still reads it back.
-                allFrame[16] = 1;
+                allFrame[16] = (byte)(IsSmartEnable ? 1 : 0);
 
                 if (IsBrightGradualEnable)   //平滑调节开关
                 {

@@ -94,6 +94,19 @@ namespace Monitor.HWAccesser.Common.SmartBright
         }
 
         /// <summary>
+        /// The reverse of GetGammeTableByte: every two little-endian bytes give one entry.
+        /// </summary>
+        private Int32[] FromGammeTableByte(byte[] data)
+        {
+            var gammeTable = new Int32[data.Length / 2];
+            for (int i = 0; i < gammeTable.Length; i++)
+            {
+                gammeTable[i] = data[2 * i] | (data[2 * i + 1] << 8);
+            }
+            return gammeTable;
+        }
+
+        /// <summary>
         /// Parts other than B and G, including RGB, map to red. 10-bit mode uses its own addresses
         /// but the 12-bit occupancy lengths.
         /// </summary>

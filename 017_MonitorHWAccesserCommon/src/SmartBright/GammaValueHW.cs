@@ -66,7 +66,7 @@ namespace Monitor.HWAccesser.Common.SmartBright
             switch (gammaMode)
             {
                 case GammaMode.Gamma10Bit:
-                    address = AddressMapping.GammaAddr;
+                    address = AddressMapping.Sender_10bitGammaValueAddr;
                     break;
 
                 case GammaMode.Gamma12Bit:
@@ -75,7 +75,7 @@ namespace Monitor.HWAccesser.Common.SmartBright
 
                 case GammaMode.Gamma8Bit:
                 default:
-                    address = AddressMapping.Sender_10bitGammaValueAddr;
+                    address = AddressMapping.GammaAddr;
                     break;
             }
         }

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using System.Threading;
+using Nova.LCT.Message.Client;
+using Xunit;
+
+// The simulated LCT server and ServiceProxyManager are process-wide, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Embedded.Tests
+{
+    /// <summary>Writes settings files for the simulated LCT server and points it at them.</summary>
+    public static class SimulatedServer
+    {
+        public static readonly string Folder = Path.Combine(Path.GetTempPath(), "EmbeddedTests");
+
+        /// <summary>Two controllers: COM3 with two sending cards, COM4 with one; plus extra XML.</summary>
+        public const string TwoControllers =
+            "<Com Name='COM3'><Sender SN='1001' ModuleID='4355'><ScanBoards Port='0' Count='2'/><ScanBoards Port='1' Count='1'/></Sender>" +
+            "<Sender SN='1002' ModuleID='4355'><ScanBoards Port='0' Count='1'/></Sender></Com>" +
+            "<Com Name='COM4'><Sender SN='2001' ModuleID='4355'><ScanBoards Port='0' Count='1'/><FunctionCards Port='0' Count='1'/></Sender></Com>";
+
+        public static string Use(string name, string content)
+        {
+            Directory.CreateDirectory(Folder);
+            string file = Path.Combine(Folder, name + ".xml");
+            File.WriteAllText(file, "<SimulatedServer Version='test'>" + content + "</SimulatedServer>");
+            LCTServerMessageProxy.SettingsFile = file;
+            return file;
+        }
+
+        /// <summary>Waits for the condition, running retry (if any) every half second meanwhile.</summary>
+        public static void WaitFor(Func<bool> condition, int ms = 15000, Action retry = null)
+        {
+            var end = DateTime.Now.AddMilliseconds(ms);
+            for (int i = 1; !condition() && DateTime.Now < end; i++)
+            {
+                Thread.Sleep(20);
+                if (retry != null && i % 25 == 0)
+                    retry();
+            }
+            Assert.True(condition(), "condition not met in time");
+        }
+    }
+}
