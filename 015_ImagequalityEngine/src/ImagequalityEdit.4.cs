@@ -1,7 +1,7 @@
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.DebugUnit;
-using SyveTra.GigabitSystem.HardwareFiles;
-using SyveTra.GigabitSystem.Log;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.DebugUnit;
+using Nova.LCT.GigabitSystem.HardwareFiles;
+using Nova.LCT.GigabitSystem.Log;
 using Nova.Resource.Language;
 using System;
 using System.Collections.Generic;

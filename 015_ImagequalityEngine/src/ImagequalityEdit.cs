@@ -489,53 +489,8 @@ namespace ImagequalityEngine
 
         #endregion
         private System.ComponentModel.IContainer components = null;
-        private Nova.Control.CrystalButton crystalButton_start;
-        private System.Windows.Forms.Label label_serport;
-        private System.Windows.Forms.ComboBox comboBox_SerilPort;
-        private System.Windows.Forms.ComboBox comboBox_screenList;
-        private System.Windows.Forms.Label label_Screenlist;
-        private System.Windows.Forms.SplitContainer splitContainer1;
-        private System.Windows.Forms.Label label_Color;
-        private System.Windows.Forms.ComboBox comboBox_colorManageType;
-        private System.Windows.Forms.GroupBox groupBox_ComInfo;
-        private System.Windows.Forms.ListBox listBox_communication;
-        private System.Windows.Forms.Panel panel1;
-        private Nova.Control.CrystalButton crystalButton_saveLog;
-        private Nova.Control.CrystalButton crystalButton_clearLog;
         
-        private Nova.Control.ColorGamut.ColorGamut colorGamut_colorAdjust;
-        private System.Windows.Forms.Panel panel2;
-        private System.Windows.Forms.PictureBox pBox_close;
-        private System.Windows.Forms.Label label_imagequalityEngine;
-        private System.Windows.Forms.Label label_22bit;
-        private System.Windows.Forms.Label label_GrayCoefficient;
-        private System.Windows.Forms.Button button_SGrayCoefficient;
-        private System.Windows.Forms.Button button_22bit;
-        private System.Windows.Forms.SplitContainer splitContainer2;
-        private System.Windows.Forms.Panel panel_draw;
-        private SeperatePanel seperatePanel_correction;
-        private SeperatePanel seperatePanel_enabel;
-        private SeperatePanel seperatePanel_headText;
-        private System.Windows.Forms.PictureBox pBox_help;
 
-        private System.Windows.Forms.Panel panel_Ver1;
-        private System.Windows.Forms.Panel panel_Ver2;
-        private System.Windows.Forms.ComboBox comboBox_GammaMode;
-        private System.Windows.Forms.Label GammaModeLabel;
-        private System.Windows.Forms.GroupBox groupBox_ColorMar;
         private NovaFileSystemWather fileWather;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label_Temp;
-        private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.ComboBox comboBox_colorManageType2;
-        private System.Windows.Forms.Button button_22bit2;
-        private System.Windows.Forms.Button button_SGrayCoefficient2;
-        private System.Windows.Forms.Label label_Xbit;
-        private System.Windows.Forms.Label label_gary;
-        private System.Windows.Forms.NumericUpDown textBox_TargetColorTemp;
-        private System.Windows.Forms.HScrollBar trackBar_OrignalColorTemp;
-        private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Label label6;
-        private System.Windows.Forms.Label label1;
     }
 }

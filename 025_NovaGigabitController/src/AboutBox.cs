@@ -1,4 +1,4 @@
-using SyveTra.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Common;
 using Nova.Windows.Forms;
 using System;
 using System.Collections;

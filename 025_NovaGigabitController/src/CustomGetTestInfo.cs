@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SyveTra.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Common;
 
 namespace Nova.GigabitController
 {

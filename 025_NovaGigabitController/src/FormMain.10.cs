@@ -8,7 +8,7 @@ using System.Threading;
 
 using System.Runtime.InteropServices;
 
-using SyveTra.Message.Client;
+using Nova.LCT.Message.Client;
 
 using Nova.Equipment.Protocol.TGProtocol;
 
@@ -16,20 +16,20 @@ using Nova.Windows.Forms;
 using Nova.Message.Common;
 using Nova.IO.Port;
 using Nova.Drawing;                                                 // for FontAdjuster
-using SyveTra.GigabitSystem.UI;
-using SyveTra.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.UI;
+using Nova.LCT.GigabitSystem.Common;
 using Nova.GigabitController.ProgramInnerData;
-using SyveTra.GigabitSystem.HardwareFiles;
-using SyveTra.GigabitSystem.Common.HardwareInfo;
-using SyveTra.GigabitSystem.Common.ScreenFileTrans;
-using SyveTra.GigabitSystem.UI.DisplayCorrectionGraphic;
-using SyveTra.GigabitSystem.HWPointDetect;
-using SyveTra.GigabitSystem.Control;
-using SyveTra.GigabitSystem.PluginManager.BitConvection;
-using SyveTra.GigabitSystem.PluginManager.BitConvection.Cailiang;
-using SyveTra.GigabitSystem.MonitorClientManager;
-using SyveTra.GigabitSystem.PluginManager.BitConvection.HighRefresh;
-using SyveTra.GigabitSystem.UI.BitErrorRateDetection;
+using Nova.LCT.GigabitSystem.HardwareFiles;
+using Nova.LCT.GigabitSystem.Common.HardwareInfo;
+using Nova.LCT.GigabitSystem.Common.ScreenFileTrans;
+using Nova.LCT.GigabitSystem.UI.DisplayCorrectionGraphic;
+using Nova.LCT.GigabitSystem.HWPointDetect;
+using Nova.LCT.GigabitSystem.Control;
+using Nova.LCT.GigabitSystem.PluginManager.BitConvection;
+using Nova.LCT.GigabitSystem.PluginManager.BitConvection.Cailiang;
+using Nova.LCT.GigabitSystem.MonitorClientManager;
+using Nova.LCT.GigabitSystem.PluginManager.BitConvection.HighRefresh;
+using Nova.LCT.GigabitSystem.UI.BitErrorRateDetection;
 using Nova.Net.Mail;
 
 

@@ -8,31 +8,30 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Nova.Drawing;
-using SyveTra.GigabitSystem;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.Common.HardwareInfo;
-using SyveTra.GigabitSystem.ConfigDisplay;
-using SyveTra.GigabitSystem.Control.FlashRunInfoDisplay;
-using SyveTra.GigabitSystem.DataBase;
-using SyveTra.GigabitSystem.DHCPServer;
-using SyveTra.GigabitSystem.EDIDGenerator;
-using SyveTra.GigabitSystem.HardwareFiles;
-using SyveTra.GigabitSystem.HWPointDetect;
-using SyveTra.GigabitSystem.LEDConfigAccessor;
-using SyveTra.GigabitSystem.Message;
-using SyveTra.GigabitSystem.MonitorClientManager;
-using SyveTra.GigabitSystem.TVScreenConfig;
-using SyveTra.GigabitSystem.UI;
-using SyveTra.LCTServerMessageProxy;
+using Nova.LCT.GigabitSystem;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Common.HardwareInfo;
+using Nova.LCT.GigabitSystem.ConfigDisplay;
+using Nova.LCT.GigabitSystem.Control.FlashRunInfoDisplay;
+using Nova.LCT.GigabitSystem.DataBase;
+using Nova.LCT.GigabitSystem.DHCPServer;
+using Nova.LCT.GigabitSystem.EDIDGenerator;
+using Nova.LCT.GigabitSystem.HardwareFiles;
+using Nova.LCT.GigabitSystem.HWPointDetect;
+using HWConfigAccessor = Nova.LCT.GigabitSystem.HWConfigAccessor;
+using Nova.LCT.GigabitSystem.LEDConfigAccessor;
+using Nova.LCT.GigabitSystem.Message;
+using Nova.LCT.GigabitSystem.MonitorClientManager;
+using Nova.LCT.GigabitSystem.TVScreenConfig;
+using Nova.LCT.GigabitSystem.UI;
 using Nova.Message;
 using Nova.Monitoring;
 using Nova.Windows.Forms;
-using SyveTra.Properties;
-using SyveTra.LCTServerBaseProxy;
+using Nova.Properties;
 using Nova.FuncCard.Management;
 using System.Collections.Concurrent;
 using Nova.Diagnostics.ExceptionHandle;
-using SyveTra.GigabitSystem.AsyncDeviceMessageProxy;
+using Nova.LCT.GigabitSystem.AsyncDeviceMessageProxy;
 using KT8RelaySwitch;
 
 namespace Nova.GigabitController
@@ -197,7 +196,7 @@ namespace Nova.GigabitController
             };
             frmSelect.ShowDialog();
             // Short delay after the modal closes, before the old line-adjust window may open.
-            SyveTra.GigabitSystem.Common.CustomTransform.Delay(100, 20);
+            Nova.LCT.GigabitSystem.Common.CustomTransform.Delay(100, 20);
             if (frmSelect.IsSelectOld)
                 this.ToolStripMenuItem_AdjustLines_Click(null, null);
         }

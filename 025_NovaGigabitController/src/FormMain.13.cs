@@ -16,31 +16,31 @@ using Nova.Function;
 using Nova.MonitorDialog;
 using Nova.Monitoring;
 using NovaProtocolProcess;
-using SyveTra;
-using SyveTra.AsyncProtocol;
-using SyveTra.Device;
-using SyveTra.Device.FuncCard;
-using SyveTra.Device.FuncCard.FuncCardControl;
-using SyveTra.Device.LED;
-using SyveTra.Global;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.DHCPServer;
-using SyveTra.GigabitSystem.LnKNCard;
+using Nova;
+using Nova.AsyncProtocol;
+using Nova.Device;
+using Nova.Device.FuncCard;
+using Nova.Device.FuncCard.FuncCardControl;
+using Nova.Device.LED;
+using Nova.Global;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.DHCPServer;
+using Nova.LCT.GigabitSystem.LnKNCard;
 using Nova.Windows.Forms;
-using SyveTra.GigabitSystem.UI;
+using Nova.LCT.GigabitSystem.UI;
 using LEDScreenOutput;
 using System.Linq;
 using Nova.Monitoring.Common;
-using SyveTra.GigabitSystem.Assistant;
+using Nova.LCT.GigabitSystem.Assistant;
 using Nova.Equipment.Protocol.TGProtocol;
-using SyveTra.Message.Client;
-using SyveTra.GigabitSystem.Files;
+using Nova.LCT.Message.Client;
+using Nova.LCT.GigabitSystem.Files;
 using Nova.Message.Common;
-using SyveTra.Message.Common;
+using Nova.Message.Common;
 using Nova.Monitoring.Config;
-using SyveTra.GigabitSystem.Communications;
+using Nova.LCT.GigabitSystem.Communications;
 using Nova.IO.Port;
-using SyveTra.GigabitSystem.LEDConfigAccessor;
+using Nova.LCT.GigabitSystem.LEDConfigAccessor;
 using Nova.Diagnostics;
 using Nova.Min.Settings;
 using Nova.Windows.Drivers;
@@ -57,25 +57,25 @@ namespace Nova.GigabitController
     using LightspotCorrectionTool;
     using Nova.Diagnostics;
     using Nova.IO.Port;
-    using SyveTra.GigabitSystem.Common;
-    using SyveTra.GigabitSystem.DefaultPropertyChangedForm;
-    using SyveTra.GigabitSystem.DHCPServer;
-    using SyveTra.GigabitSystem.DisplayAdjustment;
-    using SyveTra.GigabitSystem.DisplayLibrary;
-    using SyveTra.GigabitSystem.EDIDGeneratorLogic;
-    using SyveTra.GigabitSystem.Files;
-    using SyveTra.GigabitSystem.GlobalSettingConfigPresenter;
-    using SyveTra.GigabitSystem.HWPointDetect;
-    using SyveTra.GigabitSystem.LEDConfigAccessor;
-    using SyveTra.GigabitSystem.LoadProgramsControl.Presenter;
-    using SyveTra.GigabitSystem.LnKNCard;
-    using SyveTra.GigabitSystem.Main;
-    using SyveTra.GigabitSystem.MonitorErrDisplayMgr;
-    using SyveTra.GigabitSystem.ProfessorCfg;
-    using SyveTra.GigabitSystem.SDKDiscoverySys.NativeWiFi;
-    using SyveTra.GigabitSystem.SDKDiscoverySys.SDKAdapter;
-    using SyveTra.GigabitSystem.UI;
-    using SyveTra.HardwareAccessor;
+    using Nova.LCT.GigabitSystem.Common;
+    using Nova.LCT.GigabitSystem.DefaultPropertyChangedForm;
+    using Nova.LCT.GigabitSystem.DHCPServer;
+    using Nova.LCT.GigabitSystem.DisplayAdjustment;
+    using Nova.LCT.GigabitSystem.DisplayLibrary;
+    using Nova.LCT.GigabitSystem.EDIDGeneratorLogic;
+    using Nova.LCT.GigabitSystem.Files;
+    using Nova.LCT.GigabitSystem.GlobalSettingConfigPresenter;
+    using Nova.LCT.GigabitSystem.HWPointDetect;
+    using Nova.LCT.GigabitSystem.LEDConfigAccessor;
+    using Nova.LCT.GigabitSystem.LoadProgramsControl.Presenter;
+    using Nova.LCT.GigabitSystem.LnKNCard;
+    using Nova.LCT.GigabitSystem.Main;
+    using Nova.LCT.GigabitSystem.MonitorErrDisplayMgr;
+    using Nova.LCT.GigabitSystem.ProfessorCfg;
+    using Nova.LCT.GigabitSystem.SDKDiscoverySys.NativeWiFi;
+    using Nova.LCT.GigabitSystem.SDKDiscoverySys.SDKAdapter;
+    using Nova.LCT.GigabitSystem.UI;
+    using Nova.HardwareAccessor;
     using Nova.Min.Settings;
     using Nova.Monitoring.Config;
     using Nova.Monitoring.Core;
@@ -85,7 +85,6 @@ namespace Nova.GigabitController
     using PicturePrestore.Presenter;
     using ScreenEffectAdjustPresenter;
     using VideoControlProcess.Presenter;
-    using LCTServerProxy = SyveTra.Message.Client.LCTServerProxy;
 
     /// <summary>
     /// 软件主界面
@@ -98,31 +97,19 @@ namespace Nova.GigabitController
         /// </summary>
         private delegate void UpdateAsynControlDele(Boolean enable);
 
-        private delegate void AsyscOpenMonitorDel(bool isDisplay, string commandText);
-
         private delegate void ChangeSystemDisplayDele();
 
         private delegate void ChangeProcessStatusDele(string strMsg);
 
-        private delegate void ShowProcessFormDele(string msg, bool isShowCancelButton);
-
-        private delegate void CloseProcessFormDele();
-
         private delegate bool RegisterToServerDele(SystemType sysType);
 
         private delegate void ReadSoftwareInfoCompeleteDele(object sender,
-                                                    SyveTra.GigabitSystem.CommonInfoAccessor.CommonInfoCompeleteArgs args);
+                                                    Nova.LCT.GigabitSystem.CommonInfoAccessor.CommonInfoCompeleteArgs args);
 
         private delegate void ChangeDeviceListDele(
             Dictionary<string, EquipmentInfo> equipmentTable);
 
         private delegate void ChangeSoftwareModeDele(bool isNoHardware);
-
-        private delegate DialogResult ShowCustomMessageBoxDele(Form parent,
-                                                       String sMsg,
-                                                       String sTitle,
-                                                       MessageBoxButtons Button,
-                                                       MessageBoxIconType messageType);
 
         #region #变量初始化
 

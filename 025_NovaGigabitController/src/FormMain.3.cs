@@ -24,23 +24,22 @@ using Nova.MonitoredSoftware;
 using Nova.Diagnostics;
 using Nova.FuncCard;
 
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.UI;
-using SyveTra.GigabitSystem.HWConfigAccessor;
-using SyveTra.GigabitSystem.MonitorClientManager;
-using SyveTra.Message.Client;
-using SyveTra.LCTServerMessageProxy;
-using SyveTra.AsyncDeviceMessageProxy;
-using SyveTra.GigabitSystem.CommonInfoAccessor;
-using SyveTra.GigabitSystem.ModuleCabinetDataBase;
-using SyveTra.GigabitSystem.DHCPServer;
-using SyveTra.GigabitSystem._500GFuncExtension;
-using SyveTra.Sources;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.UI;
+using Nova.LCT.GigabitSystem.HWConfigAccessor;
+using Nova.LCT.GigabitSystem.MonitorClientManager;
+using Nova.LCT.Message.Client;
+using Nova.AsyncDeviceMessageProxy;
+using Nova.LCT.GigabitSystem.CommonInfoAccessor;
+using Nova.LCT.GigabitSystem.ModuleCabinetDataBase;
+using Nova.LCT.GigabitSystem.DHCPServer;
+using Nova.LCT.GigabitSystem._500GFuncExtension;
+using Nova.Sources;
 using DistributeLoadProgram;
 using HttpDownloadDemo;
-using SyveTra.GigabitSystem.VideoControlProcess;
-using SyveTra.GigabitSystem.VideoControlProcess.VideoControlService;
-using SyveTra.GigabitSystem.VideoControlProcess.DataBase;
+using Nova.LCT.GigabitSystem.VideoControlProcess;
+using Nova.LCT.GigabitSystem.VideoControlProcess.VideoControlService;
+using Nova.LCT.GigabitSystem.VideoControlProcess.DataBase;
 #endregion
 
 namespace Nova.GigabitController
@@ -59,7 +58,7 @@ namespace Nova.GigabitController
         /// </summary>
         private void CreateScreenConfigDialog(List<ILEDDisplayInfo> ledDisplayInfoList, string selectedPortName, List<SenderRedundancyInfo> senderReduList, bool isAsynchronous, bool isFrist = false)
         {
-            _ledScreenConfig = new SyveTra.GigabitSystem.UI.Form_LEDScreenConfig(_proxy, _senderProp, _scanBoardProp, _moduleCabinetDB, _graphicsDVIPortInfo, ledDisplayInfoList, _chipInherentPropertyDict, _hwCardType, selectedPortName, _programConfig, isAsynchronous);
+            _ledScreenConfig = new Nova.LCT.GigabitSystem.UI.Form_LEDScreenConfig(_proxy, _senderProp, _scanBoardProp, _moduleCabinetDB, _graphicsDVIPortInfo, ledDisplayInfoList, _chipInherentPropertyDict, _hwCardType, selectedPortName, _programConfig, isAsynchronous);
             _ledScreenConfig.UpdateLanguage(_ledScreenConfigLangFile, _protocalLangFile);
             _ledScreenConfig.UpdateFont(_softwareFont);
             _ledScreenConfig.SenderReduInfoList = senderReduList;

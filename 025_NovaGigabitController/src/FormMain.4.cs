@@ -10,24 +10,23 @@ using System.IO.Ports;
 using System.Resources;
 using System.Text;
 using System.Windows.Forms;
-using SyveTra.GigabitSystem.UI;
-using SyveTra.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.UI;
+using Nova.LCT.GigabitSystem.Common;
 using Nova.Drawing.FontAdjust;
-using SyveTra.GigabitSystem.CommonInfoAccessor;
-using SyveTra.GigabitSystem.EDIDGenerator;
-using SyveTra.LCTServerBaseProxy;
+using Nova.LCT.GigabitSystem.CommonInfoAccessor;
+using Nova.LCT.GigabitSystem.EDIDGenerator;
 using Nova.Monitoring.Common;
-using SyveTra.GigabitSystem.MonitorClientManager;
+using Nova.LCT.GigabitSystem.MonitorClientManager;
 using Nova.Configuration;
 using Nova.Diagnostics;
-using SyveTra.Message.Client;
+using Nova.LCT.Message.Client;
 using Nova.GigabitController.ProgramInnerData;
-using SyveTra.GigabitSystem.PicturePrestore;
-using SyveTra.GigabitSystem.CorrectionConfig;
+using Nova.LCT.GigabitSystem.PicturePrestore;
+using Nova.LCT.GigabitSystem.CorrectionConfig;
 using Nova.Windows.Forms;
-using SyveTra.AdjustmentServerProxy;
-using SyveTra.GigabitSystem.ConfigDisplay;
-using SyveTra.GigabitSystem.DistributiveProgram;
+using Nova.AdjustmentServerProxy;
+using Nova.LCT.GigabitSystem.ConfigDisplay;
+using Nova.LCT.GigabitSystem.DistributiveProgram;
 using Nova.FuncCard.UI;
 using ImagequalityEngine;
 using Nova.Control;
@@ -312,7 +311,7 @@ namespace Nova.GigabitController
                 // again.
                 if (_processForm == null || _processForm.IsDisposed)
                 {
-                    _processForm = new SyveTra.GigabitSystem.UI.Form_ProcessingEx();
+                    _processForm = new Nova.LCT.GigabitSystem.UI.Form_ProcessingEx();
                 }
                 else
                 {

@@ -10,10 +10,10 @@ using System.Xml;
 using System.Xml.Serialization;
 using Nova.Drawing;
 using Nova.GigabitController.Mail;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.Data;
-using SyveTra.GigabitSystem.UI;
-using SyveTra.Message.Client;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Data;
+using Nova.LCT.GigabitSystem.UI;
+using Nova.LCT.Message.Client;
 using Nova.Message.Common;
 using Nova.Net.Port;
 using Nova.Net.Udp;
@@ -644,7 +644,7 @@ namespace Nova.GigabitController
             }
             else if (sysType == SystemType.Demo)
             {
-                Proxy = new SyveTra.GigabitSystem.Test.LCTServerProxyTest();
+                Proxy = new Nova.LCT.GigabitSystem.Test.LCTServerProxyTest();
                 _curSystemType = SystemType.Demo;
             }
             else if (sysType == SystemType.Asynchronous)
@@ -708,7 +708,7 @@ namespace Nova.GigabitController
                 }
                 else if (sysType == SystemType.Demo)
                 {
-                    ret = ((LCTServerMessageProxy)((SyveTra.GigabitSystem.Test.LCTServerProxyTest)_proxy)).Register(SERVER_FORM_NAME, out _serverVersion);
+                    ret = ((LCTServerMessageProxy)((Nova.LCT.GigabitSystem.Test.LCTServerProxyTest)_proxy)).Register(SERVER_FORM_NAME, out _serverVersion);
                 }
                 else if (sysType == SystemType.Asynchronous)
                 {
@@ -867,7 +867,7 @@ namespace Nova.GigabitController
                             var key = item.Key;
                             var value = item.Value;
 
-                            var nsCardType = SyveTra.GigabitSystem.Common.CustomTransform.ModelIdToNSCarType((int)value.ModuleID);
+                            var nsCardType = Nova.LCT.GigabitSystem.Common.CustomTransform.ModelIdToNSCarType((int)value.ModuleID);
 
                             // Only ports whose module ID maps to a system controller card are
                             // queued for reading. Other equipment is skipped.

@@ -9,6 +9,7 @@ using System.Linq;
 
 using Nova.Windows.Forms;
 using Nova.Message.Common;
+using Nova.IO.Port;
 using Nova.Equipment.Protocol;
 using Nova.Equipment.Hardware;
 using Nova.Diagnostics.ExceptionHandle;
@@ -16,25 +17,25 @@ using Nova.Net.Udp;
 using Nova.Control.ExternalProgram;
 using Nova.Control.ModuleCabinetControl;
 using Nova.GigabitController.ProgramInnerData;
-using SyveTra.CombineDisplayForCSharp;
-using SyveTra.Message.Client;
+using Nova.CombineDisplayForCSharp;
+using Nova.LCT.Message.Client;
 
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.Common.HardwareInfo;
-using SyveTra.GigabitSystem.Log;
-using SyveTra.GigabitSystem.DataClass;
-using SyveTra.GigabitSystem.CommonInfoAccessor;
-using SyveTra.GigabitSystem.HWConfigAccessor;
-using SyveTra.GigabitSystem.HWConfigDataManagement.ScanBoardInfo;
-using SyveTra.GigabitSystem.HWConfigDataManagement.CommonDisplayInfo;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Common.HardwareInfo;
+using Nova.LCT.GigabitSystem.Log;
+using Nova.LCT.GigabitSystem.DataClass;
+using Nova.LCT.GigabitSystem.CommonInfoAccessor;
+using Nova.LCT.GigabitSystem.HWConfigAccessor;
+using Nova.LCT.GigabitSystem.HWConfigDataManagement.ScanBoardInfo;
+using Nova.LCT.GigabitSystem.HWConfigDataManagement.CommonDisplayInfo;
 
-using SyveTra.GigabitSystem.UI;
+using Nova.LCT.GigabitSystem.UI;
 
 using Nova.Monitoring.Common;
 
 using Scancfg;
 
-using MonitorClientManager = SyveTra.GigabitSystem.MonitorClientManager;
+using MonitorClientManager = Nova.LCT.GigabitSystem.MonitorClientManager;
 
 namespace Nova.GigabitController
 {
@@ -401,7 +402,7 @@ namespace Nova.GigabitController
                 }
                 // This wait comes after the monitor manager is killed and before the server
                 // process is looked up.
-                SyveTra.GigabitSystem.Common.CustomTransform.Delay(3000, 60);
+                Nova.LCT.GigabitSystem.Common.CustomTransform.Delay(3000, 60);
 
                 Process[] server = Process.GetProcessesByName("MarsServerProvider");
                 if (server == null || server.Count() > 0)

@@ -12,7 +12,7 @@ using System.Security.Cryptography;
 
 using Nova.Drawing;
 
-using SyveTra.GigabitSystem.ProtocolEnum;
+using Nova.LCT.GigabitSystem.ProtocolEnum;
 using Nova.GigabitController;
 using System.Net;
 using System.Net.Sockets;
@@ -20,34 +20,34 @@ using System.Net.Sockets;
 using Nova.Windows.Forms;
 
 using Nova.IO;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.Message.Client;
-using SyveTra.GigabitSystem.LEDScreenConfig;
-using SyveTra.GigabitSystem.DHCPServer;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.Message.Client;
+using Nova.LCT.GigabitSystem.LEDScreenConfig;
+using Nova.LCT.GigabitSystem.DHCPServer;
 using Nova.Xml.File;
 using Nova.Xml.Serialization;
 
 using Nova.IO.Port;
-using SyveTra.GigabitSystem.Log;
-using SyveTra.GigabitSystem.AsyncDeviceLogin;
+using Nova.LCT.GigabitSystem.Log;
+using Nova.LCT.GigabitSystem.AsyncDeviceLogin;
 
-using SyveTra.GigabitSystem.DataClass;
-using SyveTra.GigabitSystem.AsyncDeviceSetting;
+using Nova.LCT.GigabitSystem.DataClass;
+using Nova.LCT.GigabitSystem.AsyncDeviceSetting;
 
-using SyveTra.GigabitSystem.Control.FlashRunInfoDisplay;
-using SyveTra.GigabitSystem.VideoControlProcess;
-using SyveTra.GigabitSystem.Common.ProgramingInfo;
-using SyveTra.GigabitSystem.CorrectionConfig;
+using Nova.LCT.GigabitSystem.Control.FlashRunInfoDisplay;
+using Nova.LCT.GigabitSystem.VideoControlProcess;
+using Nova.LCT.GigabitSystem.Common.ProgramingInfo;
+using Nova.LCT.GigabitSystem.CorrectionConfig;
 
-using SyveTra.GigabitSystem.MonitorClientManager;
-using SyveTra.GigabitSystem.TVScreenConfig;
+using Nova.LCT.GigabitSystem.MonitorClientManager;
+using Nova.LCT.GigabitSystem.TVScreenConfig;
 
-using SyveTra.Message.Common;
+using Nova.Message.Common;
 using Nova.GigabitController.Properties;
-using SyveTra.GigabitSystem.CombineDisplayFileWatcher;
+using Nova.LCT.GigabitSystem.CombineDisplayFileWatcher;
 
-using SyveTra.GigabitSystem.UI;
-using SyveTra.GigabitSystem.Files;
+using Nova.LCT.GigabitSystem.UI;
+using Nova.LCT.GigabitSystem.Files;
 using Nova.Message.Common;
 using Nova.Equipment.Protocol.TGProtocol;
 
@@ -325,7 +325,7 @@ namespace Nova.GigabitController
         {
             // The hardware info window is modal and disposed after use. The _frmHwInfo field still
             // refers to it once it has been disposed.
-            using (_frmHwInfo = new SyveTra.GigabitSystem.UI.Frm_HWInfo(_proxy, _selectedPortName, _userLoginInfo))
+            using (_frmHwInfo = new Nova.LCT.GigabitSystem.UI.Frm_HWInfo(_proxy, _selectedPortName, _userLoginInfo))
             {
                 _frmHwInfo.HWInfoLangFile = _hwInfoFile;
                 _frmHwInfo.UpdateLanguage(_frmHWInfoLangFile, _protocalLangFile);

@@ -1,6 +1,6 @@
 namespace Nova.GigabitController
 {
-    using SyveTra.GigabitSystem.Common;
+    using Nova.LCT.GigabitSystem.Common;
     using System;
 
     public partial class FormMain

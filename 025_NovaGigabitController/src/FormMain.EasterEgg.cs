@@ -1,8 +1,8 @@
 namespace Nova.GigabitController
 {
-    using SyveTra.GigabitSystem.Common;
-    using SyveTra.GigabitSystem.EDID;
-    using SyveTra.GigabitSystem.UI;
+    using Nova.LCT.GigabitSystem.Common;
+    using Nova.LCT.GigabitSystem.EDID;
+    using Nova.LCT.GigabitSystem.UI;
     using System;
     using System.Windows.Forms;
 
@@ -77,7 +77,7 @@ namespace Nova.GigabitController
                     this._currentIndexP = 0;
                     this._currentIndexP1 = 0;
                     this._currentIndexP2 = 0;
-                    using (SyveTra.GigabitSystem.UI.LoadProgramsForm form2 = new SyveTra.GigabitSystem.UI.LoadProgramsForm(this._proxy))
+                    using (Nova.LCT.GigabitSystem.UI.LoadProgramsForm form2 = new Nova.LCT.GigabitSystem.UI.LoadProgramsForm(this._proxy))
                     {
                         try
                         {

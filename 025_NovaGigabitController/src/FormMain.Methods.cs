@@ -2,14 +2,14 @@ namespace Nova.GigabitController
 {
     using Nova.Control.ExternalProgram;
     using Nova.Control.ModuleCabinetControl.structs;
-    using SyveTra.GigabitSystem.AsyncMessageProxy;
-    using SyveTra.GigabitSystem.Common;
-    using SyveTra.GigabitSystem.DataBase;
-    using SyveTra.GigabitSystem.LingDaProRing;
-    using SyveTra.GigabitSystem.LingDaProRing.DataStruct;
-    using SyveTra.GigabitSystem.MonitorClientManager;
-    using SyveTra.GigabitSystem.MonitorClientManager.Commands;
-    using SyveTra.GigabitSystem.UI;
+    using Nova.LCT.GigabitSystem.AsyncMessageProxy;
+    using Nova.LCT.GigabitSystem.Common;
+    using Nova.LCT.GigabitSystem.DataBase;
+    using Nova.LCT.GigabitSystem.LingDaProRing;
+    using Nova.LCT.GigabitSystem.LingDaProRing.DataStruct;
+    using Nova.LCT.GigabitSystem.MonitorClientManager;
+    using Nova.LCT.GigabitSystem.MonitorClientManager.Commands;
+    using Nova.LCT.GigabitSystem.UI;
     using Nova.Windows.Forms;
     using System;
     using System.Collections.Generic;
@@ -175,7 +175,7 @@ namespace Nova.GigabitController
             // With no physical displays the menu item does nothing and gives no message.
             if (this._phyDisplayInfoList.Count > 0)
             {
-                using (SyveTra.GigabitSystem.Control.Frm_DisplayModuleID moduleID = new SyveTra.GigabitSystem.Control.Frm_DisplayModuleID())
+                using (Nova.LCT.GigabitSystem.Control.Frm_DisplayModuleID moduleID = new Nova.LCT.GigabitSystem.Control.Frm_DisplayModuleID())
                 {
                     moduleID.ServerProxy = this._proxy;
                     moduleID.UpdateLanguage(this._frmMainLangFile, this._protocalLangFile);

@@ -13,32 +13,32 @@ using System.Configuration;
 using Nova.Net.Udp;
 using Nova.Drawing;
 using Nova.Windows.Forms;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.DataBase;
-using SyveTra.GigabitSystem.EDID;
-using SyveTra.GigabitSystem.MonitorClientManager;
-using SyveTra.GigabitSystem.CommonInfoAccessor;
-using SyveTra.GigabitSystem.HWConfigAccessor;
-using SyveTra.GigabitSystem.Common.HardwareInfo;
-using SyveTra.Message.Client;
-using SyveTra.GigabitSystem.HWPointDetect;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.DataBase;
+using Nova.LCT.GigabitSystem.EDID;
+using Nova.LCT.GigabitSystem.MonitorClientManager;
+using Nova.LCT.GigabitSystem.CommonInfoAccessor;
+using Nova.LCT.GigabitSystem.HWConfigAccessor;
+using Nova.LCT.GigabitSystem.Common.HardwareInfo;
+using Nova.LCT.Message.Client;
+using Nova.LCT.GigabitSystem.HWPointDetect;
 using Nova.Monitoring.Common;
-using SyveTra.GigabitSystem.UI;
+using Nova.LCT.GigabitSystem.UI;
 using Nova.Control.ModuleCabinetControl;
 using LightspotCorrectionTool;
-using SyveTra.GigabitSystem.Control;
+using Nova.LCT.GigabitSystem.Control;
 using ImagequalityEngine;
 #endregion
 
 namespace Nova.GigabitController
 {
-    public partial class FormMain : Form, SyveTra.GigabitSystem.Common.ILCTFunctionForm
+    public partial class FormMain : Form, Nova.LCT.GigabitSystem.Common.ILCTFunctionForm
     {
         #region << 变量区定义 >><<Variance Define Zone>>
 
         #region << 语言配置文件 >>
 
-        private SyveTra.GigabitSystem.Common.SaveDataToHWInfo _saveDataToHWInfo = new SyveTra.GigabitSystem.Common.SaveDataToHWInfo();
+        private Nova.LCT.GigabitSystem.Common.SaveDataToHWInfo _saveDataToHWInfo = new Nova.LCT.GigabitSystem.Common.SaveDataToHWInfo();
         private System.Drawing.Font _zhchFont = new Font("宋体", 9.0F);
         private System.Drawing.Font _kokrFont = new Font("Arial", 8.5F);
         private System.Drawing.Font _enFont = new Font("Arial", 8.5F);
@@ -231,7 +231,7 @@ namespace Nova.GigabitController
         /// </summary>
         private List<SenderRedundancyInfo> _senderReduInfoList = new List<SenderRedundancyInfo>();
 
-        private SyveTra.GigabitSystem.DataBase.ModuleCabinetDataBase _moduleCabinetDB = null;
+        private Nova.LCT.GigabitSystem.DataBase.ModuleCabinetDataBase _moduleCabinetDB = null;
 
         private GraphicsDVIPortInfo _graphicsDVIPortInfo = new GraphicsDVIPortInfo();
         /// <summary>
@@ -356,7 +356,7 @@ namespace Nova.GigabitController
 
         #endregion
         #region HWInfo模块
-        private SyveTra.GigabitSystem.UI.UC_HWVersionInfo uC_HWInfo = null;
+        private Nova.LCT.GigabitSystem.UI.UC_HWVersionInfo uC_HWInfo = null;
         #endregion 
 
         private ImagequalityEngine.ImagequalityEdit Imagequality = null;
@@ -364,7 +364,7 @@ namespace Nova.GigabitController
         private System.Collections.Hashtable _hsLangTable = null;
         private System.Collections.Hashtable _hsProtocalTable = null;
 
-        private SyveTra.GigabitSystem.Common.UserLoginInfo _userLoginInfo = new UserLoginInfo();
+        private Nova.LCT.GigabitSystem.Common.UserLoginInfo _userLoginInfo = new UserLoginInfo();
 
         /// <summary>
         /// The exe configuration is opened when the form is constructed.
@@ -441,7 +441,7 @@ namespace Nova.GigabitController
         private bool _isNoHardware = false;
         private NewAdjustLines _newAdjustLines = new NewAdjustLines();
         #region 检测时间校正相关
-        DetectPointPerformer _detectPerformer = new DetectPointPerformer(SyveTra.GigabitSystem.Common.ConstValue.CHIP_RAMTABLE_FILENAME);
+        DetectPointPerformer _detectPerformer = new DetectPointPerformer(Nova.LCT.GigabitSystem.Common.ConstValue.CHIP_RAMTABLE_FILENAME);
         private readonly string FILENAME = ConstValue.CONFIG_FOLDER + "TimePointDetectInfo.xml";
         private TimePointDetectInfo _timePointDetectInfo = null;
         #endregion
@@ -458,7 +458,7 @@ namespace Nova.GigabitController
         private List<EmailPointDetectInfo> _emailPointDetectInfoList = new List<EmailPointDetectInfo>();
         private object _sendObj = new object();
         private EMailSendError _emailSender = null;
-        private string _saveFileName = SyveTra.GigabitSystem.Common.ConstValue.EMAIL_NOTIFY_CONFIG_FILE;
+        private string _saveFileName = Nova.LCT.GigabitSystem.Common.ConstValue.EMAIL_NOTIFY_CONFIG_FILE;
         /// <summary>
         /// -1 is the starting value before any point detect minute is set.
         /// </summary>
@@ -471,10 +471,10 @@ namespace Nova.GigabitController
         private object _obj = new object();
         #region 误码率检测
         public List<String> _notifyList = new List<string>();
-        private SyveTra.GigabitSystem.UI.BitErrorRateDetection.Form_BitErrorRateMain _bitErrorFrm = null;
+        private Nova.LCT.GigabitSystem.UI.BitErrorRateDetection.Form_BitErrorRateMain _bitErrorFrm = null;
  	#endregion 
 		#region << 44灯数码管  >>
-        private SyveTra.GigabitSystem.Control.Frm_DisplayModuleID _frm_DisplayModuleId = null;
+        private Nova.LCT.GigabitSystem.Control.Frm_DisplayModuleID _frm_DisplayModuleId = null;
         #endregion 
 
         #region << 亮谱校正  >>

@@ -3,15 +3,15 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.CommonInfoAccessor;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.CommonInfoAccessor;
 using Nova.Windows.Forms;
 using Nova.Message.Common;
 using Nova.IO.Port;
 using Nova.Equipment.Protocol.TGProtocol;
-using SyveTra.GigabitSystem.HWConfigAccessor;
-using SyveTra.GigabitSystem.UI;
-using SyveTra.Message.Client;
+using Nova.LCT.GigabitSystem.HWConfigAccessor;
+using Nova.LCT.GigabitSystem.UI;
+using Nova.LCT.Message.Client;
 
 namespace Nova.GigabitController
 {

@@ -7,15 +7,16 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Threading.Tasks;
 
-using SyveTra.Message.Client;
-using SyveTra.GigabitSystem.Log;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.Assistant;
-using SyveTra.GigabitSystem.UI;
+using Nova.LCT.Message.Client;
+using Nova.LCT.GigabitSystem.Log;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Assistant;
+using Nova.LCT.GigabitSystem.UI;
 using Nova.Resource.Language;
 using Nova.Windows.Forms;
 using Nova.Net.Udp;
 using Nova.Message.Common;
+using Nova.IO.Port;
 using Nova.Equipment.Protocol.TGProtocol;
 
 namespace Nova.GigabitController
@@ -28,12 +29,12 @@ namespace Nova.GigabitController
         /// <summary>
         /// Static, so one progress window is shared by all instances of this form.
         /// </summary>
-        protected static SyveTra.GigabitSystem.UI.Form_ProcessingEx _frmProc = null;
+        protected static Nova.LCT.GigabitSystem.UI.Form_ProcessingEx _frmProc = null;
 
         /// <summary>
         /// 进度窗口
         /// </summary>
-        private SyveTra.GigabitSystem.UI.Form_ProcessingEx _ProcessingEx;
+        private Nova.LCT.GigabitSystem.UI.Form_ProcessingEx _ProcessingEx;
 
         /// <summary>
         /// 代理语言名称
@@ -49,7 +50,7 @@ namespace Nova.GigabitController
         /// <summary>
         /// 服务器消息代理对象
         /// </summary>
-        private SyveTra.Message.Client.ILCTServerBaseProxy _serverProxy;
+        private Nova.LCT.Message.Client.ILCTServerBaseProxy _serverProxy;
 
         /// <summary>
         /// 通信串口名称，用于调用发送数据
@@ -59,16 +60,16 @@ namespace Nova.GigabitController
         /// <summary>
         /// 显示屏列表
         /// </summary>
-        private List<SyveTra.GigabitSystem.Common.ILEDDisplayInfo> LEDDisplayInfoList { get; set; }
+        private List<Nova.LCT.GigabitSystem.Common.ILEDDisplayInfo> LEDDisplayInfoList { get; set; }
 
         /// <summary>
         /// 当前串口所带的控制卡或显示屏信息
         /// </summary>
-        private Dictionary<string, List<SyveTra.GigabitSystem.Common.ILEDDisplayInfo>> _allCommPortLedDisplayDic = null;
+        private Dictionary<string, List<Nova.LCT.GigabitSystem.Common.ILEDDisplayInfo>> _allCommPortLedDisplayDic = null;
         /// <summary>
         /// 当前串口所带的控制卡或显示屏信息
         /// </summary>
-        public Dictionary<string, List<SyveTra.GigabitSystem.Common.ILEDDisplayInfo>> AllCommPortLedDisplayDic
+        public Dictionary<string, List<Nova.LCT.GigabitSystem.Common.ILEDDisplayInfo>> AllCommPortLedDisplayDic
         {
             get { return _allCommPortLedDisplayDic; }
             set { _allCommPortLedDisplayDic = value; }
@@ -462,7 +463,7 @@ namespace Nova.GigabitController
             }
 
             // The Chinese text is used when the language table has no "Reading" key.
-            string message = SyveTra.GigabitSystem.Assistant.Assistant.GetLanguagesString(HsLangTable, "Reading", "读取中……");
+            string message = Nova.LCT.GigabitSystem.Assistant.Assistant.GetLanguagesString(HsLangTable, "Reading", "读取中……");
 
             // The read runs on a pool thread. The modal progress window opened next runs a message
             // loop, so Invoke calls from that thread and from request callbacks are still

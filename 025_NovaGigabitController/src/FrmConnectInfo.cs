@@ -6,8 +6,8 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using Nova.Control.DoubleBufferControl;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.Message.Client;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.Message.Client;
 using Nova.Resource.Language;
 
 namespace Nova.GigabitController

@@ -10,21 +10,21 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Diagnostics;
 
-using SyveTra.GigabitSystem.DataClass;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.UI;
-using SyveTra.GigabitSystem.CommonInfoAccessor;
-using SyveTra.GigabitSystem.HWConfigAccessor;
-using SyveTra.Message.Client;
+using Nova.LCT.GigabitSystem.DataClass;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.UI;
+using Nova.LCT.GigabitSystem.CommonInfoAccessor;
+using Nova.LCT.GigabitSystem.HWConfigAccessor;
+using Nova.LCT.Message.Client;
 using Nova.Message.Common;
 using Nova.Windows.Forms;
 using Nova.Resource.Language;
 using Nova.Control.ModuleCabinetControl.Common;
-using SyveTra.GigabitSystem.ModuleCabinetDataBase.CompType;
+using Nova.LCT.GigabitSystem.ModuleCabinetDataBase.CompType;
 using Nova.IO.Port;
 using Nova.Equipment.Protocol.TGProtocol;
 using Nova.Monitoring.Common;
-using SyveTra.GigabitSystem.MonitorClientManager;
+using Nova.LCT.GigabitSystem.MonitorClientManager;
 
 namespace Nova.GigabitController
 {

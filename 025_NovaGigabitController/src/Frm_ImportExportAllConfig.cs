@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Nova.Control;
-using SyveTra.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Common;
 using Nova.Resource.Language;
 using Nova.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;

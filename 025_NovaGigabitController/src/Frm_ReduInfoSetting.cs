@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Nova.Control;
-using SyveTra.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Common;
 using Nova.Resource.Language;
 using Nova.Windows.Forms;
 

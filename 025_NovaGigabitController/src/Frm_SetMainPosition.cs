@@ -1,6 +1,6 @@
 namespace Nova.GigabitController
 {
-    using SyveTra.GigabitSystem.Common;
+    using Nova.LCT.GigabitSystem.Common;
     using System;
     using System.Drawing;
     using System.Windows.Forms;

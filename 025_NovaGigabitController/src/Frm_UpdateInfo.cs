@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using SyveTra.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Common;
 using Nova.Resource.Language;
 using Nova.Drawing;
 

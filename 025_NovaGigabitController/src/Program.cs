@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
 using System.Windows.Forms;
-using SyveTra.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Common;
 using Nova.Windows.Forms;
 
 namespace Nova.GigabitController

@@ -1,4 +1,4 @@
-using SyveTra.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.Common;
 namespace Nova.GigabitController
 {
     /// <summary>
@@ -59,7 +59,7 @@ namespace Nova.GigabitController
                 {
                     continue;
                 }
-                tmpBs.Add(new SyveTra.GigabitSystem.Common.ComboBoxDataSet(each.ToString(), each));
+                tmpBs.Add(new Nova.LCT.GigabitSystem.Common.ComboBoxDataSet(each.ToString(), each));
             }
             return tmpBs;
         }
@@ -69,14 +69,14 @@ namespace Nova.GigabitController
             System.Windows.Forms.BindingSource tmpBs = new System.Windows.Forms.BindingSource();
             // The second argument is the item value, not its position: after 4 the values jump to
             // 32, so the list index can't stand in for it.
-            tmpBs.Add(new SyveTra.GigabitSystem.Common.ComboBoxDataSet("MCU", 0));
-            tmpBs.Add(new SyveTra.GigabitSystem.Common.ComboBoxDataSet("FPGA", 1));
-            tmpBs.Add(new SyveTra.GigabitSystem.Common.ComboBoxDataSet("8028", 2));
-            tmpBs.Add(new SyveTra.GigabitSystem.Common.ComboBoxDataSet("Mstar", 3));
-            tmpBs.Add(new SyveTra.GigabitSystem.Common.ComboBoxDataSet("IP Core", 4));
-            tmpBs.Add(new SyveTra.GigabitSystem.Common.ComboBoxDataSet("字库", 32));
-            tmpBs.Add(new SyveTra.GigabitSystem.Common.ComboBoxDataSet("图库", 33));
-            tmpBs.Add(new SyveTra.GigabitSystem.Common.ComboBoxDataSet("WEB", 34));
+            tmpBs.Add(new Nova.LCT.GigabitSystem.Common.ComboBoxDataSet("MCU", 0));
+            tmpBs.Add(new Nova.LCT.GigabitSystem.Common.ComboBoxDataSet("FPGA", 1));
+            tmpBs.Add(new Nova.LCT.GigabitSystem.Common.ComboBoxDataSet("8028", 2));
+            tmpBs.Add(new Nova.LCT.GigabitSystem.Common.ComboBoxDataSet("Mstar", 3));
+            tmpBs.Add(new Nova.LCT.GigabitSystem.Common.ComboBoxDataSet("IP Core", 4));
+            tmpBs.Add(new Nova.LCT.GigabitSystem.Common.ComboBoxDataSet("字库", 32));
+            tmpBs.Add(new Nova.LCT.GigabitSystem.Common.ComboBoxDataSet("图库", 33));
+            tmpBs.Add(new Nova.LCT.GigabitSystem.Common.ComboBoxDataSet("WEB", 34));
             return tmpBs;
         }
     }

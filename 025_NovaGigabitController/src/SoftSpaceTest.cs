@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SyveTra.Message.Client;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.CommonInfoAccessor;
+using Nova.LCT.Message.Client;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.CommonInfoAccessor;
 
 namespace Nova.GigabitController
 {

@@ -7,10 +7,10 @@ using System.Threading;
 
 using Nova.Message.Common;
 using Nova.Equipment.Protocol.TGProtocol;
-using SyveTra.GigabitSystem.Common;
-using SyveTra.GigabitSystem.UI;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.LCT.GigabitSystem.UI;
 using Nova.Windows.Forms;
-using SyveTra.Message.Client;
+using Nova.LCT.Message.Client;
 
 namespace Nova.GigabitController
 {

@@ -1,7 +1,7 @@
 namespace Nova.GigabitController
 {
     using Nova.FuncCard.UI;
-    using SyveTra.Message.Client;
+    using Nova.LCT.Message.Client;
     using System;
 
     public partial class FormMain

@@ -41,7 +41,7 @@ namespace Nova.LCT.GigabitSystem.Common
     }
 
     /// <summary>One receiving card (or, with 0xFFFF, every card) behind a sending card port.</summary>
-    public class ScannerAddr
+    public partial class ScannerAddr
     {
         public string PortName { get; set; }
         public byte SenderIndex { get; set; }

@@ -4,7 +4,7 @@
 // region 0x0100, gamma tables in regions 0x0300 (receiving card) and 0x0500 (sending card).
 namespace Nova.Equipment.Protocol.TGProtocol
 {
-    public static class AddressMapping
+    public static partial class AddressMapping
     {
         public const uint GlobalBrightnessAddr = 0x02000001;
         public const int GlobalBrightnessOccupancy = 1;
