@@ -15,10 +15,10 @@ namespace ScanBoardConfig
     {
         #region 公共定义
         /// <summary>
-        /// Unused by the methods shown; ReadScanBordInfoFromFile returns its list through the out
-        /// parameter instead.
+        /// Not filled by the methods here; the controller program reads its list into it through
+        /// ReadScanBordInfoFromFile's out parameter.
         /// </summary>
-        private static List<ScanBordInfo> _scanBordInfoList = new List<ScanBordInfo>();
+        public static List<ScanBordInfo> _delayTimeList = new List<ScanBordInfo>();
 
         /// <summary>
         /// Built from the executable's folder, so the path moves with the install location and

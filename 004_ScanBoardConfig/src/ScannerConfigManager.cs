@@ -22,7 +22,7 @@ namespace ScanBoardConfig
         ReadScannerError,
         SaveFileError,
         DataAnalysisError,
-        Success
+        Success, Sucess = Success
     }
     /// <summary>
     /// 扫描板设置类

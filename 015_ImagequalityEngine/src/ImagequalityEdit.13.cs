@@ -74,6 +74,9 @@ namespace ImagequalityEngine
             public byte HighLowEnable = 0;
 
             public byte[] softData = new byte[256];
+
+            public byte[] lastInfoListcolorCoefBuffer;
+            public byte[] lastInfolistgraycolorcoefBuffer;
         }
 
         private bool SetGraySoftadrr(byte[] data)

@@ -567,7 +567,7 @@ namespace ImagequalityEngine
             });
             // The progress form is shown after the task starts. The unsupported and failure
             // branches close it, while the reading branches are left to close it themselves.
-            ShowProcessForm(str);
+            ShowProcessForm(str, false);
         }
 
         private void ChangeButtonStatue(bool enabled)

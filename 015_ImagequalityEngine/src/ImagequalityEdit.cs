@@ -43,10 +43,6 @@ namespace ImagequalityEngine
         #endregion
 
         /// <summary>
-        /// 所有的显示屏列表
-        /// </summary>
-        public List<ILEDDisplayInfo> LEDDisplayInfoList { get; set; }
-        /// <summary>
         /// 串口参数信息 list< ILEDDisplayInfo>
         /// </summary>
         private Dictionary<string, List<ILEDDisplayInfo>> _allCommPortLedDisplayDic = null;
@@ -447,45 +443,68 @@ namespace ImagequalityEngine
         readonly string STR_TAG_ISpecialRegister = "ISpecialRegister";
         #region ICC色域校调
 
+        // The colour libraries ColorGamutICC.dll, ColorTemper.dll and IcnGamma.dll exist only as
+        // Windows DLLs; the same entry points are served by the managed stand-ins in
+        // Nova.Correct.Calculation, so these keep the imports' names and signatures.
+
         /// <summary>
-        /// Native imports use the Cdecl calling convention; the DLLs must be findable on the
-        /// process DLL search path at call time.
+        /// Matrix coefficients (10000 = 1.0) that make the LED primaries show the original
+        /// (target) gamut; WhiteLumRatio is the share of the LED white's luminance kept.
         /// </summary>
-        [DllImport("ColorGamutICC.dll", CallingConvention = CallingConvention.Cdecl)]
-        static extern double ICCMatrixCoef(
+        static double ICCMatrixCoef(
                                 //--输出
-                                [Out]Int16[] pMatTRCCoef,
+                                Int16[] pMatTRCCoef,
                                 out double WhiteLumRatio,  //LED基色色域坐标矫正矩阵系数(10000倍整数)!
                                 //---输入参数
                                 DoubleColorGamutPARM OrgColorGamut,  //原始Gamut值
                                 DoubleColorGamutPARM LEDColorGamut,  //LED基色Gamut值
                                 OnePointLxy TargetTemp,
                                 OnePointLxy TestTemp
-                                );
+                                )
+        {
+            return Nova.Correct.Calculation.ColorGamutICC.ICCMatrixCoef(pMatTRCCoef, out WhiteLumRatio,
+                new[] { OrgColorGamut.Red_x, OrgColorGamut.Red_y, OrgColorGamut.Green_x, OrgColorGamut.Green_y, OrgColorGamut.Blue_x, OrgColorGamut.Blue_y },
+                new[] { LEDColorGamut.Red_x, LEDColorGamut.Red_y, LEDColorGamut.Green_x, LEDColorGamut.Green_y, LEDColorGamut.Blue_x, LEDColorGamut.Blue_y },
+                TargetTemp.x, TargetTemp.y, TestTemp.x, TestTemp.y);
+        }
 
-        [DllImport("ColorTemper.dll", CallingConvention = CallingConvention.Cdecl)]
-        static extern double GetColorTemperatureFromXY(
+        static double GetColorTemperatureFromXY(
                                 //---输入参数--------------------
                                 double x, //x色度坐标
                                 double y, //y色度坐标
                                 //---输出参数-------------
                                 out double Tc//相关色温
-                                );
+                                )
+        {
+            return Nova.Correct.Calculation.ColorTemper.GetColorTemperatureFromXY(x, y, out Tc);
+        }
 
-        [DllImport("ColorTemper.dll", CallingConvention = CallingConvention.Cdecl)]
-        static extern double GetXYFromTemperature(//---输入参数--------------------
+        static double GetXYFromTemperature(//---输入参数--------------------
                                 double Tc, //相关色温
                                 //---输出参数-------------
                                 out double x, //x色度坐标
                                 out double y //y色度坐标
-                                );
+                                )
+        {
+            return Nova.Correct.Calculation.ColorTemper.GetXYFromTemperature(Tc, out x, out y);
+        }
 
         /// <summary>
-        /// Needs an unsafe context, and GammaOutput must point to a buffer large enough for the
-        /// native routine to fill.
+        /// Needs an unsafe context, and GammaOutput must point to a buffer of 256 ints.
         /// </summary>
-        [DllImport("IcnGamma.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        static extern unsafe int CalibrationGamma(int* GammaOutput, int nRefreshRate);
+        static unsafe int CalibrationGamma(int* GammaOutput, int nRefreshRate)
+        {
+            int[] table = new int[Nova.Correct.Calculation.IcnGamma.TableEntries];
+            int result = Nova.Correct.Calculation.IcnGamma.CalibrationGamma(table, nRefreshRate);
+            if (result >= 0)
+            {
+                for (int i = 0; i < table.Length; i++)
+                {
+                    GammaOutput[i] = table[i];
+                }
+            }
+            return result;
+        }
 
         #endregion
         private System.ComponentModel.IContainer components = null;

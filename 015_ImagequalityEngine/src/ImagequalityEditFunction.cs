@@ -233,6 +233,24 @@ namespace ImagequalityEngine
         }
 
         /// <summary>
+        /// Receives the brightness read back from a card after a brightness or gamma upload to it
+        /// failed (AC loss); the values are shown in the message list.
+        /// </summary>
+        private Action<Nova.LCT.GigabitSystem.CorrectionController.RetrievedLightData> Recipient
+        {
+            get
+            {
+                return data =>
+                {
+                    string info = GetLanguageInfo("RetrieveLight", "取回亮度：");
+                    UpdateRecv(data.Success
+                        ? string.Format("{0}{1} ({2},{3},{4})", info, data.GlobalBrightness, data.RedBrightness, data.GreenBrightness, data.BlueBrightness)
+                        : info + GetLanguageInfo("Fild", "失败"));
+                };
+            }
+        }
+
+        /// <summary>
         /// 收到回复
         /// </summary>
         /// <param name="sender"></param>

@@ -33,13 +33,6 @@ namespace ImagequalityEngine
         /// Keeps the last buffers sent to the cards. softData mirrors the 256-byte color-management
         /// block, so byte 193 can be carried into the next upload.
         /// </summary>
-        class LastStatusdata
-        {
-            public byte[] lastInfoListcolorCoefBuffer;
-            public byte[] lastInfolistgraycolorcoefBuffer;
-            public byte[] softData;            
-        }
-
         /// <summary>
         /// Reads one color channel's fine-grayscale coefficients from a single live receiving card,
         /// not from every card. colorType picks the channel, and the result is copied into a fresh

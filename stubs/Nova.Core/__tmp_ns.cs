@@ -56,7 +56,6 @@ namespace Nova.Device.FuncCard { internal class __D54 {} }
 namespace Nova.Device.FuncCard.FuncCardControl { internal class __D55 {} }
 namespace Nova.Device.LED { internal class __D56 {} }
 namespace Nova.Diagnostics { internal class __D57 {} }
-namespace Nova.Diagnostics.ExceptionHandle { internal class __D58 {} }
 namespace Nova.Drawing { internal class __D59 {} }
 namespace Nova.Drawing.FontAdjust { internal class __D60 {} }
 namespace Nova.Equipment.Hardware { internal class __D62 {} }
@@ -69,7 +68,6 @@ namespace Nova.Function { internal class __D68 {} }
 namespace Nova.GigabitController { internal class __D69 {} }
 namespace Nova.GigabitController.Mail { internal class __D70 {} }
 namespace Nova.GigabitController.ProgramInnerData { internal class __D71 {} }
-namespace Nova.GigabitController.Properties { internal class __D72 {} }
 namespace Nova.Global { internal class __D73 {} }
 namespace Nova.HardwareAccessor { internal class __D74 {} }
 namespace Nova.IO { internal class __D75 {} }
@@ -228,8 +226,6 @@ namespace Nova.LCT.GigabitSystem._500GFuncExtension { internal class __D227 {} }
 namespace Nova.LCT.LCTServerBaseProxy { internal class __D228 {} }
 namespace Nova.LCT.Message { internal class __D229 {} }
 namespace Nova.LCT.Message.Client { internal class __D230 {} }
-namespace Nova.LCTTest.ConfigOperation { internal class __D233 {} }
-namespace Nova.LCTTest.Engine { internal class __D234 {} }
 namespace Nova.Message { internal class __D235 {} }
 namespace Nova.Message.Common { internal class __D236 {} }
 namespace Nova.Min.Settings { internal class __D237 {} }
@@ -275,7 +271,6 @@ namespace Nova.Xml.Serialization { internal class __D278 {} }
 namespace NovaLCT.CorrectController { internal class __D279 {} }
 namespace NovaProtocolProcess { internal class __D280 {} }
 namespace PicturePrestore.Presenter { internal class __D281 {} }
-namespace RSG { internal class __D282 {} }
 namespace Scancfg { internal class __D283 {} }
 namespace ScreenEffectAdjustPresenter { internal class __D284 {} }
 namespace ScreenManagement { internal class __D285 {} }

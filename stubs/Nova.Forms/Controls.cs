@@ -5,9 +5,17 @@ using System.Windows.Forms;
 
 namespace Nova.Control
 {
-    /// <summary>The maker's styled button; a plain Button here.</summary>
-    public class CrystalButton : Button
+    /// <summary>The maker's styled button; a plain Button that keeps the look its designers set.</summary>
+    public partial class CrystalButton : Button
     {
+        public Color BottonActivatedColor { get; set; }
+        public Color ButtonBusyBorderColor { get; set; }
+        public Color ButtonClickColor { get; set; }
+        public int ButtonCornorRadius { get; set; }
+        public Color ButtonFreeBorderColor { get; set; }
+        public Color ButtonSelectedColor { get; set; }
+        public bool IsButtonFoucs { get; set; }
+        public int Transparency { get; set; }
     }
 
     /// <summary>A combo box that shows the selected item's text as a tooltip.</summary>
@@ -22,9 +30,52 @@ namespace Nova.Control
 
 namespace Nova.Control.Panel
 {
-    /// <summary>A panel drawn with a separator line.</summary>
-    public class SeperatePanel : System.Windows.Forms.Panel
+    /// <summary>A panel filled with a colour gradient from GradualStartColor to GradualStopColor.</summary>
+    public partial class GradualColorPanel : System.Windows.Forms.Panel
     {
+        public enum GradualType
+        {
+            HORIZONTAL,
+            VERTICAL,
+            Gradual_Horizontal = HORIZONTAL,
+            Gradual_Vertical = VERTICAL
+        }
+
+        public GradualType ColorGradualType { get; set; }
+        public Color GradualStartColor { get; set; }
+        public Color GradualStopColor { get; set; }
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            base.OnPaintBackground(e);
+            Rectangle area = GradientArea();
+            if (area.Width <= 0 || area.Height <= 0)
+            {
+                return;
+            }
+            float angle = ColorGradualType == GradualType.HORIZONTAL ? 0f : 90f;
+            using (var brush = new System.Drawing.Drawing2D.LinearGradientBrush(area, GradualStartColor, GradualStopColor, angle))
+            {
+                e.Graphics.FillRectangle(brush, area);
+            }
+        }
+
+        /// <summary>The part of the panel the gradient fills.</summary>
+        protected virtual Rectangle GradientArea()
+        {
+            return ClientRectangle;
+        }
+    }
+
+    /// <summary>A panel whose bottom separator line, SeperateLineHeight high, carries the gradient.</summary>
+    public partial class SeperatePanel : GradualColorPanel
+    {
+        public int SeperateLineHeight { get; set; }
+
+        protected override Rectangle GradientArea()
+        {
+            return new Rectangle(0, ClientSize.Height - SeperateLineHeight, ClientSize.Width, SeperateLineHeight);
+        }
     }
 }
 

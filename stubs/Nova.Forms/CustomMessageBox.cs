@@ -101,6 +101,11 @@ namespace Nova.Windows.Forms
             return ShowCustomMessageBox(owner, message, title, MessageBoxButtons.OK, MessageBoxIconType.Information);
         }
 
+        public static DialogResult ShowCustomMessageBox(IWin32Window owner, string message, string title, MessageBoxButtons buttons)
+        {
+            return ShowCustomMessageBox(owner, message, title, buttons, MessageBoxIconType.Information);
+        }
+
         public static DialogResult ShowCustomMessageBox(IWin32Window owner, string message, string title, MessageBoxButtons buttons, MessageBoxIconType iconType)
         {
             using (var box = new CustomMessageBox { Message = message, Text = title, Buttons = buttons, MessageType = iconType })

@@ -47,8 +47,7 @@ namespace ImagequalityEngine.Properties
 		{
 			get
 			{
-				var obj = ResourceManager.GetObject("btnclose", resourceCulture);
-				return (Bitmap)obj;
+				return GetBitmap("btnclose");
 			}
 		}
 
@@ -56,8 +55,7 @@ namespace ImagequalityEngine.Properties
 		{
 			get
 			{
-				var obj = ResourceManager.GetObject("btnopen", resourceCulture);
-				return (Bitmap)obj;
+				return GetBitmap("btnopen");
 			}
 		}
 
@@ -65,8 +63,7 @@ namespace ImagequalityEngine.Properties
 		{
 			get
 			{
-				var obj = ResourceManager.GetObject("tittlebar_icon_close_hover", resourceCulture);
-				return (Bitmap)obj;
+				return GetBitmap("tittlebar_icon_close_hover");
 			}
 		}
 
@@ -74,8 +71,7 @@ namespace ImagequalityEngine.Properties
 		{
 			get
 			{
-				var obj = ResourceManager.GetObject("tittlebar_icon_close_normal", resourceCulture);
-				return (Bitmap)obj;
+				return GetBitmap("tittlebar_icon_close_normal");
 			}
 		}
 
@@ -83,8 +79,7 @@ namespace ImagequalityEngine.Properties
 		{
 			get
 			{
-				var obj = ResourceManager.GetObject("tittlebar_icon_close_pressed", resourceCulture);
-				return (Bitmap)obj;
+				return GetBitmap("tittlebar_icon_close_pressed");
 			}
 		}
 
@@ -92,8 +87,7 @@ namespace ImagequalityEngine.Properties
 		{
 			get
 			{
-				var obj = ResourceManager.GetObject("tittlebar_icon_help_hover", resourceCulture);
-				return (Bitmap)obj;
+				return GetBitmap("tittlebar_icon_help_hover");
 			}
 		}
 
@@ -101,8 +95,7 @@ namespace ImagequalityEngine.Properties
 		{
 			get
 			{
-				var obj = ResourceManager.GetObject("tittlebar_icon_help_normal", resourceCulture);
-				return (Bitmap)obj;
+				return GetBitmap("tittlebar_icon_help_normal");
 			}
 		}
 
@@ -110,9 +103,25 @@ namespace ImagequalityEngine.Properties
 		{
 			get
 			{
-				var obj = ResourceManager.GetObject("tittlebar_icon_help_pressed", resourceCulture);
-				return (Bitmap)obj;
+				return GetBitmap("tittlebar_icon_help_pressed");
 			}
+		}
+
+		/// <summary>
+		/// The image from the embedded resources, or, when the assembly carries none (the resource
+		/// file did not survive), the same image drawn by DrawnImages.
+		/// </summary>
+		private static Bitmap GetBitmap(string name)
+		{
+			object obj = null;
+			try
+			{
+				obj = ResourceManager.GetObject(name, resourceCulture);
+			}
+			catch (MissingManifestResourceException)
+			{
+			}
+			return obj as Bitmap ?? DrawnImages.Get(name);
 		}
 
 		private static ResourceManager resourceMan;

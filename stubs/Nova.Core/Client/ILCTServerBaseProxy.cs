@@ -38,6 +38,8 @@ namespace Nova.LCT.Message.Client
         public int EquipTypeCount { get; set; }
         public string FirstSenderSN { get; set; }
         public ushort ModuleID { get; set; }
+        /// <summary>Name the server gives the first sending card; empty when it has none.</summary>
+        public string SenderName { get; set; }
         /// <summary>One entry per sending card, in cascade order.</summary>
         public List<EquipmentInfo> EquipmentInfoList { get; set; }
 

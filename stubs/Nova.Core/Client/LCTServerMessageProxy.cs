@@ -38,6 +38,7 @@ namespace Nova.LCT.Message.Client
         {
             public string SN;
             public ushort ModuleID;
+            public string Name;
             public Dictionary<int, int> ScanBoards = new Dictionary<int, int>();
             public Dictionary<int, int> FunctionCards = new Dictionary<int, int>();
         }
@@ -60,7 +61,8 @@ namespace Nova.LCT.Message.Client
                     var sender = new SimSender
                     {
                         SN = (string)s.Attribute("SN") ?? "",
-                        ModuleID = (ushort)Number((string)s.Attribute("ModuleID") ?? "0")
+                        ModuleID = (ushort)Number((string)s.Attribute("ModuleID") ?? "0"),
+                        Name = (string)s.Attribute("Name")
                     };
                     foreach (XElement b in s.Elements("ScanBoards"))
                         sender.ScanBoards[(int)Number((string)b.Attribute("Port"))] = (int)Number((string)b.Attribute("Count"));
@@ -352,11 +354,12 @@ namespace Nova.LCT.Message.Client
                     List<SimSender> senders = ports[key];
                     var info = new EquipmentInfo { EquipTypeCount = senders.Count };
                     foreach (SimSender s in senders)
-                        info.EquipmentInfoList.Add(new EquipmentInfo { EquipTypeCount = 1, FirstSenderSN = s.SN, ModuleID = s.ModuleID });
+                        info.EquipmentInfoList.Add(new EquipmentInfo { EquipTypeCount = 1, FirstSenderSN = s.SN, ModuleID = s.ModuleID, SenderName = s.Name });
                     if (senders.Count > 0)
                     {
                         info.FirstSenderSN = senders[0].SN;
                         info.ModuleID = senders[0].ModuleID;
+                        info.SenderName = senders[0].Name;
                     }
                     EquipmentInfo old;
                     if (!_equipmentTable.TryGetValue(key, out old) || old.EquipTypeCount != info.EquipTypeCount
@@ -401,7 +404,7 @@ namespace Nova.LCT.Message.Client
                 }
                 try
                 {
-                    pack.OnCompletePackageRequest(this, new RecvedPackageRequestEventArgs(pack));
+                    pack.OnCompletePackageRequest(this, new RecvedPackageRequestEventArgs(pack) { CompleteSender = this });
                 }
                 catch (Exception)
                 {

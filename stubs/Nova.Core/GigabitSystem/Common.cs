@@ -13,6 +13,14 @@ namespace Nova.LCT.GigabitSystem.Common
         public const int SENDER_SAVEPARAMS_TIMEOUT = 10000;
     }
 
+    /// <summary>The sending card's own register blocks (high address half of a sending-card read).</summary>
+    public enum UdpProtocolItemIndex : ushort
+    {
+        SENDER_PARAMETERS_INDEX = 0x0110,
+        SENDER_LOADEDCARDNUM_INFO_INDEX = 0x0111,
+        SENDER_SCANNERPOSITION_INDEX = 0x0120
+    }
+
     /// <summary>The card a package goes to, as the packet's device type byte.</summary>
     public enum ProtocolCode : byte
     {
@@ -81,6 +89,24 @@ namespace Nova.LCT.GigabitSystem.Common
                     crc = (crc & 0x8000) != 0 ? (ushort)((crc << 1) ^ 0x1021) : (ushort)(crc << 1);
             }
             return crc;
+        }
+    }
+
+    /// <summary>One combo-box entry: the text shown and the value it stands for.</summary>
+    public class ComboBoxDataSet
+    {
+        public string Text { get; set; }
+        public object Value { get; set; }
+
+        public ComboBoxDataSet(string text, object value)
+        {
+            Text = text;
+            Value = value;
+        }
+
+        public override string ToString()
+        {
+            return Text;
         }
     }
 }

@@ -77,7 +77,6 @@ namespace Nova.LCT.GigabitSystem.Common
         AsynSystem,
         AsyncDev,
         Asynchronous,
-        AsynchronousAndSynchronous,
         Classic,
         Controler,
         Demo,
@@ -231,5 +230,187 @@ namespace Nova.LCT.GigabitSystem.Common
         MultiSectionGray,
         SCANNER_1022,
         Scan_Feature_18bit
+    }
+
+    public enum DataDirectionType
+    {
+        Buffer
+    }
+
+    public enum ScanType
+    {
+        Dynamic,
+        NULL_VALUE,
+        SCAN_1_10,
+        SCAN_1_11,
+        SCAN_1_12,
+        SCAN_1_13,
+        SCAN_1_14,
+        SCAN_1_15,
+        SCAN_1_16,
+        SCAN_1_2,
+        SCAN_1_3,
+        SCAN_1_4,
+        SCAN_1_5,
+        SCAN_1_6,
+        SCAN_1_7,
+        SCAN_1_8,
+        SCAN_1_9,
+        STATIC,
+        Scan_1,
+        Scan_10,
+        Scan_11,
+        Scan_12,
+        Scan_13,
+        Scan_14,
+        Scan_15,
+        Scan_16,
+        Scan_2,
+        Scan_3,
+        Scan_4,
+        Scan_5,
+        Scan_6,
+        Scan_7,
+        Scan_8,
+        Scan_9,
+        Scanning,
+        Static,
+        StaticScan
+    }
+
+    public enum OEPolarityType
+    {
+        Low_Effective
+    }
+
+    public enum DecodeType
+    {
+        CATHODE_DOUBLE_IC,
+        CATHODE_NORMAL,
+        COMMON_CATHODE,
+        DIRECT_8D,
+        Decode,
+        NULL_VALUE,
+        TYPE_138,
+        TYPE_9_Bit
+    }
+
+    public enum ModuleCascadeDiretion
+    {
+        BOTTOM_TO_TOP,
+        Bottom,
+        LEFT_TO_RIGHT,
+        NULL_VALUE,
+        RIGHT_TO_LEFT,
+        TOP_TO_BOTTOM
+    }
+
+    public enum GrayModeType
+    {
+        BrightLineCorrection
+    }
+
+    public enum GrayRealizeType
+    {
+        InternalGray,
+        Normal,
+        PWM
+    }
+
+    public enum GhostRemoveModeType
+    {
+        DblankClock
+    }
+
+    public enum CoefficientSourceType
+    {
+        OneScanBoard
+    }
+
+    public enum ShowTypeWhenPortDisconnected
+    {
+        ShowBlackType
+    }
+
+    public enum SmartSetMode
+    {
+        Normal
+    }
+
+    public enum LowGrayQueryMode
+    {
+        Local,
+        NoQuery
+    }
+
+    public enum DetectPointType
+    {
+        BLightRGLight,
+        FacePoint,
+        OnRBlackB,
+        PointByPoints
+    }
+
+    public enum HWDetectPointType
+    {
+        BLightRGLight,
+        OnRBlackB,
+        OneTime,
+        PointByPoint
+    }
+
+    public enum ErrPointSendMailType
+    {
+        AbsoluteValue,
+        Persent
+    }
+
+    public enum NotifyState
+    {
+        Sended
+    }
+
+    public enum TimePointDetectModel
+    {
+        Month,
+        OneDay,
+        Week
+    }
+
+    public enum FunctionName
+    {
+        AutoAdjustBrightness,
+        Calibration,
+        CombineManager,
+        FunctionCard,
+        HardwareInfo,
+        ImportConfig,
+        LightPlankFlash,
+        NovaICare,
+        QuicklyAdjustLines,
+        SenderMessage,
+        VideoControl
+    }
+
+    public enum CommonInfoCompeleteResult
+    {
+        OK = 0,
+        NoError = 0,
+        Success = 0,
+        Successful = 0,
+        Failed = 1
+    }
+
+    public enum ReadConfigRes
+    {
+        OK = 0,
+        kSuccess = 0,
+        Failed = 1
+    }
+
+    public enum ResultCode
+    {
+        NOERROR = 0,
+        ERROR = 1
     }
 }

@@ -37,10 +37,21 @@ namespace Nova.Message.Common
         public const ushort SCANBOARD_BROADCAST_ADDRESS = 0xFFFF;
     }
 
+    /// <summary>Ids of the special sequences the server brackets (start / end).</summary>
+    public static class SpecialPackID
+    {
+        public const byte SAVE_PARAMS_ID = 1;
+    }
+
+    public static class SpecialPackTimeOut
+    {
+        public const ushort SAVE_PARAMS_TIMEOUT = 20000;
+    }
+
     public delegate void CompletePackageRequestEventHandler(object sender, CompletePackageRequestEventArgs e);
     public delegate void BeginPackageRequestEventHandler(object sender, BeginPackageRequestEventArgs e);
 
-    public class CompletePackageRequestEventArgs : EventArgs
+    public partial class CompletePackageRequestEventArgs : EventArgs
     {
         public PackageBase Request { get; private set; }
 
@@ -311,10 +322,10 @@ namespace Nova.Message.Common
     /// <summary>Marks the start and end of a special sequence (such as saving parameters) at the server.</summary>
     public class SpecialPackageRequest
     {
-        public int PackID { get; private set; }
+        public byte PackID { get; private set; }
         public int TimeOut { get; private set; }
 
-        public SpecialPackageRequest(int packID, int timeOut)
+        public SpecialPackageRequest(byte packID, int timeOut)
         {
             PackID = packID;
             TimeOut = timeOut;

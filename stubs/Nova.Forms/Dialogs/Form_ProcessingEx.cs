@@ -1,0 +1,59 @@
+// Stand-in for the maker's "processing, please wait" dialog (Nova.LCT.GigabitSystem.UI.Form_ProcessingEx): shows the message and a running bar; its optional cancel button raises ExitEvent and ends the dialog with Cancel.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Nova.LCT.GigabitSystem.UI
+{
+    public class Form_ProcessingEx : Form
+    {
+        private readonly Label _message = new Label { Name = "label_processText", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
+        private readonly ProgressBar _bar = new ProgressBar { Name = "progressBar_processing", Dock = DockStyle.Bottom, Style = ProgressBarStyle.Marquee };
+        private readonly Button _cancelButton = new Button { Name = "button_cancel", Text = "Cancel", Dock = DockStyle.Bottom };
+        private bool _isShowCancelButton;
+
+        /// <summary>Message shown; may be changed while the dialog is open (from its own thread).</summary>
+        public string ProcessText
+        {
+            get { return _message.Text; }
+            set { _message.Text = value; }
+        }
+
+        public bool IsShowCancelButton
+        {
+            get { return _isShowCancelButton; }
+            set
+            {
+                _isShowCancelButton = value;
+                _cancelButton.Visible = value;
+            }
+        }
+
+        /// <summary>Raised when the user presses the cancel button.</summary>
+        public event EventHandler ExitEvent;
+
+        public Form_ProcessingEx()
+        {
+            Name = "Form_ProcessingEx";
+            Text = "Processing";
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            ControlBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new Size(320, 110);
+            Controls.Add(_message);
+            Controls.Add(_bar);
+            Controls.Add(_cancelButton);
+            IsShowCancelButton = false;
+            _cancelButton.Click += OnCancelClick;
+        }
+
+        private void OnCancelClick(object sender, EventArgs e)
+        {
+            ExitEvent?.Invoke(this, EventArgs.Empty);
+            // A handler may already have closed the dialog.
+            if (!IsDisposed && Visible)
+                DialogResult = DialogResult.Cancel;
+        }
+    }
+}
