@@ -10,11 +10,8 @@ using Nova.Resource.Language;
 using Nova.Message.Common;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.Database.CoefsAccessor;
-using Nova.LCT.GigabitSystem.HardwareCaculator;
-using Nova.LCT.GigabitSystem.HardwareFiles;
 using Nova.LCT.GigabitSystem.PollingScannerRegister;
 using Nova.LCT.CorrectionProtocol;
-using Nova.LCT.GigabitSystem.ScreenConfig;
 using Nova.LCT.GigabitSystem.UI;
 using Nova.Equipment.Protocol.TGProtocol;
 using Nova.IO.Port;
@@ -917,12 +914,16 @@ namespace LightspotCorrectionTool
                 StandardLEDDisplayInfo displayInfo = new StandardLEDDisplayInfo();
                 List<ScanBoardRegionInfo> list = new List<ScanBoardRegionInfo>();
 
-                displayInfo.ScannerRegionList = _lstScanBoardRegionInfo;
+                displayInfo.SetScreenSbColsAndRows((ushort)_lstScanBoardRegionInfo.Count, 1);
+                for (int i = 0; i < _lstScanBoardRegionInfo.Count; i++)
+                {
+                    displayInfo[i, 0] = _lstScanBoardRegionInfo[i];
+                }
 
                 PollingScannerRegisterAccessor scannerAccessor = new PollingScannerRegisterAccessor(this._proxy);
                 // The scanner state is polled with a 240 setting. The promise resolves true only
                 // when the result is Finshed, and it never rejects.
-                scannerAccessor.CheckOneScreenScannerState(_selectedPortName, displayInfo, 240)
+                scannerAccessor.CheckOneScreenScannerState(_selectedPortName, 0, 240, 50, displayInfo)
                     .Then(re =>
                     {
                         if (re != CheckResult.Finshed)

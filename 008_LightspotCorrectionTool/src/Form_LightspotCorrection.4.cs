@@ -1,12 +1,7 @@
 using ColorSlider;
-using Nova.Database.CoefsAccessorInterface;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.Common.Controls;
 using Nova.LCT.GigabitSystem.Correction.Control;
-using Nova.LCT.GigabitSystem.DataClass;
-using Nova.LCT.GigabitSystem.ResourceManager.Language;
-using Nova.LCT.GigabitSystem.SupperDisplayConstruct;
-using Nova.LCT.GigabitSystem.SystemLogCtrl;
 using Nova.LCT.GigabitSystem.VideoProcess.Module;
 using Nova.Windows.Forms;
 using System;

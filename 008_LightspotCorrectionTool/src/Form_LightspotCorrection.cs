@@ -5,7 +5,6 @@ using System.IO;
 using System.Drawing;
 using Nova.Windows.Forms;
 using Nova.IO.Port;
-using Nova.Correct.Application;
 using Nova.Correct;
 using Nova.LCT.CorrectionProtocol;
 using Nova.Correct.CommonEnum;
@@ -13,14 +12,7 @@ using Nova.Database.CoefsAccessor;
 using System.Threading;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.UI;
-using Nova.LCT.LCTServerBaseProxy;
-using Nova.LCT.GigabitSystem.ProtocolEnum;
 using Nova.Equipment.Protocol.TGProtocol;
-using Nova.LCT.GigabitSystem.DataClass;
-using Nova.LCT.GigabitSystem.SupperDisplayConstruct;
-using Nova.LCT.GigabitSystem.CorrectionConfig;
-using Nova.LCT.Gigabit;
-using Nova.LCT.GigabitSystem.HardwareCaculator;
 using Nova.LCT.GigabitSystem.MonitorClientManager;
 
 namespace LightspotCorrectionTool
@@ -729,7 +721,7 @@ namespace LightspotCorrectionTool
 
         private void pictureBox_Simulate_MouseClick(object sender, MouseEventArgs e)
         {
-            if (_selectType != DrawSelectType.None)
+            if (_selectType != SelectType.Point)
             {
                 return;
             }

@@ -3,7 +3,6 @@
 namespace ImagequalityEngine
 {
     using Nova.Resource.Language;
-    using Nova.LCT.GigabitSystem.Common.Protocol;
     using Newtonsoft.Json;
     using Nova.LCT.GigabitSystem.Common;
     using System;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using Nova.LCT.GigabitSystem.Common;
-using Nova.LCT.GigabitSystem.DataClass.XmlModle;
 using System.IO;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
@@ -18,15 +17,6 @@ using Nova.Windows.Forms;
 using Nova.Resource.Language;
 using Nova.LCT.GigabitSystem.Assistant;
 using Nova.LCT.GigabitSystem.Log;
-using Nova.Common.Encrypt;
-using Nova.LCT.GigabitSystem.Common.Definition;
-using Nova.LCT.GigabitSystem.ScanBoardCapability;
-using Nova.LCT.GigabitSystem.CabinetAdjust.ViewModel.ScreenConfig;
-using Nova.LCT.GigabitSystem.CabinetAdjust.Controller.IC;
-using Nova.LCT.GigabitSystem.Common.Resource;
-using Nova.LCT.GigabitSystem.LEDConfigAccessor;
-using Nova.LCT.GigabitSystem.PollingScannerRegisters;
-using NovaLCT.CorrectController;
 using System.Linq;
 
 namespace ImagequalityEngine

@@ -19,24 +19,16 @@ using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.Correction;
 using Nova.LCT.GigabitSystem.MonitorClientManager;
 using Nova.LCT.GigabitSystem.PollingScannerRegister;
-using Nova.LCT.GigabitSystem.ProtocolEnum;
 using Nova.Resource.Language;
-using Nova.LCT.GigabitSystem.DataClass;
-using Nova.LCT.GigabitSystem.CommunicationMessageForm;
 using Nova.LCT.GigabitSystem.HWConfigAccessor.Accessors;
 using Nova.LCT.GigabitSystem.Log;
 using Nova.Correct.ComputeCommon;
-using Nova.LCT.GigabitSystem.SupperDisplayConstruct;
 using System.Runtime.Serialization.Formatters.Binary;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Xml;
 using Nova.Equipment.Protocol;
-using Nova.LCT.GigabitSystem.HardwareCaculator.AppearAdj;
-using HKControlCardCalibration;
-using Nova.LCT.GigabitSystem.Assistant.SystemParameterDefine;
 using RSG;
-using Nova.LCT.GigabitSystem.LS9906Light;
 
 namespace ImagequalityEngine
 {

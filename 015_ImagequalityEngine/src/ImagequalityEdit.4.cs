@@ -1,5 +1,4 @@
 using Nova.LCT.GigabitSystem.Common;
-using Nova.LCT.GigabitSystem.HardwareFiles;
 using Nova.LCT.GigabitSystem.Log;
 using Nova.Resource.Language;
 using System;

@@ -1,11 +1,7 @@
 namespace ImagequalityEngine
 {
     using Nova.LCT.GigabitSystem.Common;
-    using Nova.LCT.GigabitSystem.DataClass;
-    using Nova.LCT.GigabitSystem.Language;
     using Nova.LCT.GigabitSystem.Log;
-    using Nova.LCT.GigabitSystem.SiteManager.Config;
-    using Nova.LCT.GigabitSystem.SupperDisplayConstruct;
     using System;
     using System.Collections.Generic;
     using System.Text;

@@ -8,26 +8,13 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Nova.Resource.Language;
 using Nova.LCT.GigabitSystem.Common;
-using Nova.LCT.GigabitSystem.Dependency.BitsOperate;
 using Nova.LCT.GigabitSystem.Files;
 using Nova.LCT.GigabitSystem.HWConfigAccessor.Accessors;
-using Nova.LCT.GigabitSystem.HWConfigAccessor.Readables;
-using Nova.LCT.GigabitSystem.HWConfigAccessor.Writables;
 using Nova.LCT.GigabitSystem.Log;
-using Nova.LCT.GigabitSystem.Main;
-using Nova.LCT.GigabitSystem.Protocal.HWConfigAccessor.Accessors;
-using Nova.LCT.GigabitSystem.Protocal.HWConfigAccessor.Writables;
-using Nova.LCT.GigabitSystem.Protocol.HWConfigAccessor.Readables;
-using Nova.LCT.GigabitSystem.Protocol.HWConfigAccessor.Writables;
-using Nova.LCT.GigabitSystem.Protocol.Parameters;
 using Nova.LCT.GigabitSystem.PollingScannerRegister;
-using Nova.LCT.GigabitSystem.SoftwareCompatibilityAdapter;
 using Nova.Windows.Forms;
-using Nova.LCT.GigabitSystem.Dependency.HardwareBitOperate;
 using Newtonsoft.Json.Linq;
-using Nova.LCT.GigabitSystem.Protocol.HardFiles;
 using Newtonsoft.Json;
-using Nova.LCT.GigabitSystem.Dependency.Class;
 
 namespace ImagequalityEngine
 {

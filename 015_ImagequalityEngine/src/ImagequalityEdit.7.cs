@@ -6,18 +6,9 @@ using System.Linq;
 using System.Windows.Forms;
 using ImagequalityEngine.Properties;
 using Newtonsoft.Json;
-using Nova.Communication;
-using Nova.LCT.GigabitSystem.BusinessLogic;
 using Nova.LCT.GigabitSystem.Common;
-using Nova.LCT.GigabitSystem.Common.PollingScanner;
-using Nova.LCT.GigabitSystem.DataClass;
 using Nova.LCT.GigabitSystem.Log;
-using Nova.LCT.GigabitSystem.UserManage;
 using Nova.Message;
-using Nova.Plex.Languages;
-using Nova.Plex.UI.CrystalButton;
-using Nova.Plex.UI.GradualColorPanel;
-using Nova.Plex.UI.IndexedImage;
 using Nova.Windows.Forms;
 namespace ImagequalityEngine
 {

@@ -1,12 +1,6 @@
-using ImagequalityEngine.ComputeCfg;
-using ImagequalityEngine.CorrectionData;
-using ImagequalityEngine.UserControl;
-using ImagequalityEngine.Util;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.Correction;
-using Nova.LCT.GigabitSystem.Factory;
 using Nova.LCT.GigabitSystem.Log;
-using Nova.LCT.GigabitSystem.SendForm;
 using Nova.LCT.Message.Client;
 using Nova.Message.Common;
 using Nova.Resource.Language;

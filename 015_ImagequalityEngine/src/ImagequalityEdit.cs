@@ -5,25 +5,18 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
-using ScreenManagement;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using Nova.Control.ColorGamut;
-using Nova.LCT.GigabitSystem.Feedback;
 using Nova.Resource.Language;
-using Nova.LCT.Correction;
 using Nova.Control.Panel;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.UI;
-using Nova.LCT.Gigabit.Tool.DataClass;
 using Nova.LCT.Message.Client;
-using CorrectionCommon;
 using System.Threading;
 using Nova.LCT.GigabitSystem.Correction;
-using Nova.LCT.GigabitSystem.BrightnessManageSystem;
 using Newtonsoft.Json;
 using Nova.Equipment.Protocol.TGProtocol;
-using Nova.LCT.GigabitSystem.HardwareCaculator;
 namespace ImagequalityEngine
 {
     public partial class ImagequalityEdit : Form

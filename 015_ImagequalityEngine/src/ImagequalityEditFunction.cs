@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Nova.LCT.GigabitSystem.CorrectionController;
-using Nova.LCT.GigabitSystem.DataClass;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.Files;
 using Nova.LCT.GigabitSystem.Log;

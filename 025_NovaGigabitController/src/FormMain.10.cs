@@ -18,19 +18,11 @@ using Nova.IO.Port;
 using Nova.Drawing;                                                 // for FontAdjuster
 using Nova.LCT.GigabitSystem.UI;
 using Nova.LCT.GigabitSystem.Common;
-using Nova.GigabitController.ProgramInnerData;
-using Nova.LCT.GigabitSystem.HardwareFiles;
 using Nova.LCT.GigabitSystem.Common.HardwareInfo;
-using Nova.LCT.GigabitSystem.Common.ScreenFileTrans;
-using Nova.LCT.GigabitSystem.UI.DisplayCorrectionGraphic;
 using Nova.LCT.GigabitSystem.HWPointDetect;
 using Nova.LCT.GigabitSystem.Control;
-using Nova.LCT.GigabitSystem.PluginManager.BitConvection;
-using Nova.LCT.GigabitSystem.PluginManager.BitConvection.Cailiang;
 using Nova.LCT.GigabitSystem.MonitorClientManager;
-using Nova.LCT.GigabitSystem.PluginManager.BitConvection.HighRefresh;
 using Nova.LCT.GigabitSystem.UI.BitErrorRateDetection;
-using Nova.Net.Mail;
 
 
 namespace Nova.GigabitController

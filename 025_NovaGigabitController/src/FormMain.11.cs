@@ -11,27 +11,15 @@ using Nova.Drawing;
 using Nova.LCT.GigabitSystem;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.Common.HardwareInfo;
-using Nova.LCT.GigabitSystem.ConfigDisplay;
-using Nova.LCT.GigabitSystem.Control.FlashRunInfoDisplay;
 using Nova.LCT.GigabitSystem.DataBase;
-using Nova.LCT.GigabitSystem.DHCPServer;
-using Nova.LCT.GigabitSystem.EDIDGenerator;
-using Nova.LCT.GigabitSystem.HardwareFiles;
 using Nova.LCT.GigabitSystem.HWPointDetect;
 using HWConfigAccessor = Nova.LCT.GigabitSystem.HWConfigAccessor;
-using Nova.LCT.GigabitSystem.LEDConfigAccessor;
-using Nova.LCT.GigabitSystem.Message;
 using Nova.LCT.GigabitSystem.MonitorClientManager;
-using Nova.LCT.GigabitSystem.TVScreenConfig;
 using Nova.LCT.GigabitSystem.UI;
 using Nova.Message;
 using Nova.Monitoring;
 using Nova.Windows.Forms;
-using Nova.Properties;
-using Nova.FuncCard.Management;
 using System.Collections.Concurrent;
-using Nova.Diagnostics.ExceptionHandle;
-using Nova.LCT.GigabitSystem.AsyncDeviceMessageProxy;
 using KT8RelaySwitch;
 
 namespace Nova.GigabitController

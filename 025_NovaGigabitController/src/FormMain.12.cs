@@ -3,37 +3,20 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Nova.Control.DBManager;
-using Nova.Control.ExternalProgram;
-using Nova.Control.ModuleCabinetControl;
 using Nova.FuncCard;
 using Nova.IO.Port;
-using Nova.LCT.GigabitSystem.ChangeLCTLib;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.DataBase;
-using Nova.LCT.GigabitSystem.DataClass;
-using Nova.LCT.GigabitSystem.DataClass.Appear;
-using Nova.LCT.GigabitSystem.DataClass.SenderControllerConfig;
-using Nova.LCT.GigabitSystem.DBManager;
-using Nova.LCT.GigabitSystem.HardwareConfig;
-using Nova.LCT.GigabitSystem.HardwareConfig.DisplayCorrection;
-using Nova.LCT.GigabitSystem.HardwareCorrection;
-using Nova.LCT.GigabitSystem.HardwareFiles.Protocol;
-using Nova.LCT.GigabitSystem.HardwareFiles.Protocol.VideoSourceControlLib;
 using Nova.LCT.GigabitSystem.HWConfigAccessor;
 using Nova.LCT.GigabitSystem.Log;
-using Nova.LCT.GigabitSystem.LogInControl;
-using Nova.LCT.GigabitSystem.SenderControlLib;
 using Nova.LCT.GigabitSystem.UI;
 using Nova.LCT.Message.Client;
 using Nova.LCTTest.Engine;
-using Nova.LCT.GigabitSystem.PointDetect.HardwarePointDetect;
 using Nova.Message.Common;
 using Nova.Monitoring.Common;
-using Nova.Net.Mail.MailSender;
 using Nova.Windows.Forms;
 using Nova.Xml;
-using DownloadProgram;
+using HardwareInfo = Nova.LCT.GigabitSystem.Common.HardwareInfo;
 
 namespace Nova.GigabitController
 {

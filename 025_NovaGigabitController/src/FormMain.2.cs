@@ -11,24 +11,14 @@ using System.Drawing;
 using Nova.Drawing;
 using Nova.LCT.GigabitSystem.Files;
 using Nova.LCT.GigabitSystem.Log;
-using MD5SecurityHelper;
 using Nova.Windows.Forms;
-using DelayTimeOperation;
-using Nova.Windows.Plugin;
-using Nova.LCT.GigabitSystem.DataClass;
 using Nova.Diagnostics;
-using Nova.LCT.GigabitSystem.LEDConfigAccessor;
 using Nova.LCT.GigabitSystem.MonitorClientManager;
-using Nova.LCT.GigabitSystem.LCTServerBaseProxy;
-using Nova.GigabitController.ProgramInnerData;
-using Nova.LCT.GigabitSystem.AsyncDeviceMessageProxy;
 using File = System.IO.File;
-using Nova.LCT.GigabitSystem.ProtocolEnum;
-using Nova.LCT.GigabitSystem.AsyncDeviceLogin;
-using ColorMatrixSpaceTransform;
 using KT8RelaySwitch;
-using Nova.LCT.GigabitSystem.Control.FlashRunInfoDisplay;
-using Nova.LCTTest.ConfigOperation;
+using ConfigOperation = ScanBoardConfig.ConfiginfoFile;
+using UI = Nova.LCT.GigabitSystem.UI;
+using HardwareInfo = Nova.LCT.GigabitSystem.Common.HardwareInfo;
 
 namespace Nova.GigabitController
 {
@@ -360,9 +350,9 @@ namespace Nova.GigabitController
             System.Diagnostics.Debug.WriteLine("正在连接服务。。。。。。");
 
             _reRegisterTimer = new System.Threading.Timer(TimerRegisterToServerCallBack, null, Timeout.Infinite, Timeout.Infinite);
-            InitalizeServerProxy(Common.SystemType.AsynchronousAndSynchronous);
+            InitalizeServerProxy(SystemType.Synchronous);
             ToolStripMenuItem_synchronized.Checked = true;
-            bool bIsConnected = RegisterToServer(Common.SystemType.AsynchronousAndSynchronous);
+            bool bIsConnected = RegisterToServer(SystemType.Synchronous);
             if (bIsConnected)
             {
                 OnEquipmentChangeEvent(null, null);

@@ -13,14 +13,11 @@ using System.Collections.Generic;
 
 using Nova.Xml;
 using Nova.Control;
-using Nova.Windows.UI;
 using Nova.Windows.Forms;
 using Nova.Message;
 using Nova.Message.Common;
 using Nova.Net.Udp;
-using Nova.Net.Mail;
 using Nova.Drawing;
-using Nova.MonitoredSoftware;
 using Nova.Diagnostics;
 using Nova.FuncCard;
 
@@ -29,17 +26,8 @@ using Nova.LCT.GigabitSystem.UI;
 using Nova.LCT.GigabitSystem.HWConfigAccessor;
 using Nova.LCT.GigabitSystem.MonitorClientManager;
 using Nova.LCT.Message.Client;
-using Nova.AsyncDeviceMessageProxy;
 using Nova.LCT.GigabitSystem.CommonInfoAccessor;
-using Nova.LCT.GigabitSystem.ModuleCabinetDataBase;
-using Nova.LCT.GigabitSystem.DHCPServer;
-using Nova.LCT.GigabitSystem._500GFuncExtension;
-using Nova.Sources;
 using DistributeLoadProgram;
-using HttpDownloadDemo;
-using Nova.LCT.GigabitSystem.VideoControlProcess;
-using Nova.LCT.GigabitSystem.VideoControlProcess.VideoControlService;
-using Nova.LCT.GigabitSystem.VideoControlProcess.DataBase;
 #endregion
 
 namespace Nova.GigabitController
@@ -56,7 +44,7 @@ namespace Nova.GigabitController
         /// <summary>
         /// 创建屏体配置界面
         /// </summary>
-        private void CreateScreenConfigDialog(List<ILEDDisplayInfo> ledDisplayInfoList, string selectedPortName, List<SenderRedundancyInfo> senderReduList, bool isAsynchronous, bool isFrist = false)
+        private void CreateScreenConfigDialog(List<ILEDDisplayInfo> ledDisplayInfoList, string selectedPortName, List<SenderRedundancyInfo> senderReduList, bool isAsynchronous = false, bool isFrist = false)
         {
             _ledScreenConfig = new Nova.LCT.GigabitSystem.UI.Form_LEDScreenConfig(_proxy, _senderProp, _scanBoardProp, _moduleCabinetDB, _graphicsDVIPortInfo, ledDisplayInfoList, _chipInherentPropertyDict, _hwCardType, selectedPortName, _programConfig, isAsynchronous);
             _ledScreenConfig.UpdateLanguage(_ledScreenConfigLangFile, _protocalLangFile);

@@ -12,26 +12,16 @@ using System.Text;
 using System.Windows.Forms;
 using Nova.LCT.GigabitSystem.UI;
 using Nova.LCT.GigabitSystem.Common;
-using Nova.Drawing.FontAdjust;
 using Nova.LCT.GigabitSystem.CommonInfoAccessor;
-using Nova.LCT.GigabitSystem.EDIDGenerator;
 using Nova.Monitoring.Common;
 using Nova.LCT.GigabitSystem.MonitorClientManager;
-using Nova.Configuration;
 using Nova.Diagnostics;
 using Nova.LCT.Message.Client;
-using Nova.GigabitController.ProgramInnerData;
-using Nova.LCT.GigabitSystem.PicturePrestore;
-using Nova.LCT.GigabitSystem.CorrectionConfig;
 using Nova.Windows.Forms;
-using Nova.AdjustmentServerProxy;
-using Nova.LCT.GigabitSystem.ConfigDisplay;
-using Nova.LCT.GigabitSystem.DistributiveProgram;
 using Nova.FuncCard.UI;
 using ImagequalityEngine;
 using Nova.Control;
 using KT8RelaySwitch;
-using Nova.Net.Mail.MailSender;
 using Nova.Resource.Language;
 
 #endregion using

@@ -9,13 +9,10 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 using Nova.Drawing;
-using Nova.GigabitController.Mail;
 using Nova.LCT.GigabitSystem.Common;
-using Nova.LCT.GigabitSystem.Data;
 using Nova.LCT.GigabitSystem.UI;
 using Nova.LCT.Message.Client;
 using Nova.Message.Common;
-using Nova.Net.Port;
 using Nova.Net.Udp;
 using Nova.Windows.Forms;
 

@@ -10,30 +10,21 @@ using System.Linq;
 using Nova.Windows.Forms;
 using Nova.Message.Common;
 using Nova.IO.Port;
+using TGProtocol = Nova.Equipment.Protocol.TGProtocol;
 using Nova.Equipment.Protocol;
-using Nova.Equipment.Hardware;
-using Nova.Diagnostics.ExceptionHandle;
 using Nova.Net.Udp;
-using Nova.Control.ExternalProgram;
-using Nova.Control.ModuleCabinetControl;
-using Nova.GigabitController.ProgramInnerData;
-using Nova.CombineDisplayForCSharp;
 using Nova.LCT.Message.Client;
 
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.Common.HardwareInfo;
 using Nova.LCT.GigabitSystem.Log;
-using Nova.LCT.GigabitSystem.DataClass;
 using Nova.LCT.GigabitSystem.CommonInfoAccessor;
 using Nova.LCT.GigabitSystem.HWConfigAccessor;
-using Nova.LCT.GigabitSystem.HWConfigDataManagement.ScanBoardInfo;
-using Nova.LCT.GigabitSystem.HWConfigDataManagement.CommonDisplayInfo;
 
 using Nova.LCT.GigabitSystem.UI;
 
 using Nova.Monitoring.Common;
 
-using Scancfg;
 
 using MonitorClientManager = Nova.LCT.GigabitSystem.MonitorClientManager;
 

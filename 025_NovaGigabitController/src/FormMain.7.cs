@@ -12,7 +12,6 @@ using System.Security.Cryptography;
 
 using Nova.Drawing;
 
-using Nova.LCT.GigabitSystem.ProtocolEnum;
 using Nova.GigabitController;
 using System.Net;
 using System.Net.Sockets;
@@ -22,29 +21,17 @@ using Nova.Windows.Forms;
 using Nova.IO;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.LCT.GigabitSystem.LEDScreenConfig;
-using Nova.LCT.GigabitSystem.DHCPServer;
-using Nova.Xml.File;
 using Nova.Xml.Serialization;
 
 using Nova.IO.Port;
 using Nova.LCT.GigabitSystem.Log;
-using Nova.LCT.GigabitSystem.AsyncDeviceLogin;
 
-using Nova.LCT.GigabitSystem.DataClass;
-using Nova.LCT.GigabitSystem.AsyncDeviceSetting;
 
-using Nova.LCT.GigabitSystem.Control.FlashRunInfoDisplay;
-using Nova.LCT.GigabitSystem.VideoControlProcess;
-using Nova.LCT.GigabitSystem.Common.ProgramingInfo;
-using Nova.LCT.GigabitSystem.CorrectionConfig;
 
 using Nova.LCT.GigabitSystem.MonitorClientManager;
-using Nova.LCT.GigabitSystem.TVScreenConfig;
 
 using Nova.Message.Common;
 using Nova.GigabitController.Properties;
-using Nova.LCT.GigabitSystem.CombineDisplayFileWatcher;
 
 using Nova.LCT.GigabitSystem.UI;
 using Nova.LCT.GigabitSystem.Files;

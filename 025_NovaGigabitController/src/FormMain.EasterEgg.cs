@@ -1,7 +1,6 @@
 namespace Nova.GigabitController
 {
     using Nova.LCT.GigabitSystem.Common;
-    using Nova.LCT.GigabitSystem.EDID;
     using Nova.LCT.GigabitSystem.UI;
     using System;
     using System.Windows.Forms;

@@ -1,14 +1,8 @@
 namespace Nova.GigabitController
 {
-    using Nova.Control.ExternalProgram;
-    using Nova.Control.ModuleCabinetControl.structs;
-    using Nova.LCT.GigabitSystem.AsyncMessageProxy;
     using Nova.LCT.GigabitSystem.Common;
     using Nova.LCT.GigabitSystem.DataBase;
-    using Nova.LCT.GigabitSystem.LingDaProRing;
-    using Nova.LCT.GigabitSystem.LingDaProRing.DataStruct;
     using Nova.LCT.GigabitSystem.MonitorClientManager;
-    using Nova.LCT.GigabitSystem.MonitorClientManager.Commands;
     using Nova.LCT.GigabitSystem.UI;
     using Nova.Windows.Forms;
     using System;
@@ -285,9 +279,9 @@ namespace Nova.GigabitController
                     // Notifies the monitor client of the new mode (command 0x1f) with the mode
                     // name as its argument.
                     MonitorClient.Instance().SendCommand(0x1f, SystemType.Demo.ToString(), null);
-                    if (!CustomTransform.GetLanguageString("EnterDemoMode", this._hsLangTable, out languageString))
+                    if (!CustomTransform.GetLanguageString("ExitDemoMode", this._hsLangTable, out languageString))
                     {
-                        languageString = "进入演示模式";
+                        languageString = "退出演示模式";
                     }
                 }
                 else

@@ -15,7 +15,6 @@ using Nova.Drawing;
 using Nova.Windows.Forms;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.DataBase;
-using Nova.LCT.GigabitSystem.EDID;
 using Nova.LCT.GigabitSystem.MonitorClientManager;
 using Nova.LCT.GigabitSystem.CommonInfoAccessor;
 using Nova.LCT.GigabitSystem.HWConfigAccessor;
@@ -24,7 +23,6 @@ using Nova.LCT.Message.Client;
 using Nova.LCT.GigabitSystem.HWPointDetect;
 using Nova.Monitoring.Common;
 using Nova.LCT.GigabitSystem.UI;
-using Nova.Control.ModuleCabinetControl;
 using LightspotCorrectionTool;
 using Nova.LCT.GigabitSystem.Control;
 using ImagequalityEngine;
@@ -492,7 +490,7 @@ namespace Nova.GigabitController
         /// set up.
         /// </summary>
         private Nova.Net.Udp.UdpPeer _udpper = null;
-        private string _localIP = "192.168.0.97";
+        private string _localIP = ConfigurationManager.AppSettings["LocalIP"];
         private int _port =9966;
 
         private bool _bFirstSys = false;
@@ -573,9 +571,8 @@ namespace Nova.GigabitController
             Frm_CorrectionConfig.PRODUCT_INFOFILE = PRODUCT_INFOFILE;
 
             // The help folder sits beside the startup folder, not inside it. For example,
-            // "C:\App\Bin" gives "C:\App\help\". StartupPath must contain a backslash, or
-            // Substring is given -1 and throws.
-            int i = Application.StartupPath.LastIndexOf("\\");
+            // "C:\App\Bin" gives "C:\App\help\".
+            int i = Application.StartupPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             HELP_FILE_PATH = Application.StartupPath.Substring(0, i) + "\\help\\";
             MANUAL_FILE_NAME_EN = HELP_FILE_PATH + "Nova M3 LED Display Control System User Manual.pdf";
             MANUAL_FILE_NAME_ZHCN = HELP_FILE_PATH + "Nova M3系列控制系统使用手册.pdf";
@@ -601,6 +598,10 @@ namespace Nova.GigabitController
             _newAdjustLines.OnStopMonitorDataSend += new StopMonitorDataSendHandle(_newAdjustLines_OnStopMonitorDataSend);
 
             #endregion 
+            // The timed point check goes on from screen to screen through these events.
+            _detectPerformer.StartDetectScanBdEvent += OnStartDetectScanBdEvent;
+            _detectPerformer.CompletedDetectOneScanBdEvent += OnCompletedDetectOneScanBdEvent;
+            _detectPerformer.CompletedDetectAllScanBdEvent += OnCompletedDetectAllScanBdEvent;
         }
         /// <summary>
         /// 向异步设备发送硬件监控配置信息

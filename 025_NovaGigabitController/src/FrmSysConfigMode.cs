@@ -10,7 +10,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Diagnostics;
 
-using Nova.LCT.GigabitSystem.DataClass;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.UI;
 using Nova.LCT.GigabitSystem.CommonInfoAccessor;
@@ -19,8 +18,6 @@ using Nova.LCT.Message.Client;
 using Nova.Message.Common;
 using Nova.Windows.Forms;
 using Nova.Resource.Language;
-using Nova.Control.ModuleCabinetControl.Common;
-using Nova.LCT.GigabitSystem.ModuleCabinetDataBase.CompType;
 using Nova.IO.Port;
 using Nova.Equipment.Protocol.TGProtocol;
 using Nova.Monitoring.Common;

@@ -5,14 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Nova.IO.Port;
-using Nova.Monitoring.ApplicationSummary;
 using Nova.Monitoring.Common;
-using Nova.Monitoring.Component;
-using Nova.Monitoring.Client;
-using Nova.Utility;
 using Nova.LCT.Message.Client;
 using Nova.LCT.GigabitSystem.Common;
-using Nova.LCT.GigabitSystem.DataClass;
 using Nova.Message.Common;
 using Nova.Equipment.Protocol.TGProtocol;
 using Nova.Message.Common;

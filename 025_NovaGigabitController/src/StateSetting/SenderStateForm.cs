@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Nova.LCT.Message.Client;
 using Nova.LCT.GigabitSystem.Common;
-using Nova.LCT.GigabitSystem.DataClass;
 using Nova.LCT.GigabitSystem.UI;
 using Nova.Windows.Forms;
 using System.Threading.Tasks;

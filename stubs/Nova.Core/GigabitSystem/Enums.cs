@@ -72,27 +72,32 @@ namespace Nova.LCT.GigabitSystem.Common
         MCTRL660Roe = MCTRL660_ROE
     }
 
+    /// <summary>
+    /// The system the controller program works with. The program's parts name the same system
+    /// differently: the synchronous system on the local LCT server, the demo on the Demonstrate
+    /// files, and the asynchronous system reached over the network.
+    /// </summary>
     public enum SystemType
     {
-        AsynSystem,
-        AsyncDev,
-        Asynchronous,
-        Classic,
-        Controler,
-        Demo,
-        Display,
-        Gigabit,
-        GigabitSetter,
-        GigabitSystem,
-        LCT,
-        LCT_Net,
-        ServerControl,
-        ServerMedia,
         Single,
-        SmartLCT,
         Synchronous,
-        TestSystem,
-        VirtualSystem
+        Controler = Synchronous,
+        Gigabit = Synchronous,
+        GigabitSystem = Synchronous,
+        LCT = Synchronous,
+        Demo,
+        VirtualSystem = Demo,
+        TestSystem = Demo,
+        Asynchronous,
+        AsynSystem = Asynchronous,
+        AsyncDev = Asynchronous,
+        SmartLCT = Asynchronous,
+        LCT_Net = Asynchronous,
+        Classic,
+        Display,
+        GigabitSetter,
+        ServerControl,
+        ServerMedia
     }
 
     public enum ChipType

@@ -271,4 +271,9 @@ namespace Nova.LCT.GigabitSystem.Common
             }
         }
     }
+
+    /// <summary>The picture prestore settings of one screen, kept in the program configuration; only the maker's dialog reads them.</summary>
+    public partial class PicturePrestoreConfig
+    {
+    }
 }

@@ -11,6 +11,24 @@ namespace Nova.LCT.GigabitSystem.UI
 {
     public class Frm_CorrectionConfig : StandInForm
     {
+        private static readonly Dictionary<string, string> _languageTexts = new Dictionary<string, string>
+        {
+            { "ScreenText", "屏体" },
+            { "Kill", "正在擦除系数" },
+            { "Coff", "正在写入系数" },
+            { "Display", "正在回读系数" },
+            { "EnterCof", "进入校正" },
+            { "ScreenIndexOut", "屏体序号超出范围" },
+            { "PortIsNull", "网口信息为空" }
+        };
+
+        /// <summary>The correction texts by key, in the built-in language; the key itself when unknown.</summary>
+        public static string GetLanguageInfo(string key)
+        {
+            string text;
+            return _languageTexts.TryGetValue(key, out text) ? text : key;
+        }
+
         /// <summary>Product information file; set before any window is built.</summary>
         public static string PRODUCT_INFOFILE { get; set; }
         public static Dictionary<ChipType, ChipInfo> ChipBuildInAttributeDict { get; set; }

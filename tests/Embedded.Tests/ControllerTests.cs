@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Embedded.Tests
+{
+    /// <summary>
+    /// The controller program's main window (025) against the simulated LCT server. The program
+    /// finds its files beside the running executable, so each scenario runs in ControllerHost, a
+    /// process started from this output folder; its "name=value" lines are checked here.
+    /// </summary>
+    public class ControllerTests
+    {
+        private static List<KeyValuePair<string, string>> Run(string scenario, string language, string settingsFile)
+        {
+            string folder = Path.GetDirectoryName(typeof(ControllerTests).Assembly.Location);
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "ControllerHost.exe") + "\" " + scenario + " " + language + " \"" + settingsFile + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = folder
+            };
+            using (Process host = Process.Start(start))
+            {
+                string output = host.StandardOutput.ReadToEnd();
+                Assert.True(host.WaitForExit(120000), "the controller did not end");
+                Assert.True(host.ExitCode == 0, output);
+                return output.Split('\n').Where(l => l.Contains("="))
+                    .Select(l => new KeyValuePair<string, string>(l.Substring(0, l.IndexOf('=')), l.Substring(l.IndexOf('=') + 1).TrimEnd('\r')))
+                    .ToList();
+            }
+        }
+
+        private static string[] Values(List<KeyValuePair<string, string>> lines, string name)
+        {
+            return lines.Where(l => l.Key == name).Select(l => l.Value).ToArray();
+        }
+
+        [Fact]
+        public void StartShowsServerVersionAndControllersInSavedLanguage()
+        {
+            var shown = Run("start", "en-US", SimulatedServer.Use("controller", SimulatedServer.TwoControllers));
+
+            Assert.Equal(new[] { "False" }, Values(shown, "otherInstance"));
+            Assert.Equal(new[] { "2" }, Values(shown, "controllers"));
+            Assert.Equal(new[] { "Connected to the underlying service, service version: test" }, Values(shown, "status"));
+        }
+
+        [Fact]
+        public void ReconnectFindsNewControllersAndDetailsListTheirSendingCards()
+        {
+            // The host uncomments the second port before it reconnects.
+            string file = SimulatedServer.Use("reconnect", "<Com Name='COM3'><Sender SN='1001' ModuleID='4355'/><Sender SN='1002' ModuleID='4355'/></Com>"
+                + "<!--<Com Name='COM4'><Sender SN='2001' ModuleID='4355'/></Com>-->");
+
+            var shown = Run("reconnect", "zh-CN", file);
+
+            Assert.Equal(new[] { "1", "2" }, Values(shown, "controllers"));
+            Assert.Equal(new[] { "1001,1002" }, Values(shown, "port COM3"));
+            Assert.Equal(new[] { "2001" }, Values(shown, "port COM4"));
+        }
+
+        [Fact]
+        public void DemoModeNeedsItsPasswordAndShowsTheDemonstrationController()
+        {
+            var shown = Run("demo", "zh-CN", SimulatedServer.Use("demo", SimulatedServer.TwoControllers));
+
+            Assert.Equal(new[] { "None" }, Values(shown, "login wrong"));
+            Assert.Equal(new[] { "OK" }, Values(shown, "login 888"));
+            Assert.Equal(new[] { "True", "False" }, Values(shown, "inDemo"));
+            Assert.Equal(new[] { "2", "1", "2" }, Values(shown, "controllers"));
+            Assert.Equal(new[] { "退出演示模式" }, Values(shown, "demoMenu"));
+        }
+    }
+}
