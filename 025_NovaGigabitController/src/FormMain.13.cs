@@ -29,6 +29,7 @@ namespace Nova.GigabitController
 {
     using System.Threading;
     using System.Windows.Forms;
+    using ImagequalityEngine;
     using LightspotCorrectionTool;
     using Nova.Diagnostics;
     using Nova.IO.Port;

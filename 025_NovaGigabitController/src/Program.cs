@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
@@ -137,7 +138,9 @@ namespace Nova.GigabitController
         public static Process RunningInstance(Process current)
         {
             Debug.WriteLine("ZX---当前线程ID:" + current.Id.ToString());
-            Process[] processes = Process.GetProcessesByName(current.ProcessName);
+            // Under Mono the other instances carry the runtime's name; they are found by the program
+            // on their command line.
+            Process[] processes = Process.GetProcessesByName(current.ProcessName).Concat(Process.GetProcesses().Where(RunsThisProgram)).ToArray();
             foreach (Process process in processes)
             {
                 Debug.WriteLine("ZX---找到进程名相同的ID:" + process.Id.ToString());
@@ -145,7 +148,7 @@ namespace Nova.GigabitController
                 if (process.Id != current.Id)
                 {
                     Debug.WriteLine("ZX---找到进程名相同但不是本进程的ID:" + process.Id.ToString());
-                    if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == current.MainModule.FileName)
+                    if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == current.MainModule.FileName || RunsThisProgram(process))
                     {
                         Debug.WriteLine("ZX---找到同一文件启动进程的ID:" + process.Id.ToString());
                         return process;
@@ -154,6 +157,17 @@ namespace Nova.GigabitController
             }
             Debug.WriteLine("ZX---找不到同进程名且同一文件启动的ID");
             return null;
+        }
+
+        /// <summary>
+        /// Under Mono a process's main module is the runtime; the program it runs is named on its
+        /// command line.
+        /// </summary>
+        private static bool RunsThisProgram(Process process)
+        {
+            string commandLine = "/proc/" + process.Id + "/cmdline";
+            string program = System.IO.Path.GetFileName(Assembly.GetExecutingAssembly().Location);
+            return System.IO.File.Exists(commandLine) && System.IO.File.ReadAllText(commandLine).Split('\0').Any(arg => System.IO.Path.GetFileName(arg) == program);
         }
 
         /// <summary>

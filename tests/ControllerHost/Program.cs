@@ -89,6 +89,7 @@ namespace Embedded.Tests
             Pump(() => TextOf("label_ControlSystemCount") != "未知" && TextOf("label_ControlSystemCount") != "Unknown");
             Show("controllers", TextOf("label_ControlSystemCount"));
             Show("status", TextOf("toolStripStatusLabel_ServerStatus"));
+            Show("systemMenu", TextOf("toolStripMenuItem_system"));
 
             if (scenario == "reconnect")
             {

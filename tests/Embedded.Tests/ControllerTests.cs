@@ -46,6 +46,27 @@ namespace Embedded.Tests
             Assert.Equal(new[] { "False" }, Values(shown, "otherInstance"));
             Assert.Equal(new[] { "2" }, Values(shown, "controllers"));
             Assert.Equal(new[] { "Connected to the underlying service, service version: test" }, Values(shown, "status"));
+            Assert.Equal(new[] { "&System" }, Values(shown, "systemMenu"));
+        }
+
+        [Fact]
+        public void SecondStartFindsTheRunningProgram()
+        {
+            string folder = Path.GetDirectoryName(typeof(ControllerTests).Assembly.Location);
+            var program = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "NovaGigabitController.exe") + "\"") { UseShellExecute = false, WorkingDirectory = folder };
+            using (Process first = Process.Start(program))
+            {
+                try
+                {
+                    var shown = Run("start", "zh-CN", SimulatedServer.Use("instance", SimulatedServer.TwoControllers));
+                    Assert.Equal(new[] { "True" }, Values(shown, "otherInstance"));
+                }
+                finally
+                {
+                    first.Kill();
+                    first.WaitForExit();
+                }
+            }
         }
 
         [Fact]
