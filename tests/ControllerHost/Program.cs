@@ -14,9 +14,10 @@ namespace Embedded.Tests
     /// <summary>
     /// Starts the controller program's main window the way Program.Main does, runs one scenario of
     /// ControllerTests on it and prints what the window shows, one "name=value" line each.
-    /// Arguments: scenario, language, simulated server settings file.
+    /// Arguments: scenario (a method of this class, or Start for the start alone), language,
+    /// simulated server settings file, then the scenario's own.
     /// </summary>
-    public static class ControllerHost
+    public static partial class ControllerHost
     {
         private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
         private static FormMain _form;
@@ -91,35 +92,43 @@ namespace Embedded.Tests
             Show("status", TextOf("toolStripStatusLabel_ServerStatus"));
             Show("systemMenu", TextOf("toolStripMenuItem_system"));
 
-            if (scenario == "reconnect")
+            // Each scenario is a method of this class named after it (the other parts add theirs).
+            MethodInfo run = typeof(ControllerHost).GetMethod(scenario, BindingFlags.Static | BindingFlags.NonPublic);
+            if (run != null)
             {
-                File.WriteAllText(args[2], File.ReadAllText(args[2]).Replace("<!--", "").Replace("-->", ""));
-                Call("toolStripMenuItem_Reconnect_Click", null, EventArgs.Empty);
-                Pump(() => TextOf("label_ControlSystemCount") == "2");
-                Show("controllers", TextOf("label_ControlSystemCount"));
-                Call("linkLabel_DetailInfo_LinkClicked", null, null);
-                var details = (FrmConnectInfo)Field("_frmConnectInfo");
-                DataGridView grid = details.Controls.Find("dataGridView_ConnectInfo", true).OfType<DataGridView>().Single();
-                foreach (DataGridViewRow row in grid.Rows)
-                    Show("port " + row.Cells[0].Value, row.Cells[3].Value);
-            }
-            else if (scenario == "demo")
-            {
-                LoginWhenAsked("wrong", "888");
-                Call("ToolStripMenuItem_Demo_Click", null, EventArgs.Empty);
-                Show("inDemo", (SystemType)Field("_curSystemType") == SystemType.Demo);
-                Pump(() => TextOf("label_ControlSystemCount") == "1");
-                Show("controllers", TextOf("label_ControlSystemCount"));
-                Show("demoMenu", TextOf("ToolStripMenuItem_Demo"));
-                Call("ToolStripMenuItem_Demo_Click", null, EventArgs.Empty);
-                Show("inDemo", (SystemType)Field("_curSystemType") == SystemType.Demo);
-                Pump(() => TextOf("label_ControlSystemCount") == "2");
-                Show("controllers", TextOf("label_ControlSystemCount"));
+                run.Invoke(null, new object[] { args });
             }
 
             Call("FinallyClearResource");
             _form.Dispose();
             return 0;
+        }
+
+        private static void Reconnect(string[] args)
+        {
+            File.WriteAllText(args[2], File.ReadAllText(args[2]).Replace("<!--", "").Replace("-->", ""));
+            Call("toolStripMenuItem_Reconnect_Click", null, EventArgs.Empty);
+            Pump(() => TextOf("label_ControlSystemCount") == "2");
+            Show("controllers", TextOf("label_ControlSystemCount"));
+            Call("linkLabel_DetailInfo_LinkClicked", null, null);
+            var details = (FrmConnectInfo)Field("_frmConnectInfo");
+            DataGridView grid = details.Controls.Find("dataGridView_ConnectInfo", true).OfType<DataGridView>().Single();
+            foreach (DataGridViewRow row in grid.Rows)
+                Show("port " + row.Cells[0].Value, row.Cells[3].Value);
+        }
+
+        private static void Demo(string[] args)
+        {
+            LoginWhenAsked("wrong", "888");
+            Call("ToolStripMenuItem_Demo_Click", null, EventArgs.Empty);
+            Show("inDemo", (SystemType)Field("_curSystemType") == SystemType.Demo);
+            Pump(() => TextOf("label_ControlSystemCount") == "1");
+            Show("controllers", TextOf("label_ControlSystemCount"));
+            Show("demoMenu", TextOf("ToolStripMenuItem_Demo"));
+            Call("ToolStripMenuItem_Demo_Click", null, EventArgs.Empty);
+            Show("inDemo", (SystemType)Field("_curSystemType") == SystemType.Demo);
+            Pump(() => TextOf("label_ControlSystemCount") == "2");
+            Show("controllers", TextOf("label_ControlSystemCount"));
         }
     }
 }

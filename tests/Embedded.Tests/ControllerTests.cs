@@ -13,10 +13,10 @@ namespace Embedded.Tests
     /// </summary>
     public class ControllerTests
     {
-        private static List<KeyValuePair<string, string>> Run(string scenario, string language, string settingsFile)
+        internal static List<KeyValuePair<string, string>> Run(string scenario, string language, string settingsFile, string extra = "")
         {
             string folder = Path.GetDirectoryName(typeof(ControllerTests).Assembly.Location);
-            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "ControllerHost.exe") + "\" " + scenario + " " + language + " \"" + settingsFile + "\"")
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "ControllerHost.exe") + "\" " + scenario + " " + language + " \"" + settingsFile + "\" " + extra)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -33,7 +33,7 @@ namespace Embedded.Tests
             }
         }
 
-        private static string[] Values(List<KeyValuePair<string, string>> lines, string name)
+        internal static string[] Values(List<KeyValuePair<string, string>> lines, string name)
         {
             return lines.Where(l => l.Key == name).Select(l => l.Value).ToArray();
         }
@@ -41,7 +41,7 @@ namespace Embedded.Tests
         [Fact]
         public void StartShowsServerVersionAndControllersInSavedLanguage()
         {
-            var shown = Run("start", "en-US", SimulatedServer.Use("controller", SimulatedServer.TwoControllers));
+            var shown = Run("Start", "en-US", SimulatedServer.Use("controller", SimulatedServer.TwoControllers));
 
             Assert.Equal(new[] { "False" }, Values(shown, "otherInstance"));
             Assert.Equal(new[] { "2" }, Values(shown, "controllers"));
@@ -58,7 +58,7 @@ namespace Embedded.Tests
             {
                 try
                 {
-                    var shown = Run("start", "zh-CN", SimulatedServer.Use("instance", SimulatedServer.TwoControllers));
+                    var shown = Run("Start", "zh-CN", SimulatedServer.Use("instance", SimulatedServer.TwoControllers));
                     Assert.Equal(new[] { "True" }, Values(shown, "otherInstance"));
                 }
                 finally
@@ -76,7 +76,7 @@ namespace Embedded.Tests
             string file = SimulatedServer.Use("reconnect", "<Com Name='COM3'><Sender SN='1001' ModuleID='4355'/><Sender SN='1002' ModuleID='4355'/></Com>"
                 + "<!--<Com Name='COM4'><Sender SN='2001' ModuleID='4355'/></Com>-->");
 
-            var shown = Run("reconnect", "zh-CN", file);
+            var shown = Run("Reconnect", "zh-CN", file);
 
             Assert.Equal(new[] { "1", "2" }, Values(shown, "controllers"));
             Assert.Equal(new[] { "1001,1002" }, Values(shown, "port COM3"));
@@ -86,7 +86,7 @@ namespace Embedded.Tests
         [Fact]
         public void DemoModeNeedsItsPasswordAndShowsTheDemonstrationController()
         {
-            var shown = Run("demo", "zh-CN", SimulatedServer.Use("demo", SimulatedServer.TwoControllers));
+            var shown = Run("Demo", "zh-CN", SimulatedServer.Use("demo", SimulatedServer.TwoControllers));
 
             Assert.Equal(new[] { "None" }, Values(shown, "login wrong"));
             Assert.Equal(new[] { "OK" }, Values(shown, "login 888"));
