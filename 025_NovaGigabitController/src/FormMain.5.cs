@@ -646,6 +646,8 @@ namespace Nova.GigabitController
             }
             else if (sysType == SystemType.Asynchronous)
             {
+                Proxy = new LCTServerNetProxy();
+                _curSystemType = SystemType.Asynchronous;
             }
 
             _proxy.Initalize();

@@ -412,7 +412,7 @@ namespace Nova.GigabitController
         /// 上一次使用的系统类型
         /// </summary>
         private SystemType _lastSystemType = SystemType.Single;
-        private string _asySystemIP = "";
+        private string _asySystemIP = ConfigurationManager.AppSettings["AsySystemIP"];
         /// <summary>
         /// The async system port and the UDP port below both default to 9966.
         /// </summary>

@@ -309,13 +309,12 @@ namespace Nova.LCT.GigabitSystem.CommonInfoAccessor
     /// <summary>The file table a sending card keeps in its user software space.</summary>
     public partial class NewSoftSpaceBasicAccessor : PortAccessorBase
     {
-        private readonly DeviceBaseInfo _device;
         private List<FileObject> _files = new List<FileObject>();
 
         public NewSoftSpaceBasicAccessor(ILCTServerBaseProxy proxy, DeviceBaseInfo device)
             : base(proxy, NSCardType.eNSCardTypeUnknown, device.PortName)
         {
-            _device = device;
+            SenderIndex = device.SenderIndex;
         }
 
         public int GetFileCount()

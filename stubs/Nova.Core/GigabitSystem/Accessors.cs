@@ -1,5 +1,5 @@
 // Stand-in for the maker's configuration accessors (Nova.LCT.GigabitSystem.CommonInfoAccessor):
-// they read and write what a port's first sending card keeps in its software space (screen
+// they read and write what a port's sending card keeps in its software space (screen
 // configuration, redundancy pairs, modulation information, user files) and its inherent and HDMI
 // registers, through the LCT server proxy. A software-space block is a 4-byte little-endian length
 // followed by its bytes, at the block's AddressMapping address.
@@ -199,13 +199,15 @@ namespace Nova.LCT.GigabitSystem.CommonInfoAccessor
         }
     }
 
-    /// <summary>Base of the accessors that work on one port's first sending card.</summary>
+    /// <summary>Base of the accessors that work on one sending card of a port (the first by default).</summary>
     public abstract class PortAccessorBase
     {
         protected readonly ILCTServerBaseProxy _proxy;
 
         public string SelectedPortName { get; protected set; }
         public NSCardType HWCardType { get; protected set; }
+        /// <summary>The port's sending card whose software space is used: the first unless the accessor is given another.</summary>
+        protected byte SenderIndex { get; set; }
 
         protected PortAccessorBase(ILCTServerBaseProxy proxy, NSCardType cardType, string portName)
         {
@@ -231,7 +233,7 @@ namespace Nova.LCT.GigabitSystem.CommonInfoAccessor
             {
                 return HWSoftwareSpaceRes.ProxyError;
             }
-            bool sent = SoftwareSpaceBlock.Read(_proxy, SelectedPortName, 0, address, data =>
+            bool sent = SoftwareSpaceBlock.Read(_proxy, SelectedPortName, SenderIndex, address, data =>
             {
                 object obj = null;
                 try
@@ -252,7 +254,7 @@ namespace Nova.LCT.GigabitSystem.CommonInfoAccessor
             {
                 return HWSoftwareSpaceRes.ProxyError;
             }
-            return SoftwareSpaceBlock.Write(_proxy, SelectedPortName, 0, address, payload, done) ? HWSoftwareSpaceRes.OK : HWSoftwareSpaceRes.SendFailed;
+            return SoftwareSpaceBlock.Write(_proxy, SelectedPortName, SenderIndex, address, payload, done) ? HWSoftwareSpaceRes.OK : HWSoftwareSpaceRes.SendFailed;
         }
 
         protected static byte[] ReduToArray(List<SenderRedundancyInfo> list)
