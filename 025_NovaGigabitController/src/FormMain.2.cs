@@ -512,7 +512,7 @@ namespace Nova.GigabitController
             if (File.Exists(strFile))
             {
                 //读取配置文件...
-                if (PasswordLogFile.ReadPasswordFromXMLFile(strFile, strKey, out strPassWord))
+                if (PasswordLogFile.ReadPasswordFromXMLFile(strFile, PasswordLogType.Normal.ToString(), out strPassWord))
                 {
                     ADVANCED_USER_PW = strPassWord;
                 }

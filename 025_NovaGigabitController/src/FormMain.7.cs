@@ -463,8 +463,8 @@ namespace Nova.GigabitController
                 _fontAdjust.Attach(frmUserLogin);
                 if (frmUserLogin.ShowDialog(this) == DialogResult.OK)
                 {
-                    // The new password replaces ADVANCED_USER_PW only for this run. Nothing here
-                    // writes it to storage.
+                    // The dialog has saved the new password (read again at the next start); it
+                    // replaces ADVANCED_USER_PW for this run at once.
                     ADVANCED_USER_PW = frmUserLogin.Password;
                 }
             }

@@ -939,6 +939,8 @@ namespace Nova.GigabitController
                     intX >= 0 && intX <= (SystemInformation.WorkingArea.Width - 10) &&
                     intY >= 0 && intY <= (SystemInformation.WorkingArea.Height - 10))
                 {
+                    // Mono centres a CenterScreen window after Load; Manual keeps the saved point.
+                    StartPosition = FormStartPosition.Manual;
                     this.Location = new Point(intX, intY); //启动位置
                 }
                 else

@@ -111,8 +111,9 @@ namespace Nova.GigabitController
 
             // Selecting index 0 raises SelectedIndexChanged, which reads ScreenText,
             // AllCommPortLedDisplayDic and _senderRedundancyDic, so the language and the fields
-            // must be set before this call.
-            InitiaData();
+            // must be set before this call. It runs when the window loads: the read it starts
+            // closes its progress window through Invoke, which needs this window's handle.
+            this.Load += (s, e) => InitiaData();
             _ProcessingEx = new Form_ProcessingEx();
         }
 

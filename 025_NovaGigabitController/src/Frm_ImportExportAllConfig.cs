@@ -174,7 +174,7 @@ namespace Nova.GigabitController
             try
             {
                 FastZip zipClass = new FastZip();
-                zipClass.CreateZip(FileToZip, ZipedFile, false, "");
+                zipClass.CreateZip(FileToZip, ZipedFile, true, "");
                 return true;
             }
             catch

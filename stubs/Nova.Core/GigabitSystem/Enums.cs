@@ -176,7 +176,6 @@ namespace Nova.LCT.GigabitSystem.Common
     public enum UserLoginType
     {
         Administrator,
-        AdvanceUser,
         AsynTestUser,
         AsyncDebuger,
         Debuger,
@@ -187,7 +186,8 @@ namespace Nova.LCT.GigabitSystem.Common
         SysEngineer,
         none,
         Debugger = Debuger,
-        advanceUser = AdvanceUser
+        AdvanceUser = Administrator,
+        advanceUser = Administrator
     }
 
     public enum TestMode

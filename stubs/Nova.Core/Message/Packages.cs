@@ -45,7 +45,8 @@ namespace Nova.Message.Common
 
     public static class SpecialPackTimeOut
     {
-        public const ushort SAVE_PARAMS_TIMEOUT = 20000;
+        /// <summary>Seconds the cards take to store their parameters to flash (callers wait SAVE_PARAMS_TIMEOUT * 1000 ms).</summary>
+        public const ushort SAVE_PARAMS_TIMEOUT = 3;
     }
 
     public delegate void CompletePackageRequestEventHandler(object sender, CompletePackageRequestEventArgs e);
