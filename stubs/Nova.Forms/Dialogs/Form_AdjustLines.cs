@@ -1,10 +1,8 @@
 // Stand-in for the maker's scan-line adjustment window (Nova.LCT.GigabitSystem.UI.Form_AdjustLines): lists the ports, screens and receiving-card timing it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -29,16 +27,6 @@ namespace Nova.LCT.GigabitSystem.UI
             _proxy = proxy;
             _allCommPortLedDisplayDic = allCommPortLedDisplayDic;
             _sysCOMSenderDict = sysCOMSenderDict;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

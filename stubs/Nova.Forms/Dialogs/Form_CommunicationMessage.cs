@@ -1,9 +1,7 @@
 // Stand-in for the maker's communication message window (Nova.LCT.GigabitSystem.UI.Form_CommunicationMessage): lists the ports of the server it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -15,16 +13,6 @@ namespace Nova.LCT.GigabitSystem.UI
             : base("Communication messages")
         {
             _proxy = proxy;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

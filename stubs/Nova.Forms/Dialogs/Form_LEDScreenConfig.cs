@@ -1,7 +1,6 @@
 // Stand-in for the maker's advanced screen-configuration dialog (Nova.LCT.GigabitSystem.UI.Form_LEDScreenConfig): lists the port, card type, screens and sender data it was given; closing only hides it until SetCloseWindow(true); its quick-config button hands the receiving-card data back.
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
@@ -88,16 +87,6 @@ namespace Nova.LCT.GigabitSystem.UI
         public static void ShowDemoModeMsg()
         {
             CustomMessageBox.ShowCustomMessageBox(null, "This is not available in demo mode.", "", MessageBoxButtons.OK, MessageBoxIconType.Information);
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         public void SetCloseWindow(bool isCloseWindow)

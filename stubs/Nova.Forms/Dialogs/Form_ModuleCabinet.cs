@@ -1,8 +1,6 @@
 // Stand-in for the maker's module-cabinet library manager (Nova.LCT.GigabitSystem.UI.Form_ModuleCabinet): shows whether it was given a library.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -13,16 +11,6 @@ namespace Nova.LCT.GigabitSystem.UI
         public Form_ModuleCabinet()
             : base("Module cabinet library")
         {
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

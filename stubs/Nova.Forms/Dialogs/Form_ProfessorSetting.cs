@@ -1,10 +1,8 @@
 // Stand-in for the maker's professional settings dialog (Nova.LCT.GigabitSystem.UI.Form_ProfessorSetting): lists the displays, redundancy and chip data it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -22,16 +20,6 @@ namespace Nova.LCT.GigabitSystem.UI
             : base("Professional settings")
         {
             _senderRedundancyDic = senderRedundancyDic;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

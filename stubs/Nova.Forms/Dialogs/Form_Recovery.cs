@@ -1,10 +1,8 @@
 // Stand-in for the maker's screen recovery window (Nova.LCT.GigabitSystem.UI.Form_Recovery): lists the ports and screens it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -18,16 +16,6 @@ namespace Nova.LCT.GigabitSystem.UI
         {
             _proxy = proxy;
             _allCommPortLedDisplayDic = allCommPortLedDisplayDic;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

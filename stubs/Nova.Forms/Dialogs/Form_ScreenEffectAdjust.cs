@@ -1,10 +1,8 @@
 // Stand-in for the maker's screen effect window (Nova.LCT.GigabitSystem.UI.Form_ScreenEffectAdjust): lists the ports, physical screens and sending cards it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -20,19 +18,9 @@ namespace Nova.LCT.GigabitSystem.UI
         {
         }
 
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
         public void SetReLoadFileStr(string professorFile, string protocalLangFile, string testToolsLangFlag)
         {
             _professorFile = professorFile;
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         public void Initialize(ILCTServerBaseProxy proxy, List<PhysicalDisplayInfo> physicalDisplays, Dictionary<string, SenderProperty> senders)

@@ -1,11 +1,9 @@
 // Stand-in for the maker's EDID writer (Nova.LCT.GigabitSystem.UI.Form_WriteEDID): offers the server's ports in a list and shows the EDID file path it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Nova.Forms.Dialogs;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -22,16 +20,6 @@ namespace Nova.LCT.GigabitSystem.UI
             : base("Write EDID")
         {
             Controls.Add(_portBox);
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         /// <summary>Fills the port list with the server's ports and selects the first.</summary>

@@ -1,12 +1,10 @@
 // Stand-in for the maker's brightness/display adjustment window (Nova.LCT.GigabitSystem.UI.FrmMain_DisplayAdjustment): lists the card type, displays and sender data it was given; HideCustomGamma hides its custom-gamma button.
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -45,16 +43,6 @@ namespace Nova.LCT.GigabitSystem.UI
             _senderRedundancyDic = senderRedundancyDic;
             _sysCOMSenderDict = sysCOMSenderDict;
             _customGammaButton = AddButton("button_customGamma", "Custom gamma", DialogResult.None);
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         public void HideCustomGamma(bool isHide)

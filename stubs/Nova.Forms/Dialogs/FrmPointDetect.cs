@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 using Nova.Xml.Serialization;
 
 namespace Nova.LCT.GigabitSystem.UI
@@ -32,16 +31,6 @@ namespace Nova.LCT.GigabitSystem.UI
             : base("Point detection")
         {
             IsAllowCloseWin = true;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -1,11 +1,9 @@
 // Stand-in for the maker's picture-prestore window (Nova.LCT.GigabitSystem.UI.FrmStoreSetting): lists the screens and prestore settings it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 using Nova.Xml.Serialization;
 
 namespace Nova.LCT.GigabitSystem.UI
@@ -23,16 +21,6 @@ namespace Nova.LCT.GigabitSystem.UI
             : base("Picture prestore")
         {
             IsAllowCloseWin = true;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -1,10 +1,8 @@
 // Stand-in for the maker's combined-display manager (Nova.LCT.GigabitSystem.UI.Frm_ConfigCombineDisplay): lists the screens, combined displays and port serial numbers it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -23,16 +21,6 @@ namespace Nova.LCT.GigabitSystem.UI
             _allCommPortLedDisplayDic = allCommPortLedDisplayDic;
             _supperDisplayList = supperDisplayList;
             _commPortSNDic = commPortSNDic;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

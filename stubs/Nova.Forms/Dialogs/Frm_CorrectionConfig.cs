@@ -1,11 +1,9 @@
 // Stand-in for the maker's correction configuration window (Nova.LCT.GigabitSystem.UI.Frm_CorrectionConfig): lists the port, card type, screens and displays it was given.
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -59,16 +57,6 @@ namespace Nova.LCT.GigabitSystem.UI
         public void InitialForm()
         {
             ShowDetails();
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

@@ -1,10 +1,8 @@
 // Stand-in for the maker's module-ID display dialog (Nova.LCT.GigabitSystem.Control.Frm_DisplayModuleID): lists the server's ports and the displays it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.Control
 {
@@ -16,16 +14,6 @@ namespace Nova.LCT.GigabitSystem.Control
         public Frm_DisplayModuleID()
             : base("Module IDs")
         {
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

@@ -1,11 +1,9 @@
 // Stand-in for the maker's function-card manager (Nova.FuncCard.UI.Frm_FuncCardManagement): lists the server's serial ports and what it was given; closing only hides it until IsCloseFrm is set.
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.FuncCard.UI
 {
@@ -32,16 +30,6 @@ namespace Nova.FuncCard.UI
         {
             _proxy = proxy;
             UpdateConfigSerialPort();
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         /// <summary>Reads the server's serial ports again.</summary>

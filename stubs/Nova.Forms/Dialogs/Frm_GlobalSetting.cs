@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -21,11 +20,6 @@ namespace Nova.LCT.GigabitSystem.UI
             _ledDisplayInfoList = ledDisplayInfoList;
             _proxy = proxy;
             _selectedPortName = selectedPortName;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
         }
 
         protected override IEnumerable<string> Describe()

@@ -1,10 +1,8 @@
 // Stand-in for the maker's distributed program loader (DistributeLoadProgram.Frm_LoadProgram): lists the server's ports and the sender data it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace DistributeLoadProgram
 {
@@ -16,16 +14,6 @@ namespace DistributeLoadProgram
         public Frm_LoadProgram()
             : base("Load program")
         {
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

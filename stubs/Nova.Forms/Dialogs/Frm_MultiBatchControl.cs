@@ -1,11 +1,9 @@
 // Stand-in for the maker's multi-function batch control panel (Nova.LCT.GigabitSystem.UI.Frm_MultiBatchControl): lists the port and screens it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -21,16 +19,6 @@ namespace Nova.LCT.GigabitSystem.UI
             : base("Batch control")
         {
             IsMainFormOkClose = true;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -1,10 +1,8 @@
 // Stand-in for the maker's receiving-card relay switch dialog (Nova.LCT.GigabitSystem.UI.Frm_ScanBdRelay): lists the ports and screens it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -16,16 +14,6 @@ namespace Nova.LCT.GigabitSystem.UI
         public Frm_ScanBdRelay()
             : base("Receiving card relay")
         {
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

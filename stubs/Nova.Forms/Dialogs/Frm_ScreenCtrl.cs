@@ -1,10 +1,8 @@
 // Stand-in for the maker's screen-control dialog (Nova.LCT.GigabitSystem.UI.Frm_ScreenCtrl): lists the card type, displays and redundancy data it was given; ReLoadUI lists them again.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -23,16 +21,6 @@ namespace Nova.LCT.GigabitSystem.UI
             _hwCardType = hwCardType;
             _phyDisplayInfoList = phyDisplayInfoList;
             _senderRedundancyDic = senderRedundancyDic;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         /// <summary>Shows the current state of what the window was given.</summary>

@@ -1,9 +1,7 @@
 // Stand-in for the maker's MCTRL660 sending-card settings dialog (Nova.LCT.GigabitSystem.UI.Frm_Sender660Setting): lists the server's ports and the demo flag it was given.
 using System.Collections.Generic;
-using System.Drawing;
 using Nova.Forms.Dialogs;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -15,16 +13,6 @@ namespace Nova.LCT.GigabitSystem.UI
         public Frm_Sender660Setting()
             : base("Sending card 660 settings")
         {
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override IEnumerable<string> Describe()

@@ -1,13 +1,11 @@
 // Stand-in for the maker's quick screen-configuration dialog (Nova.LCT.GigabitSystem.UI.Frm_SmartConfigScreen): lists the port, card type, screens and sender data it was given; closing only hides it until SetCloseWindow(true).
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.GigabitSystem.HWConfigAccessor;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -45,16 +43,6 @@ namespace Nova.LCT.GigabitSystem.UI
             SelectedPortName = selectedPortName;
             _programConfig = programConfig;
             _isAsynchronous = isAsynchronous;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         public void SetCloseWindow(bool isCloseWindow)

@@ -1,11 +1,9 @@
 // Stand-in for the maker's program-loading dialog (Nova.LCT.GigabitSystem.UI.LoadProgramsForm): lists the server's ports and the language files it was given; raises its load and close events as it opens and closes.
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Nova.Forms.Dialogs;
 using Nova.LCT.Message.Client;
-using Nova.Resource.Language;
 
 namespace Nova.LCT.GigabitSystem.UI
 {
@@ -33,16 +31,6 @@ namespace Nova.LCT.GigabitSystem.UI
             : base("Load programs")
         {
             _proxy = proxy;
-        }
-
-        public void UpdateLanguage(string langFile, string protocalLangFile)
-        {
-            MultiLanguageUtils.UpdateLanguage(langFile, this);
-        }
-
-        public void UpdateFont(Font font)
-        {
-            Font = font;
         }
 
         protected override void OnLoad(EventArgs e)

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
+using Nova.Resource.Language;
 
 namespace Nova.Forms.Dialogs
 {
@@ -39,6 +40,17 @@ namespace Nova.Forms.Dialogs
             ClientSize = new Size(480, 320);
             Controls.Add(_details);
             Controls.Add(ButtonPanel);
+        }
+
+        /// <summary>Sets the texts of the form and its controls from the language file.</summary>
+        public void UpdateLanguage(string langFile, string protocalLangFile)
+        {
+            MultiLanguageUtils.UpdateLanguage(langFile, this);
+        }
+
+        public void UpdateFont(Font font)
+        {
+            Font = font;
         }
 
         /// <summary>The lines the form lists: what it was given, in plain words.</summary>
