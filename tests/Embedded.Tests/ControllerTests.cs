@@ -10,22 +10,45 @@ namespace Embedded.Tests
     /// The controller program's main window (025) against the simulated LCT server. The program
     /// finds its files beside the running executable, so each scenario runs in ControllerHost, a
     /// process started from this output folder; its "name=value" lines are checked here.
+    /// Each run has a home of its own (configuration and documents folders), by default one named
+    /// after its settings file, so that the test classes can run side by side.
     /// </summary>
     public class ControllerTests
     {
-        internal static List<KeyValuePair<string, string>> Run(string scenario, string language, string settingsFile, string extra = "")
+        internal static string NewHome(string name)
+        {
+            string home = Path.Combine(SimulatedServer.Folder, "home-" + name);
+            if (Directory.Exists(home))
+                Directory.Delete(home, true);
+            Directory.CreateDirectory(home);
+            return home;
+        }
+
+        private static ProcessStartInfo AtHome(ProcessStartInfo start, string home)
+        {
+            start.EnvironmentVariables["HOME"] = home;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+            return start;
+        }
+
+        internal static List<KeyValuePair<string, string>> Run(string scenario, string language, string settingsFile, string extra = "", string home = null)
         {
             string folder = Path.GetDirectoryName(typeof(ControllerTests).Assembly.Location);
-            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "ControllerHost.exe") + "\" " + scenario + " " + language + " \"" + settingsFile + "\" " + extra)
+            var start = AtHome(new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "ControllerHost.exe") + "\" " + scenario + " " + language + " \"" + settingsFile + "\" " + extra)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 WorkingDirectory = folder
-            };
+            }, home ?? NewHome(Path.GetFileNameWithoutExtension(settingsFile)));
             using (Process host = Process.Start(start))
             {
-                string output = host.StandardOutput.ReadToEnd();
-                Assert.True(host.WaitForExit(120000), "the controller did not end");
+                // read while waiting, so that a window left open ends the host instead of the test run
+                var read = host.StandardOutput.ReadToEndAsync();
+                bool ended = host.WaitForExit(60000);
+                if (!ended)
+                    host.Kill();
+                string output = read.Result;
+                Assert.True(ended, "the controller did not end: " + output);
                 Assert.True(host.ExitCode == 0, output);
                 return output.Split('\n').Where(l => l.Contains("="))
                     .Select(l => new KeyValuePair<string, string>(l.Substring(0, l.IndexOf('=')), l.Substring(l.IndexOf('=') + 1).TrimEnd('\r')))
@@ -53,7 +76,8 @@ namespace Embedded.Tests
         public void SecondStartFindsTheRunningProgram()
         {
             string folder = Path.GetDirectoryName(typeof(ControllerTests).Assembly.Location);
-            var program = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "NovaGigabitController.exe") + "\"") { UseShellExecute = false, WorkingDirectory = folder };
+            var program = AtHome(new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "NovaGigabitController.exe") + "\"")
+                { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = folder }, NewHome("first"));
             using (Process first = Process.Start(program))
             {
                 try

@@ -9,11 +9,12 @@ using Xunit;
 
 namespace Embedded.Tests
 {
+    [Collection("simulated server")]
     public class HWAccesserCommonTests
     {
         static IServiceProxy Connected()
         {
-            SimulatedServer.Use("server", SimulatedServer.TwoControllers);
+            SimulatedServer.Connect("server", SimulatedServer.TwoControllers);
             IServiceProxy proxy = ServiceProxyManager.ProxtManager.GetProxy();
             proxy.ClearDomeModel();
             proxy.ConnectEquipment(null);

@@ -11,11 +11,12 @@ using Xunit;
 
 namespace Embedded.Tests
 {
+    [Collection("simulated server")]
     public class ServerProxyTests
     {
         static IServiceProxy Connected()
         {
-            SimulatedServer.Use("server", SimulatedServer.TwoControllers);
+            SimulatedServer.Connect("server", SimulatedServer.TwoControllers);
             IServiceProxy proxy = ServiceProxyManager.ProxtManager.GetProxy();
             proxy.ClearDomeModel();
             proxy.ConnectEquipment(null);
@@ -40,7 +41,7 @@ namespace Embedded.Tests
             var offline = new ConcurrentBag<SenderConnectInfo>();
             var complete = new ConcurrentBag<DeviceComplateEventArgs>();
             // start from a server without controllers, so every controller below is new
-            SimulatedServer.Use("server", "");
+            SimulatedServer.Connect("server", "");
             IServiceProxy proxy = ServiceProxyManager.ProxtManager.GetProxy();
             proxy.OnDeviceComplate += (s, e) => complete.Add(e);
             proxy.ClearDomeModel();
@@ -49,14 +50,14 @@ namespace Embedded.Tests
 
             proxy.OnNewDeviceOnline += (s, e) => { foreach (var c in e.ConnectSenders) online.Add(c); };
             proxy.OnDeviceOffline += (s, e) => { foreach (var c in e.ConnectSenders) offline.Add(c); };
-            SimulatedServer.Use("server", SimulatedServer.TwoControllers);
+            SimulatedServer.Connect("server", SimulatedServer.TwoControllers);
             proxy.ConnectEquipment(null);
             SimulatedServer.WaitFor(() => online.Any(c => c.Com == "COM4") && online.Count(c => c.Com == "COM3") == 2, retry: () => proxy.ConnectEquipment(null));
             Assert.Contains(online, c => c.Com == "COM3" && c.SenderIndex == 1);
             Assert.Contains(complete, e => e.COMS.Contains("COM3") && e.COMS.Contains("COM4"));
             Assert.Equal("1001", proxy.EquipmentTable["COM3"].FirstSenderSN);
 
-            SimulatedServer.Use("server", SimulatedServer.TwoControllers.Substring(0, SimulatedServer.TwoControllers.IndexOf("<Com Name='COM4'>")));
+            SimulatedServer.Connect("server", SimulatedServer.TwoControllers.Substring(0, SimulatedServer.TwoControllers.IndexOf("<Com Name='COM4'>")));
             proxy.ConnectEquipment("COM4");
             SimulatedServer.WaitFor(() => offline.Any(c => c.Com == "COM4" && c.SenderIndex == 0), retry: () => proxy.ConnectEquipment("COM4"));
             Assert.DoesNotContain(offline, c => c.Com == "COM3");
@@ -135,7 +136,7 @@ namespace Embedded.Tests
         public void ScanBoardParametersAreBackedUpToAFile()
         {
             // receiving card COM4-0-0-0: byte 29/30 give a 0x10-byte 0x0300_0000 region, byte 33 high nibble set
-            SimulatedServer.Use("backup", SimulatedServer.TwoControllers +
+            SimulatedServer.Connect("backup", SimulatedServer.TwoControllers +
                 "<Register Com='COM4' Device='1' Address='0x0200001D' Data='10 00 00 00 F0'/>" +
                 "<Register Com='COM4' Device='1' Address='0x03000000' Data='AA BB'/>");
             IServiceProxy service = ServiceProxyManager.ProxtManager.GetProxy();

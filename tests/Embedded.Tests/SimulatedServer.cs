@@ -4,12 +4,13 @@ using System.Threading;
 using Nova.LCT.Message.Client;
 using Xunit;
 
-// The simulated LCT server and ServiceProxyManager are process-wide, so tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Embedded.Tests
 {
-    /// <summary>Writes settings files for the simulated LCT server and points it at them.</summary>
+    /// <summary>Writes settings files for the simulated LCT server.</summary>
+    /// <remarks>
+    /// The server and ServiceProxyManager are process-wide, so the tests that use them in this
+    /// process share one collection; the controller program's tests run their own processes.
+    /// </remarks>
     public static class SimulatedServer
     {
         public static readonly string Folder = Path.Combine(Path.GetTempPath(), "EmbeddedTests");
@@ -25,8 +26,13 @@ namespace Embedded.Tests
             Directory.CreateDirectory(Folder);
             string file = Path.Combine(Folder, name + ".xml");
             File.WriteAllText(file, "<SimulatedServer Version='test'>" + content + "</SimulatedServer>");
-            LCTServerMessageProxy.SettingsFile = file;
             return file;
+        }
+
+        /// <summary>Writes the settings file and points this process's server at it.</summary>
+        public static string Connect(string name, string content)
+        {
+            return LCTServerMessageProxy.SettingsFile = Use(name, content);
         }
 
         /// <summary>Waits for the condition, running retry (if any) every half second meanwhile.</summary>

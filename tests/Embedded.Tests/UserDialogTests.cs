@@ -19,28 +19,12 @@ namespace Embedded.Tests
 
         private static string NewHome(string name)
         {
-            string home = Path.Combine(SimulatedServer.Folder, "home-user-" + name);
-            if (Directory.Exists(home))
-                Directory.Delete(home, true);
-            Directory.CreateDirectory(home);
-            return home;
+            return ControllerTests.NewHome("user-" + name);
         }
 
         private static List<KeyValuePair<string, string>> RunAt(string home, string scenario, string settingsFile, string extra = "")
         {
-            string oldHome = Environment.GetEnvironmentVariable("HOME");
-            string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            Environment.SetEnvironmentVariable("HOME", home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
-            try
-            {
-                return ControllerTests.Run(scenario, "zh-CN", settingsFile, extra);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("HOME", oldHome);
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
-            }
+            return ControllerTests.Run(scenario, "zh-CN", settingsFile, extra, home);
         }
 
         [Fact]
