@@ -8,10 +8,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using System.Threading;
 using Nova.Correct.CommonEnum;
 using Nova.Equipment.Protocol.TGProtocol;
-using Nova.IO.Port;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
 using Nova.Message.Common;
@@ -383,8 +381,6 @@ namespace Nova.LCT.CorrectionProtocol
     /// </summary>
     public class DVICoefficientUpload
     {
-        private const int ReplyWaitMargin = 1000;
-
         private readonly ILCTServerBaseProxy _serverProxy;
         private readonly string _portName;
 
@@ -438,7 +434,7 @@ namespace Nova.LCT.CorrectionProtocol
                     {
                         PackageRequestWriteData write = TGProtocolParser.WriteBrightnessCoefs(portName, board.SenderIndex, board.PortIndex, board.ConnectIndex,
                             row * board.Width, rowCoefs, CommandTimeOut.SENDER_COMMONCOMMAND_TIMEOUT, "WriteBrightnessCoefs", null, null);
-                        if (!SendAndWait(write, p => _serverProxy.SendRequestWriteData((PackageRequestWriteData)p)))
+                        if (!BlockingRequest.Wait(write, () => _serverProxy.SendRequestWriteData(write)))
                         {
                             return false;
                         }
@@ -448,7 +444,7 @@ namespace Nova.LCT.CorrectionProtocol
                         PackageRequestReadData read = TGProtocolParser.ReadBrightnessCoefs(portName, board.SenderIndex, board.PortIndex, board.ConnectIndex,
                             row * board.Width, board.Width, CommandTimeOut.SENDER_COMMONCOMMAND_TIMEOUT, "ReadBrightnessCoefs", null, null);
                         ushort[] readCoefs;
-                        if (!SendAndWait(read, p => _serverProxy.SendRequestReadData((PackageRequestReadData)p))
+                        if (!BlockingRequest.Wait(read, () => _serverProxy.SendRequestReadData(read))
                             || !TGProtocolParser.ParseBrightnessCoefs(read, out readCoefs) || !Equal(readCoefs, rowCoefs))
                         {
                             return false;
@@ -459,18 +455,6 @@ namespace Nova.LCT.CorrectionProtocol
                 }
             }
             return true;
-        }
-
-        /// <summary>Sends the package and waits for its answer; true when the card answered it.</summary>
-        private bool SendAndWait(PackageBase pack, Func<PackageBase, bool> send)
-        {
-            var done = new ManualResetEvent(false);
-            pack.CompleteRequestEvent += (s, e) => done.Set();
-            if (!send(pack) || !done.WaitOne(pack.Timeout + ReplyWaitMargin))
-            {
-                return false;
-            }
-            return pack.PackResult == PackageResults.Success && pack.CommResult == CommResults.Success && pack.AckCode == (ushort)AckResults.OK;
         }
 
         private static bool Equal(ushort[] a, ushort[] b)

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Nova.Equipment.Protocol.TGProtocol;
-using Nova.IO.Port;
 using Nova.LCT.GigabitSystem.VersionInformation;
 using Nova.LCT.Message.Client;
 using Nova.Message.Common;
@@ -20,8 +19,6 @@ namespace Nova.LCT.GigabitSystem.Common
 
         /// <summary>Ports probed when the hardware list does not know the sending card model.</summary>
         private const int MaxPortCount = 16;
-        /// <summary>Extra wait (ms) for a reply beyond the package's own timeout.</summary>
-        private const int ReplyWaitMargin = 1000;
 
         private readonly ILCTServerBaseProxy _serverProxy;
 
@@ -200,17 +197,7 @@ namespace Nova.LCT.GigabitSystem.Common
         /// <summary>Sends the read and waits for its answer; null unless the card answered it.</summary>
         private PackageRequestReadData ReadAndWait(PackageRequestReadData pack)
         {
-            var done = new ManualResetEvent(false);
-            pack.CompleteRequestEvent += (s, e) => done.Set();
-            if (!_serverProxy.SendRequestReadData(pack) || !done.WaitOne(pack.Timeout + ReplyWaitMargin))
-            {
-                return null;
-            }
-            if (pack.PackResult != PackageResults.Success || pack.CommResult != CommResults.Success || pack.AckCode != (ushort)AckResults.OK)
-            {
-                return null;
-            }
-            return pack;
+            return BlockingRequest.Wait(pack, () => _serverProxy.SendRequestReadData(pack)) ? pack : null;
         }
 
         private void AddVersion(VersionCont cont, PackageRequestReadData pack, EVersionType type, SenderInfo senderInfo, int port, int scan)

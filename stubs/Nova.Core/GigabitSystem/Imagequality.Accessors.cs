@@ -26,7 +26,7 @@ namespace Nova.LCT.GigabitSystem.Common
             return pack.PackResult == PackageResults.Success && pack.CommResult == CommResults.Success && pack.AckCode == (ushort)AckResults.OK;
         }
 
-        private static bool Wait(PackageBase pack, Func<bool> send)
+        public static bool Wait(PackageBase pack, Func<bool> send)
         {
             using (var done = new ManualResetEvent(false))
             {
