@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Monitor.BLL.CommunicationProtocol;
 using Monitor.Common;
 using Monitor.Rule;
 using Newtonsoft.Json;
@@ -65,7 +64,26 @@ namespace Monitor.BLL.Common
             Normal,
             Warning,
             Error,
-            Fatal
+            Fatal,
+            // 其他版本的写法
+            None = Default,
+            Gray = Default,
+            Disconnect = Default,
+            Correct = Normal,
+            normal = Normal,
+            lowLevel = Normal,
+            正常 = Normal,
+            Alarm = Warning,
+            CrossThreshold = Warning,
+            Low = Warning,
+            Mid = Warning,
+            报警 = Warning,
+            Fouled = Error,
+            OverThreshold = Error,
+            Serious = Error,
+            Severity = Error,
+            故障 = Error,
+            FatalError = Fatal
         }
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Monitor.AccessPolicy;
 using Monitor.Common;
 
 namespace Monitor.BLL.Common

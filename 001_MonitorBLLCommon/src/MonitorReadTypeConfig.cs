@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Monitor.BLL.CommunicationProtocol;
 using Monitor.Common;
 using Monitor.HWAccesser.Common;
 using Newtonsoft.Json;
@@ -51,6 +50,9 @@ namespace Monitor.BLL.Common
             /// 使用高级配置
             /// </summary>
             AdvanceExtendedMode,
+            None = NoneExtendedMode,
+            Normal = NoneExtendedMode,
+            General = GeneralExtendedMode
         }
 
         /// <summary>

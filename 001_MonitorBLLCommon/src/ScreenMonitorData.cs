@@ -1,4 +1,3 @@
-using Monitor.AccessPolicy;
 using Monitor.HWAccesser.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

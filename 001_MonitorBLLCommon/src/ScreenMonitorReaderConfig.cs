@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Monitor.AccessPolicy;
-using Monitor.BLL.CommunicationProtocol;
 using Monitor.Common;
 using Monitor.HWAccesser.Common;
 using Newtonsoft.Json;

@@ -14,7 +14,14 @@ namespace Monitor.BLL.Common
         RedA = 0x01,
         RedB = 0x02,
         Green = 0x04,
-        Blue = 0x08
+        Blue = 0x08,
+        R = RedA,
+        VRed = RedB,
+        G = Green,
+        B = Blue,
+        RedChannel = RedA,
+        GreendChannel = Green,
+        BluedChannel = Blue
     }
 
     public enum SpotCheakDataType
@@ -23,5 +30,7 @@ namespace Monitor.BLL.Common
         SmartModelSpotCheak = 0x00,
         //监控扩展电友点检
         MonitorExCardSpotCheak = 0x01,
+        SmartModule = SmartModelSpotCheak,
+        HumMonitor = MonitorExCardSpotCheak
     }
 }

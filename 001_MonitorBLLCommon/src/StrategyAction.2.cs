@@ -9,7 +9,13 @@ namespace Monitor.BLL.Common
         Unknown = 0,
         OK = 1,
         Alarm = 2,
-        Error = 3
+        Error = 3,
+        Work = OK,
+        others = OK,
+        NotWork = Error,
+        Close = Error,
+        NoFind = Error,
+        NotConnected = Error
     }
 
     /// <summary>
@@ -21,8 +27,8 @@ namespace Monitor.BLL.Common
         ToMonitor,
 
         //由LCT发送给板卡（透传）
-        ToLCT
-
+        ToLCT,
+        ServerToClient = ToLCT
     }
 
     /// <summary>
@@ -41,6 +47,15 @@ namespace Monitor.BLL.Common
         /// <summary>
         /// 读取失败
         /// </summary>
-        ReadFail
+        ReadFail,
+        None = NoRead,
+        NotSupport = NoRead,
+        SUCCESS = ReadComplate,
+        Success = ReadComplate,
+        Normal = ReadComplate,
+        Fail = ReadFail,
+        Error = ReadFail,
+        Timeout = ReadFail,
+        CommunitionFail = ReadFail
     }
 }

@@ -14,7 +14,9 @@ namespace Monitor.BLL.Common
         /// <summary>
         /// 定时
         /// </summary>
-        Timing
+        Timing,
+        None = Manual,
+        ReadOnce = Manual
     }
     #endregion
 
@@ -38,6 +40,9 @@ namespace Monitor.BLL.Common
         /// </summary>
         LinkNotUsed = 2,
 
+        Linked = LinkOne,
+        LostCommunication = LinkOff,
+        Unlinked = LinkNotUsed
     }
     #endregion
 
@@ -105,7 +110,15 @@ namespace Monitor.BLL.Common
         Weekly,
         Monthly,
         Disable,
-        Repeat
+        Repeat,
+        Day = Daily,
+        Week = Weekly,
+        Month = Monthly,
+        AnyTime = Disable,
+        每天 = Daily,
+        每周 = Weekly,
+        每月 = Monthly,
+        每S = Repeat
     }
 
     #endregion
@@ -120,7 +133,9 @@ namespace Monitor.BLL.Common
         /// <summary>
         /// 已冗余
         /// </summary>
-        IsRedu
+        IsRedu,
+        Run = IsRedu,
+        Stop = NotRedu
     }
     #endregion
     #region 策略类型
@@ -158,8 +173,17 @@ namespace Monitor.BLL.Common
         TemperatureAve,
         TemperatureMax,
         Smoke,
-        BackPower
-
+        BackPower,
+        TemperatureStrategyIncrease,
+        TemperatureStrategyDescrease,
+        WetnessStrategyIncrease,
+        WetnessStrategyDecrease,
+        Temperature = TemperatureAve,
+        TEMP = TemperatureAve,
+        TEMPMAX = TemperatureMax,
+        SmokeAlarm = Smoke,
+        SMOKE = Smoke,
+        POWER = BackPower
     }
     #endregion
     #region 策略动作类型
@@ -175,9 +199,8 @@ namespace Monitor.BLL.Common
         /// <summary>
         /// 电源管理
         /// </summary>
-        PowerManagement
-
-
+        PowerManagement,
+        PowerManage = PowerManagement
     }
     #endregion
 
@@ -198,7 +221,11 @@ namespace Monitor.BLL.Common
         /// <summary>
         /// 保持状态
         /// </summary>
-        KeepState
+        KeepState,
+        On = Open,
+        Off = Close,
+        Still = KeepState,
+        NotChanged = KeepState
     }
     #endregion
 }

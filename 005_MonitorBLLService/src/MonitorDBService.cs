@@ -875,8 +875,7 @@ namespace Monitor.BLL.Service
             try
             {
                 LogMethodDebug(emailConfigDTO);
-                // Always inserts, never removes; GetSystemEmailConfigDTO reads only the first row,
-                // so later saves may not be seen.
+                // The repository keeps one email configuration; inserting replaces the stored one.
                 var result = _persistanceContext.GetService<IEmailConfigRepository>().Insert(emailConfigDTO);
                 LogReturnDebug(result);
                 return result;

@@ -7,6 +7,7 @@ using Monitor.DB.Shared.Models;
 using Monitor.HWAccesser.Common;
 
 using AutoMapper;
+using Newtonsoft.Json;
 using DTO = Monitor.Persistance.Shared;
 using Monitor.Persistance.Shared;
 
@@ -83,14 +84,12 @@ namespace Monitor.Persistance.Core
                     .ForMember(dest => dest.SN, opt => opt.MapFrom(source => source.Address.SN))
                     .ForMember(dest => dest.Name, opt => opt.MapFrom(source => source.Address.Name))
                     .ForMember(dest => dest.Guid, opt => opt.MapFrom(source => source.Address.ScreenGuid))
-                    .ForMember(dest => dest.Com, opt => opt.MapFrom(source => source.Address.Com)); ;
+                    .ForMember(dest => dest.Com, opt => opt.MapFrom(source => source.Address.Com))
+                    .ForMember(dest => dest.FirstSenderSN, opt => opt.MapFrom(source => source.Address.FirstSenderSN))
+                    .ForMember(dest => dest.ScreenIndex, opt => opt.MapFrom(source => source.Address.ScreenIndex));
                 //T_ScreenInfo→SystemScreenInfo
                 cfg.CreateMap<T_ScreenInfo, SystemScreenInfo>()
-                    .ForMember(dest => dest.Address, opt =>
-                        opt.MapFrom(source =>
-                            new ScreenAddress(source.SN) { Name = source.Name, ScreenGuid = source.Guid, Com = source.Com }
-                        )
-                    );
+                    .ForMember(dest => dest.Address, opt => opt.MapFrom(source => source.ToAddress()));
 
                 //T_ScreenTopology→SystemScreenTopology
                 cfg.CreateMap<T_ScreenTopology, SystemScreenTopology>();
@@ -191,6 +190,30 @@ namespace Monitor.Persistance.Core
                 //T_SpotCheckConfig→SpotCheckConfig
                 cfg.CreateMap<T_SpotCheckConfig, SpotCheckConfig>()
                    .ForMember(dest => dest.CycleConfigs, opt => opt.MapFrom(source => new List<CycleConfig>().Deserialize(source.CycleConfigs)));
+
+                //EmailConfig → T_EmailConfig
+                cfg.CreateMap<EmailConfig, T_EmailConfig>()
+                    .ForMember(dest => dest.UpdateDate, opt => opt.MapFrom(source => source.Time))
+                    .ForMember(dest => dest.SendSystemTimeStr, opt => opt.MapFrom(source => JsonConvert.SerializeObject(source.SendSystemTime)))
+                    .ForMember(dest => dest.SmtpServersStr, opt => opt.MapFrom(source => JsonConvert.SerializeObject(source.SmtpServers)))
+                    .ForMember(dest => dest.Pop3ServersStr, opt => opt.MapFrom(source => JsonConvert.SerializeObject(source.Pop3Servers)))
+                    .ForMember(dest => dest.NovaCareEmarlServersStr, opt => opt.MapFrom(source => JsonConvert.SerializeObject(source.NovaCareEmarlServers)))
+                    .ForMember(dest => dest.ReceiversStr, opt => opt.MapFrom(source => JsonConvert.SerializeObject(source.Receivers)));
+                //T_EmailConfig → EmailConfig
+                cfg.CreateMap<T_EmailConfig, EmailConfig>()
+                    .ForMember(dest => dest.Time, opt => opt.MapFrom(source => source.UpdateDate))
+                    .ForMember(dest => dest.SendSystemTime, opt => opt.MapFrom(source => JsonConvert.DeserializeObject<CycleConfig>(source.SendSystemTimeStr)))
+                    .ForMember(dest => dest.SmtpServers, opt => opt.MapFrom(source => JsonConvert.DeserializeObject<List<SmtpServerConfig>>(source.SmtpServersStr)))
+                    .ForMember(dest => dest.Pop3Servers, opt => opt.MapFrom(source => JsonConvert.DeserializeObject<List<Pop3ServerConfig>>(source.Pop3ServersStr)))
+                    .ForMember(dest => dest.NovaCareEmarlServers, opt => opt.MapFrom(source => JsonConvert.DeserializeObject<List<NovaCareEmailConfig>>(source.NovaCareEmarlServersStr)))
+                    .ForMember(dest => dest.Receivers, opt => opt.MapFrom(source => JsonConvert.DeserializeObject<List<ReceiverAddress>>(source.ReceiversStr)));
+
+                //NovaICareConfig → T_NovaICareConfig
+                cfg.CreateMap<NovaICareConfig, T_NovaICareConfig>()
+                    .ForMember(dest => dest.UpdateDate, opt => opt.MapFrom(source => source.Time));
+                //T_NovaICareConfig → NovaICareConfig
+                cfg.CreateMap<T_NovaICareConfig, NovaICareConfig>()
+                    .ForMember(dest => dest.Time, opt => opt.MapFrom(source => source.UpdateDate));
 
                 //KeyValueDTO → T_KeyValue
                 cfg.CreateMap<KeyValueDTO, T_KeyValue>();

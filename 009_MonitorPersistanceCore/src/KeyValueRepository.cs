@@ -1,7 +1,5 @@
 using Monitor.DB.Shared;
 using Monitor.Persistance.Shared;
-using MonitorCommon.Extensions;
-using MonitorCommon.Utils;
 
 namespace Monitor.Persistance.Core
 {

@@ -1,7 +1,7 @@
 using AutoMapper;
 using Monitor.DB.Shared;
 using Monitor.BLL.Common;
-using Monitor.BLL.Common.MonitorReadTypeConfig;
+using static Monitor.BLL.Common.MonitorReadTypeConfig;
 using Monitor.Persistance.Shared;
 using System;
 using System.Collections.Generic;

@@ -52,7 +52,9 @@ namespace Monitor.Persistance.Core
                  {typeof(IScreenMonitorDataRepository),typeof(ScreenMonitorDataRepository)},
                  {typeof(IUIRealTimeConfigRepository),typeof(UIRealTimeConfigRepository)},
                  {typeof(ISpotCheckConfigRepository),typeof(Implements.SpotCheckConfigRepository)},
-                 {typeof(IKeyValueRepository),typeof(KeyValueRepository)}
+                 {typeof(IKeyValueRepository),typeof(KeyValueRepository)},
+                 {typeof(IEmailConfigRepository),typeof(Implements.EmailConfigRepository)},
+                 {typeof(INovaICareConfigRepository),typeof(Implements.NovaICareConfigRepository)}
             };
         }
 

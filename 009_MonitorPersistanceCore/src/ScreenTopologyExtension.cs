@@ -2,9 +2,6 @@ using AutoMapper;
 using Monitor.BLL.Common;
 using Monitor.DB.Shared;
 using Monitor.Persistance.Shared;
-using MonitorCommon.Diagnostic;
-using MonitorCommon.Extensions;
-using MonitorCommon.Utils;
 using System.Linq.Expressions;
 
 namespace Monitor.Persistance.Core

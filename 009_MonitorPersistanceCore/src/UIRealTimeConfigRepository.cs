@@ -6,7 +6,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Collections.Generic;
 using System.Linq;
-using Monitor.BLL.Common.AlarmConfig;
+using static Monitor.BLL.Common.AlarmConfig;
 
 namespace Monitor.Persistance.Core
 {
@@ -107,13 +107,10 @@ namespace Monitor.Persistance.Core
             return this.Context.UIRealTimeConfig.Insert(dto.ToModel(key));
         }
 
-        /// <summary>
-        /// Writes through Insert, the same call as InsertMonitorConfig.
-        /// </summary>
         public bool UpdateMonitorConfig(SystemUIRealTimeConfig dto)
         {
             string key = dto.Address.GetDBKey();
-            return this.Context.UIRealTimeConfig.Insert(dto.ToModel(key));
+            return this.Context.UIRealTimeConfig.Update(dto.ToModel(key));
         }
     }
 

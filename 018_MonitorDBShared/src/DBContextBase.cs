@@ -74,6 +74,14 @@ namespace Monitor.DB.Shared
         /// 键值对配置
         /// </summary>
         public IDBAccesser<T_KeyValue> KeyValue { get; private set; }
+        /// <summary>
+        /// 邮件配置
+        /// </summary>
+        public IDBAccesser<Models.T_EmailConfig> EmailConfig { get; private set; }
+        /// <summary>
+        /// NovaICare配置
+        /// </summary>
+        public IDBAccesser<Models.T_NovaICareConfig> NovaICareConfig { get; private set; }
        
         
         /// <summary>
@@ -95,6 +103,8 @@ namespace Monitor.DB.Shared
             UIRealTimeConfig = GetAccesser<T_UIRealTimeConfig>();
             SpotCheckConfig = GetAccesser<Models.T_SpotCheckConfig>();
             KeyValue = GetAccesser<T_KeyValue>();
+            EmailConfig = GetAccesser<Models.T_EmailConfig>();
+            NovaICareConfig = GetAccesser<Models.T_NovaICareConfig>();
             
 
         }

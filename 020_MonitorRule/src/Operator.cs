@@ -44,6 +44,17 @@ namespace Monitor.Rule
         /// <summary>
         /// 自定义验证
         /// </summary>
-        CustomVerify = 9
+        CustomVerify = 9,
+        // 001 的规则属性使用的写法
+        Custom = CustomVerify,
+        Default_True = Equal,
+        Default_False = NotEqual,
+        Default_GreaterThan = GreaterThan,
+        Default_LessThan = LessThan,
+        MoreThan = GreaterThan,
+        Greater = GreaterThan,
+        GreaterEq = GreaterThanOrEqual,
+        Less = LessThan,
+        LessEq = LessThanOrEqual
     }
 }

@@ -12,6 +12,8 @@ namespace Monitor.Rule
         /// <summary>
         /// 或
         /// </summary>
-        Any = 1
+        Any = 1,
+        And = ALL,
+        Or = Any
     }
 }

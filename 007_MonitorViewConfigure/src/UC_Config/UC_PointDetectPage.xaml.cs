@@ -1,4 +1,4 @@
-using Monitor.BLL.Common.MonitorReadTypeConfig;
+using static Monitor.BLL.Common.MonitorReadTypeConfig;
 using Monitor.View.Configure.UC_Config.Dialog;
 using Monitor.View.Configure.UC_Config.Models;
 using Monitor.View.Core;

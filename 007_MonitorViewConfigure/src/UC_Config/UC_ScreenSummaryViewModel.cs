@@ -1,4 +1,4 @@
-using Monitor.BLL.Common.MonitorReadTypeConfig;
+using static Monitor.BLL.Common.MonitorReadTypeConfig;
 using System.Collections.Generic;
 using System.Linq;
 using Monitor.View.Converter;

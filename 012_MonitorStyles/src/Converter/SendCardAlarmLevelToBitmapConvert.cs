@@ -1,4 +1,4 @@
-using Monitor.BLL.Common.AlarmConfig;
+using static Monitor.BLL.Common.AlarmConfig;
 using System;
 using System.Globalization;
 using System.Windows;

@@ -1,4 +1,4 @@
-using Monitor.BLL.Common.MonitorReadTypeConfig;
+using static Monitor.BLL.Common.MonitorReadTypeConfig;
 using Monitor.View.Core;
 using System;
 using System.Collections.Generic;
