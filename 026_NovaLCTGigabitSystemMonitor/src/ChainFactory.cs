@@ -65,11 +65,9 @@ namespace Nova.LCT.GigabitSystem.Monitor
                 {
                     //生成链 原则上应该是可以随便添加的，只是第一个和最后一个要注意
                     readlist[0].OnReadResult -= readResult;
-                    // Index 1 is set here and again in the loop; the removal first keeps the
-                    // handler attached only once.
-                    readlist[1].OnFilter -= filter;
+                    readlist[0].OnFilter -= filter;
                     readlist[0].OnReadResult += readResult;
-                    readlist[1].OnFilter += filter;
+                    readlist[0].OnFilter += filter;
 
                     var lastindex = readlist.Count - 1;
                     for (int i = 1, c = readlist.Count; i < c; i++)

@@ -53,7 +53,19 @@ namespace Nova.LCT.GigabitSystem.Monitor
             _readAccesser.OnReadALLScanBDComplate += _readAccesser_OnReadALLScanBDComplate;
             _readAccesser.OnReadOneScanBDComplate += _readAccesser_OnReadOneScanBDComplate;
             _readAccesser.OnReadOneScanBDItemComplate += _readAccesser_OnReadOneScanBDItemComplate;
+            _readAccesser.OnReadALLScanBDStart += _readAccesser_OnReadALLScanBDStart;
+            _readAccesser.OnReadOneScanBDStart += _readAccesser_OnReadOneScanBDStart;
 
+        }
+
+        private void _readAccesser_OnReadALLScanBDStart(object sender, EventArgs e)
+        {
+            if (OnALLScanBDStartRead != null) { OnALLScanBDStartRead(this, new ALLScanBDStartEventArgs()); }
+        }
+
+        private void _readAccesser_OnReadOneScanBDStart(object sender, ReadOneScanBDEventArgs e)
+        {
+            if (OnOneScanBDStartRead != null) { OnOneScanBDStartRead(this, new OneScanBDStartEventArgs() { Address = e.Address }); }
         }
 
         private void _readAccesser_OnReadOneScanBDItemComplate(object sender, ScanBDItemComplateEventArgs e)

@@ -22,8 +22,8 @@ namespace Nova.LCT.GigabitSystem.Monitor
                                                              out scannerMcuProgramInfoLength))
             {
                 byte[] tempArray = new byte[4];
-                // tempArray is filled but never read, and McuVersion is never set here.
                 Array.Copy(scannerMcuProgramInfo, 4, tempArray, 0, tempArray.Length);
+                McuVersion = BitConverter.ToInt32(tempArray, 0);
                 // Reads 122 bytes from offset 8, so the info must be at least 130 bytes long;
                 // trailing NULs are trimmed.
                 Mark = System.Text.Encoding.UTF8.GetString(scannerMcuProgramInfo, 8, 122).Trim('\0');

@@ -10,9 +10,6 @@ namespace Nova.LCT.GigabitSystem.Monitor
     {
         private ScanBoardProperty _sbProperty;
 
-        /// <summary>
-        /// This chain sets MonitorType itself; the byte-array constructor does not.
-        /// </summary>
         public ScanBDPropertyItem():this(new ScanBoardProperty())
         {
             MonitorType = ScanBDReadTypes.ScanBDProperty;
@@ -21,6 +18,7 @@ namespace Nova.LCT.GigabitSystem.Monitor
         public ScanBDPropertyItem(byte[] sbarray)
         {
             _sbProperty = new ScanBoardProperty();
+            MonitorType = ScanBDReadTypes.ScanBDProperty;
 
             // A payload that fails to parse is ignored and leaves a default property object.
             try

@@ -46,8 +46,8 @@ namespace Nova.LCT.GigabitSystem.Monitor
             int modleindex;
             TGProtocolParser.ParseScanCardModle(modleresult.BasePackage, out modleindex);
             log.Info("ScanBDVersionRead>>ParseScanCardModle，scanModle=" + modleindex.ToString());
-            // An unknown model ID gives a null name.
-            var modlename = ConfiginfoFileHelper.ScanBordInfoModleNames.FirstOrDefault(scanInfo => scanInfo.ModuleID == modleindex)?.ScanBordName;
+            // An unknown model ID, or no ScanBordInfo.xml, gives a null name.
+            var modlename = ConfiginfoFileHelper.ScanBordInfoModleNames?.FirstOrDefault(scanInfo => scanInfo.ModuleID == modleindex)?.ScanBordName;
             var fpgareadrq = PackageReadPackage(readaddress, AddressMapping.Scanner_FPGAProgramInfoAddr, AddressMapping.Scanner_FPGAProgramInfoOccupancy);
             // This result is read but not used.
             var fpgaaResult = Proxy.ReadDataSynchronize(fpgareadrq);

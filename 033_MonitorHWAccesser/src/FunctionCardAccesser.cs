@@ -49,9 +49,7 @@ namespace Monitor.HWAccesser
         /// <returns></returns>
         public bool SetFuntionCardOperate(FunctionCardLoction location, int powerIndex, PowerOperate optype)
         {
-            // 1000 is the request timeout handed to the protocol builder. The power operation is
-            // cast straight across between the two enum types, so their numeric values must stay
-            // aligned.
+            // 1000 is the request timeout handed to the protocol builder.
             PackageRequestWriteData writedata = TGProtocolParser.FuncCard_SetPowerPortCtrl
                                                 (location.Com,
                                                  location.SenderIndex,
@@ -61,7 +59,7 @@ namespace Monitor.HWAccesser
                                                  "",
                                                  false,
                                                  powerIndex,
-                                                 (Nova.LCT.GigabitSystem.Common.PowerOperateType)optype,    //0-关电，1-开电
+                                                 optype == PowerOperate.Start ? Nova.LCT.GigabitSystem.Common.PowerOperateType.Open : Nova.LCT.GigabitSystem.Common.PowerOperateType.Close,    //0-关电，1-开电
                                                  null,
                                                  null);
 

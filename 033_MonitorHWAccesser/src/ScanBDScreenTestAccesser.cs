@@ -1,6 +1,7 @@
 using Monitor.HWAccesser.Common;
 using Nova.Equipment.Protocol.TGProtocol;
 using Nova.LCT.GigabitSystem.Common;
+using Nova.Message.Common;
 
 namespace Monitor.HWAccesser
 {

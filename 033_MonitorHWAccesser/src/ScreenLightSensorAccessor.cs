@@ -200,7 +200,7 @@ namespace Monitor.HWAccesser
                                             null, delegate(object sender, CompletePackageRequestEventArgs e)
                                             {
                                                 ValueInfo valInfo2 = new ValueInfo();
-                                                TGProtocolParser.ParseSenderBrightnessLux(e.Request as PackageRequestReadData, out valInfo2);
+                                                TGProtocolParser.FuncCard_ParseOutDeviceValue(e.Request as PackageRequestReadData, out valInfo2);
 
                                                 valInfo = valInfo2;
 

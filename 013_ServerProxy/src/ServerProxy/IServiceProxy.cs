@@ -38,6 +38,10 @@ namespace ServerProxy
         ScanDB = 1,
         ScanBD = 1,
         /// <summary>
+        /// 接收单元（扫描板监控读取所用的叫法）
+        /// </summary>
+        Large = 1,
+        /// <summary>
         /// 多功能卡
         /// </summary>
         FunctionCard = 2,

@@ -24,7 +24,10 @@ namespace Nova.LCT.GigabitSystem.CommonInfoAccessor
     {
         OK,
         ProxyError,
-        SendFailed
+        SendFailed,
+        kCommand_No_Error = OK,
+        kHardwareSpace_ReadConfig_NoProxy = ProxyError,
+        kHardwareSpace_ReadConfig_Failed = SendFailed
     }
 
     public partial class CommonInfoCompeleteArgs : EventArgs
