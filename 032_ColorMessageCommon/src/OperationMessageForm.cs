@@ -64,8 +64,10 @@ namespace ColorMessageCommon
         /// <param name="lpClassName"></param>
         /// <param name="lpWindowName"></param>
         /// <returns></returns>
-        [System.Runtime.InteropServices.DllImport("User32.dll", EntryPoint = "FindWindow")]
-        private extern static IntPtr FindWindow(string lpClassName, string lpWindowName);
+        private static IntPtr FindWindow(string lpClassName, string lpWindowName)
+        {
+            return Nova.Windows.Native.User32.FindWindow(lpClassName, lpWindowName);
+        }
 
         /// <summary>
         /// 发送消息
@@ -75,8 +77,10 @@ namespace ColorMessageCommon
         /// <param name="wParam"></param>
         /// <param name="lParam"></param>
         /// <returns></returns>
-        [System.Runtime.InteropServices.DllImport("User32.dll", EntryPoint = "SendMessage")]
-        private static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, ref COPYDATASTRUCT lParam);
+        private static int SendMessage(IntPtr hWnd, int Msg, int wParam, ref COPYDATASTRUCT lParam)
+        {
+            return Nova.Windows.Native.User32.SendMessage(hWnd, Msg, wParam, ref lParam);
+        }
 
 
         /// <summary>
@@ -169,8 +173,8 @@ namespace ColorMessageCommon
         private int ReceivedMessage(int msgID, int msgPara, COPYDATASTRUCT cds, int lParam)
         {
             int res = 1;
-            // This lock is _cdsObj, while SendLoop locks _sendPackObj. The two locks differ, so
-            // adding and removing packets are not mutually excluded.
+            // SendLoop removes packets under this lock too, so adding and removing are mutually
+            // excluded.
             lock (_cdsObj)
             {
                 Receive receivePack = new Receive
@@ -260,11 +264,20 @@ namespace ColorMessageCommon
                         if (sendPack != null)
                         {
                             // The command blocks here until each port's request finishes or times
-                            // out, at up to 4 s per step.
-                            CMDMethod(sendPack);
+                            // out, at up to 4 s per step. A command that fails (no screen set yet,
+                            // say) ends only itself, not the loop.
+                            try
+                            {
+                                CMDMethod(sendPack);
+                            }
+                            catch (Exception)
+                            { }
                             // Every queued packet with this command number is dropped, including
                             // ones that arrived while this one was running.
-                            _packList.RemoveAll(h=>h.ReceiveID==sendPack.ReceiveID);
+                            lock (_cdsObj)
+                            {
+                                _packList.RemoveAll(h=>h.ReceiveID==sendPack.ReceiveID);
+                            }
                         }
                     }
 

@@ -23,8 +23,9 @@ namespace Nova.LCT.GigabitSystem.Common
             { 0x1104, NSCardType.MCTRL700 },
             { 0x1105, NSCardType.MCTRL4K_E8000 },
             { 0x1201, NSCardType.NovaPro_UHD },
-            { 0x2001, NSCardType.KT8Card },
-            { 0x2002, NSCardType.RELAY_SWITCH }
+            // The relay cards are told apart by their type's own number (RelayForm, LightForm).
+            { (int)NSCardType.KT8Card, NSCardType.KT8Card },
+            { (int)NSCardType.RELAY_SWITCH, NSCardType.RELAY_SWITCH }
         };
 
         /// <summary>Ethernet output ports of each controller family; others have 4.</summary>

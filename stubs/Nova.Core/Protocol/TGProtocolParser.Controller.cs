@@ -10,7 +10,8 @@ namespace Nova.Equipment.Protocol.TGProtocol
     {
         public const uint Scanner_DriverTypeAddr = 0x02000008;
         public const uint GammaMaxValue2053Addr = 0x02000007;
-        public const uint Scanner_CorrectionOnAddr = 0x02000040;
+        /// <summary>Byte 51 of the parameter image, where the colour-message library (032) backs it up from.</summary>
+        public const uint Scanner_CorrectionOnAddr = 0x02000033;
         /// <summary>Receiving card: run time in minutes (4 bytes).</summary>
         public const uint Scanner_RecordTimeAddr = 0x02000044;
         public const uint Scanner_SaveDistributeAddr = 0x01000013;
