@@ -8,7 +8,11 @@ namespace Monitor.View.Dialog
         Information,
         Warning,
         Error,
-        UserDefined
+        UserDefined,
+        // 只带确定按钮的提示框，与 Information 相同
+        OK = Information,
+        Default = Information,
+        ShowOk = Information
     }
 
 }

@@ -1,3 +1,5 @@
+using System.Windows.Controls;
+
 namespace Monitor.View.TimeControl
 {
     /// <summary>
@@ -6,5 +8,16 @@ namespace Monitor.View.TimeControl
     public enum PeriodEnum { 
         Weekly=1,
         Monthly=2,
+    }
+
+    /// <summary>
+    /// TimeControl.xaml 的交互逻辑，DataContext 为 UC_TimeSetViewMode
+    /// </summary>
+    public partial class TimeControl : UserControl
+    {
+        public TimeControl()
+        {
+            InitializeComponent();
+        }
     }
 }
