@@ -111,9 +111,10 @@ namespace Nova.GigabitController
 
             // Selecting index 0 raises SelectedIndexChanged, which reads ScreenText,
             // AllCommPortLedDisplayDic and _senderRedundancyDic, so the language and the fields
-            // must be set before this call. It runs when the window loads: the read it starts
-            // closes its progress window through Invoke, which needs this window's handle.
-            this.Load += (s, e) => InitiaData();
+            // must be set before this call. It runs once the window is shown: the read it starts
+            // closes its progress window through Invoke, which needs this window's handle (under
+            // Mono, Load runs while the handle is being made, and InvokeRequired is false there).
+            this.Shown += (s, e) => InitiaData();
             _ProcessingEx = new Form_ProcessingEx();
         }
 

@@ -1,4 +1,7 @@
 // Stand-in for the maker's "processing, please wait" dialog (Nova.LCT.GigabitSystem.UI.Form_ProcessingEx): shows the message and a running bar; its optional cancel button raises ExitEvent and ends the dialog with Cancel.
+// Its owner closes it when the work is done, often from a worker through Invoke. Work that is done at once (as the simulated
+// cards answer) closes it before it is shown: a window without a handle is disposed by Close, and Mono's ShowDialog runs the
+// owner's messages before it creates the window. Such a close makes the following ShowDialog return at once, with the result set.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -11,6 +14,8 @@ namespace Nova.LCT.GigabitSystem.UI
         private readonly ProgressBar _bar = new ProgressBar { Name = "progressBar_processing", Dock = DockStyle.Bottom, Style = ProgressBarStyle.Marquee };
         private readonly Button _cancelButton = new Button { Name = "button_cancel", Text = "Cancel", Dock = DockStyle.Bottom };
         private bool _isShowCancelButton;
+        private bool _isShowingDialog;
+        private bool _isClosedBeforeShown;
 
         /// <summary>Message shown; may be changed while the dialog is open (from its own thread).</summary>
         public string ProcessText
@@ -46,6 +51,48 @@ namespace Nova.LCT.GigabitSystem.UI
             Controls.Add(_cancelButton);
             IsShowCancelButton = false;
             _cancelButton.Click += OnCancelClick;
+        }
+
+        public new DialogResult ShowDialog()
+        {
+            return ShowDialog(null);
+        }
+
+        public new DialogResult ShowDialog(IWin32Window owner)
+        {
+            if (_isClosedBeforeShown)
+                return DialogResult;
+            _isShowingDialog = true;
+            try
+            {
+                return base.ShowDialog(owner);
+            }
+            finally
+            {
+                _isShowingDialog = false;
+                if (_isClosedBeforeShown)
+                    Dispose();
+            }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // closed while ShowDialog was on its way to show it
+            if (_isClosedBeforeShown)
+                Close();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && !IsHandleCreated)
+            {
+                _isClosedBeforeShown = true;
+                // ShowDialog, under way, disposes it once it has returned
+                if (_isShowingDialog)
+                    return;
+            }
+            base.Dispose(disposing);
         }
 
         private void OnCancelClick(object sender, EventArgs e)
