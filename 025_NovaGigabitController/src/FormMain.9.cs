@@ -619,12 +619,11 @@ namespace Nova.GigabitController
 
                 if (curUserType == UserLoginType.Debugger) // 调试人员用户权限
                 {
-
+                    ToolStripMenuItem_debugPage.Visible = true;
                 }
                 else
                 {
-                    // The debug page is hidden for every role except Debugger; for Debugger this
-                    // method leaves it as it is.
+                    // The debug page is shown to the Debugger only.
                     ToolStripMenuItem_debugPage.Visible = false;
                 }
             }

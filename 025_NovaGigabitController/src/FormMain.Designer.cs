@@ -975,7 +975,6 @@ namespace Nova.GigabitController
             this.toolStripButton1.Size = new System.Drawing.Size(82, 22);
             this.toolStripButton1.Text = "软件空间测试";
             this.toolStripButton1.ToolTipText = "软件空间测试";
-            this.toolStripButton1.Visible = false;
             this.toolStripButton1.Click += new System.EventHandler(this.toolStripButton1_Click);
             // 
             // statusStrip_Main

@@ -175,6 +175,10 @@ namespace Nova.GigabitController
         /// </summary>
         public static void HandleRunningInstance(Process instance, Process curThread)
         {
+            // The Windows calls that bring the running window forward do not exist under Mono;
+            // there this copy just ends after the message.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                return;
             Debug.WriteLine("ZX---将进行远程操作");
             uint curThread1 = GetCurrentThreadId();//获取当前进程主线程ID
             Debug.WriteLine("ZX---获取当前进程主线程ID" + curThread1.ToString());

@@ -1,6 +1,7 @@
 // Stand-in for the maker's language library (Nova.Resource.Language.MultiLanguageUtils). A
 // language file is a .resources file of strings: "<section>.<key>" entries are read as a section,
-// "<form name>.<control name>" entries (and "<form name>" for the title) name a form's controls.
+// "<form name>.<control name>" entries (and "<form name>" for the title) name a form's controls;
+// a tool-strip item's tool tip that repeats its text is translated with it.
 using System;
 using System.Collections;
 using System.IO;
@@ -105,7 +106,12 @@ namespace Nova.Resource.Language
             {
                 string key = formName + "." + item.Name;
                 if (all.ContainsKey(key))
+                {
+                    // a tool tip that repeats the item's text follows it
+                    if (item.ToolTipText == item.Text)
+                        item.ToolTipText = (string)all[key];
                     item.Text = (string)all[key];
+                }
                 var menu = item as ToolStripDropDownItem;
                 if (menu != null)
                     Update(all, formName, menu.DropDownItems);

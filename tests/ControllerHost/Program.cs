@@ -91,6 +91,8 @@ namespace Embedded.Tests
             Show("controllers", TextOf("label_ControlSystemCount"));
             Show("status", TextOf("toolStripStatusLabel_ServerStatus"));
             Show("systemMenu", TextOf("toolStripMenuItem_system"));
+            Show("ledTooltip", ((ToolStripItem)Field("toolStripButton_LED")).ToolTipText);
+            Show("otherDevices", TextOf("label_OtherDeviceCount"));
 
             // Each scenario is a method of this class named after it (the other parts add theirs).
             MethodInfo run = typeof(ControllerHost).GetMethod(scenario, BindingFlags.Static | BindingFlags.NonPublic);
@@ -115,6 +117,14 @@ namespace Embedded.Tests
             DataGridView grid = details.Controls.Find("dataGridView_ConnectInfo", true).OfType<DataGridView>().Single();
             foreach (DataGridViewRow row in grid.Rows)
                 Show("port " + row.Cells[0].Value, row.Cells[3].Value);
+        }
+
+        /// <summary>Starts the program again as it is started (Program.Main) while the host runs it, and answers its message.</summary>
+        private static void SecondCopy(string[] args)
+        {
+            UserAnswerMessage("message");
+            typeof(FormMain).Assembly.GetType("Nova.GigabitController.Program").GetMethod("Main", Members).Invoke(null, null);
+            Show("secondCopyEnded", true);
         }
 
         private static void Demo(string[] args)

@@ -24,7 +24,10 @@ namespace Embedded.Tests
     /// </summary>
     public static partial class ControllerHost
     {
-        /// <summary>LED button, load the .scfg file (args[3]) on COM3, send it and save it to flash.</summary>
+        /// <summary>
+        /// LED button, load the .scfg file (args[3]) on COM3, send it and save it to flash; then
+        /// whether the main window still says it has no screens, and the options dialog's screens.
+        /// </summary>
         private static void SysConfigFile(string[] args)
         {
             // the receiving-card settings the dialog saves beside the program's configuration
@@ -43,7 +46,17 @@ namespace Embedded.Tests
             Call("toolStripButton_LED_Click", null, EventArgs.Empty);
 
             SysConfigSteps.ShowMainState();
+            Show("noScreenPanel", ((Control)Field("panel_noScreenInfo")).Visible);
+            SysConfigSteps.ShowOptionScreens();
             SysConfigSteps.ShowController("COM3");
+        }
+
+        /// <summary>The options dialog opened twice, once COM3's screens are read: the screens it lists.</summary>
+        private static void OptionScreens(string[] args)
+        {
+            Pump(() => ((Dictionary<string, List<ILEDDisplayInfo>>)Field("_allCommPortLedDisplayDic")).ContainsKey("COM3"));
+            SysConfigSteps.ShowOptionScreens();
+            SysConfigSteps.ShowOptionScreens();
         }
 
         /// <summary>
@@ -169,6 +182,17 @@ namespace Embedded.Tests
                     action(form);
                 };
                 timer.Start();
+            }
+
+            /// <summary>Opens the options dialog from its menu item and shows the screens it lists.</summary>
+            public static void ShowOptionScreens()
+            {
+                WhenShown<Form_option>(dialog =>
+                {
+                    Show("optionScreens", string.Join(",", ((ListBox)dialog.Controls.Find("listBox_screenlist", true)[0]).Items.Cast<object>()));
+                    dialog.Close();
+                });
+                Call("ToolStripMenuItem_option_Click", null, EventArgs.Empty);
             }
 
             /// <summary>Notes every message box shown from now on ("message=text") and presses its default button.</summary>

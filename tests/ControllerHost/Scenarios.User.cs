@@ -77,7 +77,7 @@ namespace Embedded.Tests
         /// <summary>The login and configuration menu items now available.</summary>
         private static void ShowUserMenus()
         {
-            string[] items = { "ToolStripMenuItem_AdvanceLogin", "ToolStripMenuItem_AdvanceLogout", "ToolStripMenuItem_UpdatePassWord", "ToolStripMenuItem_screenConfig" };
+            string[] items = { "ToolStripMenuItem_AdvanceLogin", "ToolStripMenuItem_AdvanceLogout", "ToolStripMenuItem_UpdatePassWord", "ToolStripMenuItem_screenConfig", "ToolStripMenuItem_debugPage" };
             Show("menus", string.Join(",", items.Where(i => ((ToolStripItem)Field(i)).Available).Select(i => i.Substring(i.IndexOf('_') + 1))));
         }
 

@@ -70,6 +70,8 @@ namespace Embedded.Tests
             Assert.Equal(new[] { "2" }, Values(shown, "controllers"));
             Assert.Equal(new[] { "Connected to the underlying service, service version: test" }, Values(shown, "status"));
             Assert.Equal(new[] { "&System" }, Values(shown, "systemMenu"));
+            Assert.Equal(new[] { "Screen Configuration" }, Values(shown, "ledTooltip"));
+            Assert.Equal(new[] { "Unknown" }, Values(shown, "otherDevices"));
         }
 
         [Fact]
@@ -82,8 +84,11 @@ namespace Embedded.Tests
             {
                 try
                 {
-                    var shown = Run("Start", "zh-CN", SimulatedServer.Use("instance", SimulatedServer.TwoControllers));
+                    var shown = Run("SecondCopy", "zh-CN", SimulatedServer.Use("instance", SimulatedServer.TwoControllers));
                     Assert.Equal(new[] { "True" }, Values(shown, "otherInstance"));
+                    // the second copy says so and ends quietly
+                    Assert.Equal(new[] { "程序已经启动！" }, Values(shown, "message"));
+                    Assert.Equal(new[] { "True" }, Values(shown, "secondCopyEnded"));
                 }
                 finally
                 {

@@ -26,6 +26,8 @@ namespace Embedded.Tests
             Directory.CreateDirectory(Folder);
             string file = Path.Combine(Folder, name + ".xml");
             File.WriteAllText(file, "<SimulatedServer Version='test'>" + content + "</SimulatedServer>");
+            // what an earlier run saved to the controllers' flash
+            File.Delete(Path.ChangeExtension(file, ".flash.xml"));
             return file;
         }
 

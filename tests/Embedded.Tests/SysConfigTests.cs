@@ -94,7 +94,8 @@ namespace Embedded.Tests
             // the first sending card's output ports start as slaves
             string settings = TwoSenders + Register(0, 0, 0, 0, AddressMapping.Sender_MasterSlaveAddr, new byte[] { 0x80, 0x80, 0x80, 0x80 });
 
-            var shown = ControllerTests.Run("SysConfigFile", "zh-CN", SimulatedServer.Use("sysconfig", settings), "\"" + scfg + "\"");
+            string settingsFile = SimulatedServer.Use("sysconfig", settings);
+            var shown = ControllerTests.Run("SysConfigFile", "zh-CN", settingsFile, "\"" + scfg + "\"");
 
             Assert.Equal(new[] { scfg }, ControllerTests.Values(shown, "file"));
             Assert.Equal(new[] { "Success" }, ControllerTests.Values(shown, "result"));
@@ -104,6 +105,9 @@ namespace Embedded.Tests
             Assert.Equal(new[] { "0.0>1.0" }, ControllerTests.Values(shown, "mainRedundancy"));
             Assert.Equal(new[] { "128x64/200" }, ControllerTests.Values(shown, "mainScanBoard"));
             Assert.Equal(new[] { "COM3/False/True/True" }, ControllerTests.Values(shown, "screenConfig"));
+            // the screen configuration window reports the new screens to the main window
+            Assert.Equal(new[] { "False" }, ControllerTests.Values(shown, "noScreenPanel"));
+            Assert.Equal(new[] { "屏1" }, ControllerTests.Values(shown, "optionScreens"));
             // every receiving card got the parameters (driver function from the PWM chip) and the gamma table
             foreach (string card in new[] { "0.0", "0.1", "1.0" })
             {
@@ -123,6 +127,9 @@ namespace Embedded.Tests
             Assert.Equal(new[] { "01" }, ControllerTests.Values(shown, "savedDistribute"));
             Assert.Equal(new[] { "01" }, ControllerTests.Values(shown, "savedFlash"));
             Assert.Equal(new[] { "128x64/200" }, ControllerTests.Values(shown, "pageConfig"));
+
+            // the controller kept what was saved to its flash; a new start reads the screen back
+            Assert.Equal(new[] { "屏1", "屏1" }, ControllerTests.Values(ControllerTests.Run("OptionScreens", "zh-CN", settingsFile), "optionScreens"));
         }
 
         [Fact]

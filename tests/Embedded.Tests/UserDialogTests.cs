@@ -85,7 +85,7 @@ namespace Embedded.Tests
             Assert.Equal(new[] { "None" }, ControllerTests.Values(next, "login " + before));
             Assert.Equal(new[] { "OK" }, ControllerTests.Values(next, "login 2468"));
             Assert.Equal(new[] { "OK" }, ControllerTests.Values(next, "login 555"));
-            Assert.Equal(new[] { "AdvanceLogin", "AdvanceLogout,UpdatePassWord,screenConfig", "AdvanceLogin", "AdvanceLogout,screenConfig" },
+            Assert.Equal(new[] { "AdvanceLogin", "AdvanceLogout,UpdatePassWord,screenConfig", "AdvanceLogin", "AdvanceLogout,screenConfig,debugPage" },
                 ControllerTests.Values(next, "menus"));
         }
 

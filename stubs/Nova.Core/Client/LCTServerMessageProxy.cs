@@ -3,6 +3,11 @@
 // its controllers come from a settings file (SettingsFile, SimulatedServer.xml beside the program
 // by default), every read answers with the bytes stored at its address and every write stores its
 // bytes. Answers come back on a worker thread through each package's completion callback.
+// A save-to-flash request (a write to one of the save addresses of AddressMapping) makes the cards
+// it reaches keep all their registers in the flash file beside the settings file
+// (SimulatedServer.flash.xml: Register lines as in the settings, replacing what those cards kept
+// before); the next server that loads the settings file loads the flash file after them, so reads
+// answer with what was saved.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -12,6 +17,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
+using Nova.Equipment.Protocol.TGProtocol;
 using Nova.IO.Port;
 using Nova.Message.Common;
 
@@ -32,6 +38,15 @@ namespace Nova.LCT.Message.Client
         private static readonly Dictionary<string, Dictionary<uint, byte>> _memory = new Dictionary<string, Dictionary<uint, byte>>();
         private static readonly HashSet<string> _seededFiles = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         private static string _serverVersion = "1.0";
+        /// <summary>The save-to-flash addresses and the device each belongs to.</summary>
+        private static readonly Dictionary<uint, byte> _saveToFlashAddresses = new Dictionary<uint, byte>
+        {
+            { AddressMapping.Sender_SaveParametersAddr, SenderDevice },
+            { AddressMapping.Scanner_SaveToFlashAddr, ScanBoardDevice },
+            { AddressMapping.Scanner_SaveDistributeAddr, ScanBoardDevice },
+            { AddressMapping.SdramToFlashAddr, ScanBoardDevice },
+            { AddressMapping.Scanner_CoefficientStore2SpiFlashAddr, ScanBoardDevice }
+        };
         private static int _specialID;
 
         private class SimSender
@@ -76,21 +91,59 @@ namespace Nova.LCT.Message.Client
             {
                 _ports = ports;
                 _serverVersion = (string)root.Attribute("Version") ?? "1.0";
-                // Register contents are loaded once per settings file; later writes are kept.
+                // Register contents are loaded once per settings file, then what was saved to
+                // flash; later writes are kept.
                 if (_seededFiles.Add(Path.GetFullPath(file)))
                 {
-                    foreach (XElement r in root.Elements("Register"))
+                    var registers = root.Elements("Register");
+                    if (File.Exists(FlashFile()))
+                        registers = registers.Concat(XDocument.Load(FlashFile()).Root.Elements("Register"));
+                    foreach (XElement r in registers)
                     {
                         byte[] data = ((string)r.Attribute("Data") ?? "").Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries)
                             .Select(x => (byte)Number("0x" + x)).ToArray();
-                        string key = DeviceKey((string)r.Attribute("Com"), (byte)Number((string)r.Attribute("Device") ?? "0"),
-                            (byte)Number((string)r.Attribute("Sender") ?? "0"), (byte)Number((string)r.Attribute("Port") ?? "0"),
-                            (ushort)Number((string)r.Attribute("Index") ?? "0"));
-                        Store(key, (uint)Number((string)r.Attribute("Address")), data, data.Length);
+                        Store(RegisterKey(r), (uint)Number((string)r.Attribute("Address")), data, data.Length);
                     }
                 }
             }
             return true;
+        }
+
+        private static string FlashFile()
+        {
+            return Path.ChangeExtension(SettingsFile, ".flash.xml");
+        }
+
+        private static string RegisterKey(XElement r)
+        {
+            return DeviceKey((string)r.Attribute("Com"), (byte)Number((string)r.Attribute("Device") ?? "0"),
+                (byte)Number((string)r.Attribute("Sender") ?? "0"), (byte)Number((string)r.Attribute("Port") ?? "0"),
+                (ushort)Number((string)r.Attribute("Index") ?? "0"));
+        }
+
+        /// <summary>Keeps all registers of the cards in the flash file, in place of what they kept before.</summary>
+        private static void SaveToFlash(List<string> keys)
+        {
+            string file = FlashFile();
+            XElement root = File.Exists(file) ? XDocument.Load(file).Root : new XElement("Flash");
+            foreach (string key in keys)
+            {
+                root.Elements("Register").Where(r => RegisterKey(r) == key).Remove();
+                // com|device|sender for a sending card, com|device|sender|port|index for the others
+                string[] parts = key.Split('|');
+                List<uint> addresses = _memory[key].Keys.OrderBy(a => a).ToList();
+                for (int start = 0, end; start < addresses.Count; start = end)
+                {
+                    for (end = start + 1; end < addresses.Count && addresses[end] == addresses[end - 1] + 1; end++)
+                    {
+                    }
+                    byte[] data = addresses.Skip(start).Take(end - start).Select(a => _memory[key][a]).ToArray();
+                    root.Add(new XElement("Register", new XAttribute("Com", parts[0]), new XAttribute("Device", parts[1]), new XAttribute("Sender", parts[2]),
+                        parts.Length > 3 ? new XAttribute("Port", parts[3]) : null, parts.Length > 3 ? new XAttribute("Index", parts[4]) : null,
+                        new XAttribute("Address", "0x" + addresses[start].ToString("X8")), new XAttribute("Data", BitConverter.ToString(data).Replace("-", " "))));
+                }
+            }
+            root.Save(file);
         }
 
         private static long Number(string text)
@@ -221,6 +274,9 @@ namespace Nova.LCT.Message.Client
                     }
                     foreach (string key in targets)
                         Store(key, address, data, Math.Min(length, data.Length));
+                    byte device;
+                    if (_saveToFlashAddresses.TryGetValue(address, out device) && device == pack.DeviceType)
+                        SaveToFlash(targets);
                 }
                 pack.PackResult = PackageResults.Success;
                 pack.CommResult = CommResults.Success;

@@ -1,4 +1,6 @@
 // Stand-in for the maker's advanced screen-configuration dialog (Nova.LCT.GigabitSystem.UI.Form_LEDScreenConfig): lists the port, card type, screens and sender data it was given; closing only hides it until SetCloseWindow(true); its quick-config button hands the receiving-card data back.
+// As the maker's dialog reports a change, it raises ScreenInfoChangedEvent, SenderModulationInfoChangedEvent and
+// ReduInformationChangeEvent with the port and lists it holds when it is first shown and when it is handed new lists.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -25,6 +27,9 @@ namespace Nova.LCT.GigabitSystem.UI
         private readonly object _programConfig;
         private readonly Button _quickConfigButton;
         private bool _isCloseWindow;
+        private List<ILEDDisplayInfo> _ledDisplayInfo;
+        private List<SenderRedundancyInfo> _senderReduInfoList;
+        private List<SenderModulationInfo> _senderModulationInfoList;
 
         public bool isTheAsynchronous;
         public bool isRefreshForm;
@@ -33,11 +38,36 @@ namespace Nova.LCT.GigabitSystem.UI
         public ScanBoardProperty ScanBoardProp { get; set; }
         public Nova.LCT.GigabitSystem.DataBase.ModuleCabinetDataBase ModuleCabinetDB { get; set; }
         public GraphicsDVIPortInfo GraphicsDVIInfo { get; set; }
-        public List<ILEDDisplayInfo> LEDDisplayInfo { get; set; }
+        public List<ILEDDisplayInfo> LEDDisplayInfo
+        {
+            get { return _ledDisplayInfo; }
+            set
+            {
+                _ledDisplayInfo = value;
+                OnScreenInfoChanged();
+            }
+        }
         public NSCardType HWCardType { get; set; }
         public string SelectedPortName { get; set; }
-        public List<SenderRedundancyInfo> SenderReduInfoList { get; set; }
-        public List<SenderModulationInfo> SenderModulationInfoList { get; set; }
+        public List<SenderRedundancyInfo> SenderReduInfoList
+        {
+            get { return _senderReduInfoList; }
+            set
+            {
+                _senderReduInfoList = value;
+                OnReduInformationChanged();
+            }
+        }
+
+        public List<SenderModulationInfo> SenderModulationInfoList
+        {
+            get { return _senderModulationInfoList; }
+            set
+            {
+                _senderModulationInfoList = value;
+                OnSenderModulationInfoChanged();
+            }
+        }
         public ScanBoardProgramVersion ScanBoardInfo { get; set; }
         public UserLoginType CurUserLoginType { get; set; }
         public SaveDataToHWInfo SaveDataToHW { get; set; }
@@ -111,6 +141,40 @@ namespace Nova.LCT.GigabitSystem.UI
         /// </summary>
         public void SaveToHardware()
         {
+        }
+
+        /// <summary>Reports the screens of the selected port; nothing while no port is chosen.</summary>
+        private void OnScreenInfoChanged()
+        {
+            if (!string.IsNullOrEmpty(SelectedPortName))
+            {
+                ScreenInfoChangedEvent?.Invoke(this, new ScreenInfoChangedEventArgs { IsSuccessful = _ledDisplayInfo != null, CommPortName = SelectedPortName, LEDDisplayInfoList = _ledDisplayInfo });
+            }
+        }
+
+        private void OnSenderModulationInfoChanged()
+        {
+            if (!string.IsNullOrEmpty(SelectedPortName))
+            {
+                SenderModulationInfoChangedEvent?.Invoke(this, new SenderModulationInfoChangedEventArgs { IsSuccessful = _senderModulationInfoList != null, CommPortName = SelectedPortName, SenderModulationInfoList = _senderModulationInfoList });
+            }
+        }
+
+        private void OnReduInformationChanged()
+        {
+            if (!string.IsNullOrEmpty(SelectedPortName) && _senderReduInfoList != null)
+            {
+                ReduInformationChangeEvent?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Shown the first time: reports what it was created with.</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            OnScreenInfoChanged();
+            OnSenderModulationInfoChanged();
+            OnReduInformationChanged();
         }
 
         private void OnQuickConfigClick(object sender, EventArgs e)
