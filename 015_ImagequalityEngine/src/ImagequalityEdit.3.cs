@@ -595,16 +595,17 @@ namespace ImagequalityEngine
             server.startService();
             _coefManger = new CorrectionManager(this._serverProxy);
             // The port is preselected only when the stored name is in the list. The selection is
-            // posted from a task, so it happens after Load has returned.
+            // posted from a task, so it happens after Load has returned (BeginInvoke: under Mono,
+            // InvokeRequired is false on other threads while Load runs).
             if (!string.IsNullOrEmpty(_selectedPortName) && comboBox_SerilPort.Items.Count > 0 && comboBox_SerilPort.Items.Contains(_selectedPortName))
             {
                 var index = comboBox_SerilPort.Items.IndexOf(_selectedPortName);
                 Task.Factory.StartNew(
                 () =>
                 {
-                    if (this.InvokeRequired)
+                    if (this.IsHandleCreated)
                     {
-                        this.Invoke(new MethodInvoker(() =>
+                        this.BeginInvoke(new MethodInvoker(() =>
                         {
                             comboBox_SerilPort.SelectedIndex = index < 0 ? 0 : index;
                         }));

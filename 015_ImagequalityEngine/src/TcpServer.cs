@@ -75,6 +75,7 @@ namespace ImagequalityEngine
 		{
 			try
 			{
+				this.stopped = true;
 				this.serverSocket.Close();
 				if (this.listenThread != null)
 				{
@@ -110,6 +111,11 @@ namespace ImagequalityEngine
 				}
 				catch (Exception message)
 				{
+					// stopService closed the socket: the thread ends without a trace.
+					if (this.stopped)
+					{
+						return;
+					}
 					Console.WriteLine(message.ToString());
 				}
 			}
@@ -158,7 +164,7 @@ namespace ImagequalityEngine
                             // above 255 wrap.
                             var cmdValue = int.Parse(obj2["cmd"].ToString());
                             var package = new RequestPackage(0, (byte)cmdValue, 0, false, str, 0x2710L, null);
-                            var args = new RecvRequestEventArgs(package, PackageIntegralityType.Complete);
+                            var args = new RecvRequestEventArgs(package, PackageIntegralityType.Integrate);
                             ReceiveMsgEvent(socket, args);
                         }
                         catch (Exception ex1)
@@ -244,6 +250,8 @@ namespace ImagequalityEngine
 		private Socket serverSocket;
 
 		private Thread listenThread;
+
+		private volatile bool stopped;
 
 		private Thread threadReceive;
 

@@ -402,13 +402,19 @@ namespace Nova.LCT.Message.Client
                 {
                     pack.PackResult = PackageResults.Failed;
                 }
-                try
+                // Each answer reaches its callback on a thread of its own, as the server's replies
+                // do: a callback that waits (for the window's thread, say) holds up no other answer.
+                PackageBase done = pack;
+                ThreadPool.QueueUserWorkItem(_ =>
                 {
-                    pack.OnCompletePackageRequest(this, new RecvedPackageRequestEventArgs(pack) { CompleteSender = this });
-                }
-                catch (Exception)
-                {
-                }
+                    try
+                    {
+                        done.OnCompletePackageRequest(this, new RecvedPackageRequestEventArgs(done) { CompleteSender = this });
+                    }
+                    catch (Exception)
+                    {
+                    }
+                });
             }
         }
 

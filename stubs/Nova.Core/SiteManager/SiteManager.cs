@@ -8,7 +8,6 @@ namespace Nova.SiteManager
     public enum PackageIntegralityType
     {
         Integrate = 0,
-        Complete = Integrate,
         Partial = 1
     }
 
