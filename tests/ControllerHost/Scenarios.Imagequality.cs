@@ -72,6 +72,19 @@ namespace Embedded.Tests
         {
             string gamutFile = Path.Combine(Application.StartupPath, "colorgamut2.cfg");
             byte[] shippedGamuts = File.ReadAllBytes(gamutFile);
+            try
+            {
+                ImagequalityChoices();
+            }
+            finally
+            {
+                // the engine keeps the chosen white point in its gamut list
+                File.WriteAllBytes(gamutFile, shippedGamuts);
+            }
+        }
+
+        private static void ImagequalityChoices()
+        {
             AnswerMessages();
             Pump(() => ((System.Collections.IDictionary)Field("_allCommPortLedDisplayDic")).Contains("COM3"));
             OpenQuality();
@@ -80,23 +93,25 @@ namespace Embedded.Tests
             var gamuts = QualityControl<ComboBox>("comboBox_colorManageType2");
             gamuts.SelectedItem = gamuts.Items.Cast<ColorGamutModel>().First(g => g.name == "DCI-P3");
             Show("matrix", Card(0, AddressMapping.ColorMatrixSwitchAddr, 1) + " " + Card(1, AddressMapping.ColorMatrixSwitchAddr, 1));
-            Show("coefficients", Card(1, AddressMapping.ColorMatrixLowCoefAddr, 9));
             ShowCardGamut();
             QualityControl<NumericUpDown>("textBox_TargetColorTemp").Value = 5000;
             ShowCardGamut();
             QualityControl<Button>("button_22bit2").PerformClick();
             Show("xbitSwitch", Card(1, AddressMapping.XBitSwitchAddr, 1));
+            // gray priority sends the shipped table, then low-gray optimisation
+            QualityControl<ComboBox>("comboBox_GammaMode").SelectedIndex = 1;
+            Show("gammaType", Card(1, AddressMapping.GammaTypeAddr, 1));
+            Show("grayPriorityTable", Card(1, AddressMapping.RedGammaTableAddr, AddressMapping.RedGammaTableOccupancy)
+                == BitConverter.ToString(File.ReadAllBytes(Path.Combine(Application.StartupPath, "Gamma2.8_18bitLC_step8_OFSET16"))));
             QualityControl<ComboBox>("comboBox_GammaMode").SelectedIndex = 2;
             Show("gammaType", Card(1, AddressMapping.GammaTypeAddr, 1));
             QualityControl<Button>("button_SGrayCoefficient2").PerformClick();
             Show("fineGraySwitch", Card(1, AddressMapping.GrayCoefficientENAddr, 1));
 
             _quality.Close();
-            Show("closed", Field("Imagequality") == null);
             OpenQuality();
             ShowQuality();
             _quality.Close();
-            File.WriteAllBytes(gamutFile, shippedGamuts);
         }
 
         /// <summary>Sends one message of the quality tool (4-byte length, then the text) and waits for the answer, if one is expected.</summary>
@@ -154,6 +169,49 @@ namespace Embedded.Tests
             Console.SetOut(console);
             Show("listening", listening.IsAlive);
             Show("printed", printed.ToString().Trim());
+        }
+
+        private static void ShowOlderQuality()
+        {
+            Show("panel", QualityControl<Panel>("panel_Ver1").Visible ? "Ver1" : "Ver2");
+            var gamuts = QualityControl<ComboBox>("comboBox_colorManageType");
+            Show("gamuts", string.Join(",", gamuts.Items.Cast<ColorGamutModel>().Select(g => g.name)));
+            Show("gamut", gamuts.SelectedItem == null ? "" : ((ColorGamutModel)gamuts.SelectedItem).name);
+            Show("fineGray", QualityField("_isopenSGrayCoefficient"));
+            Show("xbit", QualityField("_isopen22bit"));
+        }
+
+        /// <summary>Cards of the older engine: chooses BT.709, the 22-bit switch and fine gray, then opens the engine again.</summary>
+        private static void ImagequalityOlder(string[] args)
+        {
+            AnswerMessages();
+            Pump(() => ((System.Collections.IDictionary)Field("_allCommPortLedDisplayDic")).Contains("COM3"));
+            OpenQuality();
+            ShowOlderQuality();
+            var gamuts = QualityControl<ComboBox>("comboBox_colorManageType");
+            gamuts.SelectedItem = gamuts.Items.Cast<ColorGamutModel>().First(g => g.name == "BT.709");
+            Show("matrix", Card(1, AddressMapping.ColorMatrixSwitchAddr, 1));
+            Show("gamutTag", Card(1, AddressMapping.ColorGamutTagAddr, 1));
+            QualityControl<Button>("button_22bit").PerformClick();
+            Show("xbitSwitch", Card(1, AddressMapping.XBitSwitchAddr, 1));
+            QualityControl<Button>("button_SGrayCoefficient").PerformClick();
+            Show("fineGraySwitch", Card(1, AddressMapping.GrayCoefficientENAddr, 1));
+            _quality.Close();
+            OpenQuality();
+            ShowOlderQuality();
+            _quality.Close();
+        }
+
+        /// <summary>Opens the engine on cards it cannot work with: what it says, whether it can start.</summary>
+        private static void ImagequalityRefused(string[] args)
+        {
+            AnswerMessages();
+            Pump(() => ((System.Collections.IDictionary)Field("_allCommPortLedDisplayDic")).Contains("COM3"));
+            Call("toolStripButton_ImagequalityEngine_Click", null, EventArgs.Empty);
+            _quality = (ImagequalityEdit)Field("Imagequality");
+            Pump(() => _messages > 0 && !((Form)QualityField("_processForm")).Visible);
+            Show("canStart", QualityControl<Control>("crystalButton_start").Enabled);
+            _quality.Close();
         }
     }
 }

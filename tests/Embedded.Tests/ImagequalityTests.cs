@@ -55,6 +55,23 @@ namespace Embedded.Tests
         }
 
         /// <summary>
+        /// The space as the older quality tool leaves it: the gamut tags it offers (bytes 192, 226..),
+        /// fine gray and colour management measured (193, 194), the LED colours in thousandths (202..).
+        /// </summary>
+        private static byte[] OlderMeasured(params byte[] tags)
+        {
+            var space = new byte[AddressMapping.ColorManageCoefOccupancy];
+            space[192] = (byte)tags.Length;
+            space[193] = 1;
+            space[194] = 1;
+            tags.CopyTo(space, 226);
+            int[] colours = { 250, 690, 300, 650, 170, 720, 100, 140, 50, 1000, 300, 320 };
+            for (int i = 0; i < colours.Length; i++)
+                BitConverter.GetBytes((ushort)colours[i]).CopyTo(space, 202 + 2 * i);
+            return space;
+        }
+
+        /// <summary>
         /// COM3, sending card 0, port 0: one screen of two 128 x 64 receiving cards (ICND2153, 12-bit
         /// gray) with the given functions, parameter bytes (offset, value) and colour-management space.
         /// </summary>
@@ -103,7 +120,8 @@ namespace Embedded.Tests
             // 5000 K puts the target white on the daylight locus (D50)
             Assert.Equal("0.346,0.359", Values(shown, "cardWhite")[1]);
             Assert.Equal(new[] { "65" }, Values(shown, "xbitSwitch"));
-            Assert.Equal(new[] { "52" }, Values(shown, "gammaType"));
+            Assert.Equal(new[] { "51", "52" }, Values(shown, "gammaType"));
+            Assert.Equal(new[] { "True" }, Values(shown, "grayPriorityTable"));
             Assert.Equal(new[] { "03" }, Values(shown, "fineGraySwitch"));
             // opened again, the engine shows what the cards kept
             Assert.Equal(new[] { "False", "True" }, Values(shown, "fineGray"));
@@ -133,6 +151,38 @@ namespace Embedded.Tests
             Assert.Equal(2, File.ReadAllLines(log).Length);
             Assert.Equal(new[] { "False" }, Values(shown, "listening"));
             Assert.Equal(new[] { "" }, Values(shown, "printed"));
+        }
+
+        [Fact]
+        public void OlderCardsShowTheirGamutTagsAndKeepTheChosenGamutAndSwitches()
+        {
+            var older = new[] { ScannerFunctionListEnum.ImageQuality, ScannerFunctionListEnum.Func_Support_LS9935T };
+            // the colour matrix is on (0x130) with DCI-P3 (tag 3 at 487)
+            var shown = Run("ImagequalityOlder", "zh-CN", Settings("imagequality-older", older, OlderMeasured(1, 3), ScanBoardProperty.OffsetColorMatrixSwitch, 4,
+                ScanBoardProperty.OffsetColorGamutTag, 3));
+
+            Assert.Equal(new[] { "Ver1", "Ver1" }, Values(shown, "panel"));
+            Assert.Equal(new[] { "原始色域,BT.709,DCI-P3", "原始色域,BT.709,DCI-P3" }, Values(shown, "gamuts"));
+            Assert.Equal(new[] { "DCI-P3", "BT.709" }, Values(shown, "gamut"));
+            Assert.Equal(new[] { "04" }, Values(shown, "matrix"));
+            Assert.Equal(new[] { "01" }, Values(shown, "gamutTag"));
+            Assert.Equal(new[] { "65" }, Values(shown, "xbitSwitch"));
+            Assert.Equal(new[] { "03" }, Values(shown, "fineGraySwitch"));
+            Assert.Equal(new[] { "False", "True" }, Values(shown, "fineGray"));
+            Assert.Equal(new[] { "False", "True" }, Values(shown, "xbit"));
+        }
+
+        [Fact]
+        public void EngineRefusesCardsWithoutItsFunctionsOrWithoutParameters()
+        {
+            var unsupported = Run("ImagequalityRefused", "zh-CN", Settings("imagequality-unsupported", new[] { ScannerFunctionListEnum.Func_Support_LS9935T }, Measured()));
+            // a gray depth below 9 bits: the card's parameters were never sent
+            var unsent = Run("ImagequalityRefused", "zh-CN", Settings("imagequality-unsent", Newer, Measured(), ScanBoardProperty.OffsetCardGrayDepth, 0));
+
+            Assert.Equal(new[] { "当前屏不支持设置画质引擎" }, Values(unsupported, "message"));
+            Assert.Equal(new[] { "False" }, Values(unsupported, "canStart"));
+            Assert.Equal(new[] { "请重新下发接收卡参数，才能继续" }, Values(unsent, "message"));
+            Assert.Equal(new[] { "False" }, Values(unsent, "canStart"));
         }
     }
 }
