@@ -142,6 +142,11 @@ namespace Embedded.Tests
             {
                 client.Connect("127.0.0.1", int.Parse(address.Substring(address.IndexOf(':') + 1)));
                 Show("getGamut", Command(client, "{\"cmd\":24}"));
+                // ready for measuring the colours: full brightness, until the tool is done
+                Show("ready", Command(client, "{\"cmd\":3}"));
+                Show("brightness", Card(1, AddressMapping.GlobalBrightnessAddr, 1) + " " + Card(1, AddressMapping.GammaAddr, 1));
+                Show("done", Command(client, "{\"cmd\":4}"));
+                Show("brightness", Card(1, AddressMapping.GlobalBrightnessAddr, 1) + " " + Card(1, AddressMapping.GammaAddr, 1));
                 Show("picture", Command(client, "{\"cmd\":8,\"data\":{\"r\":10,\"g\":20,\"b\":30}}"));
                 Show("pictureColour", Card(1, AddressMapping.SelfTestRGBAddr, 3));
                 Command(client, "not json", false);

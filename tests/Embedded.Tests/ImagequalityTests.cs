@@ -73,7 +73,7 @@ namespace Embedded.Tests
 
         /// <summary>
         /// COM3, sending card 0, port 0: one screen of two 128 x 64 receiving cards (ICND2153, 12-bit
-        /// gray) with the given functions, parameter bytes (offset, value) and colour-management space.
+        /// gray, brightness 100, gamma 2.8) with the given functions, parameter bytes (offset, value) and colour-management space.
         /// </summary>
         private static string Settings(string name, ScannerFunctionListEnum[] functions, byte[] space, params int[] parameterBytes)
         {
@@ -86,7 +86,7 @@ namespace Embedded.Tests
             string settings = "<Com Name='COM3'><Sender SN='1001' ModuleID='4355'><ScanBoards Port='0' Count='2'/></Sender></Com>"
                 + Register(0, 0, AddressMapping.Sender_ScreenConfigSpaceAddr, BitConverter.GetBytes(screens.Length).Concat(screens).ToArray());
 
-            var card = new ScanBoardProperty { Width = 128, Height = 64, Brightness = 255, GrayDepth = 16 };
+            var card = new ScanBoardProperty { Width = 128, Height = 64, Brightness = 100, GammaValue = 28, GrayDepth = 16 };
             card.StandardLedModuleProp.DriverChipType = ChipType.ICND2153;
             byte[] parameters = card.ToArray();
             parameters[ScanBoardProperty.OffsetCardGrayDepth] = 12;
@@ -140,15 +140,21 @@ namespace Embedded.Tests
             Assert.Equal(new[] { "127.0.0.1" }, Values(shown, "address"));
             Assert.Equal(new[] { "{\"cmd\": 24,\"error\": 0,\"data\":{\"name\":\"BT.709\",\"rLxy\":{\"lum\":21.26,\"cx\":0.64,\"cy\":0.33},\"gLxy\":{\"lum\":71.52,\"cx\":0.3,\"cy\":0.6},"
                 + "\"bLxy\":{\"lum\":7.22,\"cx\":0.15,\"cy\":0.06},\"wLxy\":{\"lum\":100,\"cx\":0.3127,\"cy\":0.329}}}" }, Values(shown, "getGamut"));
+            // measuring the colours runs the cards at full brightness and gamma 1.0, then gives them back theirs
+            Assert.Equal(new[] { "{\"cmd\": 3,\"error\": 0}", }, Values(shown, "ready"));
+            Assert.Equal(new[] { "{\"cmd\":4,\"error\": 0}", }, Values(shown, "done"));
+            Assert.Equal(new[] { "FF 0A", "64 1C" }, Values(shown, "brightness"));
             // a test picture written to the cards, a message that is no JSON goes unanswered, an unknown command fails
             Assert.Equal(new[] { "{\"cmd\": 8,\"error\": 0}" }, Values(shown, "picture"));
             Assert.Equal(new[] { "0A-14-1E" }, Values(shown, "pictureColour"));
             Assert.Equal(new[] { "{\"cmd\": 200,\"error\": 1}" }, Values(shown, "unknown"));
             Assert.Equal(new[] { "{\"cmd\": 12,\"error\": 0}" }, Values(shown, "fineGray"));
             Assert.Equal(new[] { "03" }, Values(shown, "fineGraySwitch"));
-            // the picture and the switch are logged; the log is saved, then cleared
-            Assert.Equal(new[] { "2", "0" }, Values(shown, "log"));
-            Assert.Equal(2, File.ReadAllLines(log).Length);
+            // what the commands did is logged; the log is saved, then cleared
+            string[] logged = Values(shown, "log");
+            Assert.Equal("0", logged[1]);
+            Assert.Equal(int.Parse(logged[0]), File.ReadAllLines(log).Length);
+            Assert.Contains(File.ReadAllLines(log), l => l.EndsWith("色域打图RGB(10,20,30)"));
             Assert.Equal(new[] { "False" }, Values(shown, "listening"));
             Assert.Equal(new[] { "" }, Values(shown, "printed"));
         }

@@ -24,7 +24,7 @@ namespace Nova.LCT.GigabitSystem.Common
         public const int OffsetRedBrightness = 2;
         public const int OffsetGreenBrightness = 3;
         public const int OffsetBlueBrightness = 4;
-        public const int OffsetGamma = 6;
+        public const int OffsetGamma = 0;
         public const int OffsetChipType = 8;
 
         public const int OffsetGclkFreqP = 0x60;

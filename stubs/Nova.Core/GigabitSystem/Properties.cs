@@ -149,7 +149,7 @@ namespace Nova.LCT.GigabitSystem.Common
 
         /// <summary>
         /// The start of the receiving card's parameter block (AddressMapping.Scanner_ParameterAddr):
-        /// brightness at 1..5 and gamma at 6 as AddressMapping gives them, then the module.
+        /// gamma at 0 and brightness at 1..5 as AddressMapping gives them, then the module.
         /// </summary>
         public byte[] ToParameterBytes()
         {
@@ -159,7 +159,7 @@ namespace Nova.LCT.GigabitSystem.Common
             data[3] = GreenBright;
             data[4] = BlueBright;
             data[5] = VRedBright;
-            data[6] = GammaValue;
+            data[0] = GammaValue;
             data[7] = (byte)Max2053Gamma;
             data[8] = (byte)StandardLedModuleProp.DriverChipType;
             data[9] = (byte)StandardLedModuleProp.ScanType;
@@ -190,7 +190,7 @@ namespace Nova.LCT.GigabitSystem.Common
             GreenBright = data[3];
             BlueBright = data[4];
             VRedBright = data[5];
-            GammaValue = data[6];
+            GammaValue = data[0];
             Max2053Gamma = data[7];
             StandardLedModuleProp.DriverChipType = (ChipType)data[8];
             StandardLedModuleProp.ScanType = (ScanType)data[9];

@@ -93,13 +93,18 @@ namespace Nova.LCT.GigabitSystem.Common
             return true;
         }
 
-        /// <summary>Waits the given milliseconds, keeping the UI responsive every step milliseconds.</summary>
+        /// <summary>
+        /// Waits the given milliseconds, keeping the UI responsive every step milliseconds when
+        /// called on the window thread (STA); under Mono, DoEvents on a worker thread takes the
+        /// window thread's X events and both stall.
+        /// </summary>
         public static void Delay(int milliseconds, int step)
         {
             var watch = Stopwatch.StartNew();
             while (watch.ElapsedMilliseconds < milliseconds)
             {
-                Application.DoEvents();
+                if (System.Threading.Thread.CurrentThread.GetApartmentState() == System.Threading.ApartmentState.STA)
+                    Application.DoEvents();
                 System.Threading.Thread.Sleep(Math.Max(1, Math.Min(step, milliseconds - (int)watch.ElapsedMilliseconds)));
             }
         }

@@ -15,7 +15,7 @@ namespace Nova.Equipment.Protocol.TGProtocol
         public const int GlobalBrightnessOccupancy = 1;
         public const uint RGBBrightnessAddr = 0x02000002;
         public const int RGBBrightnessOccupancy = 4;
-        public const uint GammaAddr = 0x02000006;
+        public const uint GammaAddr = 0x02000000;
 
         public const uint RedGammaTableAddr = 0x03000000;
         public const uint GreenGammaTableAddr = 0x03000200;
