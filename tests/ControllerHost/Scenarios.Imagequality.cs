@@ -34,11 +34,18 @@ namespace Embedded.Tests
             return ReadBack("COM3", 1, 0, 0, (ushort)board, address, length);
         }
 
-        /// <summary>Opens the engine from the toolbar and waits until it has read the screen's cards.</summary>
-        private static void OpenQuality()
+        /// <summary>Opens the engine from the toolbar once the main window knows the screens of COM3.</summary>
+        private static void OpenQualityWindow()
         {
+            Pump(() => ((System.Collections.IDictionary)Field("_allCommPortLedDisplayDic")).Contains("COM3"));
             Call("toolStripButton_ImagequalityEngine_Click", null, EventArgs.Empty);
             _quality = (ImagequalityEdit)Field("Imagequality");
+        }
+
+        /// <summary>Opens the engine and waits until it has read the screen's cards.</summary>
+        private static void OpenQuality()
+        {
+            OpenQualityWindow();
             Pump(() => QualityControl<Control>("crystalButton_start").Enabled && !((Form)QualityField("_processForm")).Visible);
         }
 
@@ -70,15 +77,20 @@ namespace Embedded.Tests
         /// </summary>
         private static void Imagequality(string[] args)
         {
+            KeepingGamuts(ImagequalityChoices);
+        }
+
+        /// <summary>Runs the steps, then puts back the shipped gamut list (the engine keeps chosen white points and new gamuts there).</summary>
+        private static void KeepingGamuts(Action steps)
+        {
             string gamutFile = Path.Combine(Application.StartupPath, "colorgamut2.cfg");
             byte[] shippedGamuts = File.ReadAllBytes(gamutFile);
             try
             {
-                ImagequalityChoices();
+                steps();
             }
             finally
             {
-                // the engine keeps the chosen white point in its gamut list
                 File.WriteAllBytes(gamutFile, shippedGamuts);
             }
         }
@@ -86,7 +98,6 @@ namespace Embedded.Tests
         private static void ImagequalityChoices()
         {
             AnswerMessages();
-            Pump(() => ((System.Collections.IDictionary)Field("_allCommPortLedDisplayDic")).Contains("COM3"));
             OpenQuality();
             ShowQuality();
 
@@ -133,14 +144,22 @@ namespace Embedded.Tests
         /// </summary>
         private static void ImagequalityCommands(string[] args)
         {
+            KeepingGamuts(() => ImagequalityCommandSteps(args[3]));
+        }
+
+        private static void ImagequalityCommandSteps(string logFile)
+        {
             AnswerMessages();
-            Pump(() => ((System.Collections.IDictionary)Field("_allCommPortLedDisplayDic")).Contains("COM3"));
             OpenQuality();
             string address = File.ReadAllText(ConstValue.CONFIG_FOLDER + "\\ImageEqualityAddress.ini");
             Show("address", address.Substring(0, address.IndexOf(':')));
             using (var client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
             {
                 client.Connect("127.0.0.1", int.Parse(address.Substring(address.IndexOf(':') + 1)));
+                Show("getGamut", Command(client, "{\"cmd\":24}"));
+                Show("setGamut", Command(client, "{\"cmd\":23,\"data\":{\"name\":\"Tool\",\"rLxy\":{\"lum\":25,\"cx\":0.67,\"cy\":0.31},\"gLxy\":{\"lum\":70,\"cx\":0.21,\"cy\":0.7},"
+                    + "\"bLxy\":{\"lum\":5,\"cx\":0.15,\"cy\":0.06},\"wLxy\":{\"lum\":100,\"cx\":0.3127,\"cy\":0.329}}}"));
+                ShowCardGamut();
                 Show("getGamut", Command(client, "{\"cmd\":24}"));
                 // ready for measuring the colours: full brightness, until the tool is done
                 Show("ready", Command(client, "{\"cmd\":3}"));
@@ -157,9 +176,8 @@ namespace Embedded.Tests
 
             var log = QualityControl<ListBox>("listBox_communication");
             Show("log", log.Items.Count);
-            SysConfigSteps.PickFile(args[3]);
+            SysConfigSteps.PickFile(logFile);
             QualityControl<Button>("crystalButton_saveLog").PerformClick();
-            Show("savedLog", File.ReadAllLines(args[3]).Length);
             QualityControl<Button>("crystalButton_clearLog").PerformClick();
             Show("log", log.Items.Count);
 
@@ -190,7 +208,6 @@ namespace Embedded.Tests
         private static void ImagequalityOlder(string[] args)
         {
             AnswerMessages();
-            Pump(() => ((System.Collections.IDictionary)Field("_allCommPortLedDisplayDic")).Contains("COM3"));
             OpenQuality();
             ShowOlderQuality();
             var gamuts = QualityControl<ComboBox>("comboBox_colorManageType");
@@ -211,9 +228,7 @@ namespace Embedded.Tests
         private static void ImagequalityRefused(string[] args)
         {
             AnswerMessages();
-            Pump(() => ((System.Collections.IDictionary)Field("_allCommPortLedDisplayDic")).Contains("COM3"));
-            Call("toolStripButton_ImagequalityEngine_Click", null, EventArgs.Empty);
-            _quality = (ImagequalityEdit)Field("Imagequality");
+            OpenQualityWindow();
             Pump(() => _messages > 0 && !((Form)QualityField("_processForm")).Visible);
             Show("canStart", QualityControl<Control>("crystalButton_start").Enabled);
             _quality.Close();

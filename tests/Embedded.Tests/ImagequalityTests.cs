@@ -138,11 +138,16 @@ namespace Embedded.Tests
             var shown = Run("ImagequalityCommands", "zh-CN", Settings("imagequality-tcp", Newer, Measured()), "\"" + log + "\"");
 
             Assert.Equal(new[] { "127.0.0.1" }, Values(shown, "address"));
-            Assert.Equal(new[] { "{\"cmd\": 24,\"error\": 0,\"data\":{\"name\":\"BT.709\",\"rLxy\":{\"lum\":21.26,\"cx\":0.64,\"cy\":0.33},\"gLxy\":{\"lum\":71.52,\"cx\":0.3,\"cy\":0.6},"
-                + "\"bLxy\":{\"lum\":7.22,\"cx\":0.15,\"cy\":0.06},\"wLxy\":{\"lum\":100,\"cx\":0.3127,\"cy\":0.329}}}" }, Values(shown, "getGamut"));
+            Assert.Equal("{\"cmd\": 24,\"error\": 0,\"data\":{\"name\":\"BT.709\",\"rLxy\":{\"lum\":21.26,\"cx\":0.64,\"cy\":0.33},\"gLxy\":{\"lum\":71.52,\"cx\":0.3,\"cy\":0.6},"
+                + "\"bLxy\":{\"lum\":7.22,\"cx\":0.15,\"cy\":0.06},\"wLxy\":{\"lum\":100,\"cx\":0.3127,\"cy\":0.329}}}", Values(shown, "getGamut")[0]);
+            // a gamut the tool sets is shown on the cards and is the one it gets next
+            Assert.Equal(new[] { "{\"cmd\": 23,\"error\": 0}" }, Values(shown, "setGamut"));
+            Assert.Equal(new[] { "Tool" }, Values(shown, "cardGamut"));
+            Assert.Equal(new[] { "0.313,0.329" }, Values(shown, "cardWhite"));
+            Assert.StartsWith("{\"cmd\": 24,\"error\": 0,\"data\":{\"name\":\"Tool\",\"rLxy\":{\"lum\":25,\"cx\":0.67,", Values(shown, "getGamut")[1]);
             // measuring the colours runs the cards at full brightness and gamma 1.0, then gives them back theirs
-            Assert.Equal(new[] { "{\"cmd\": 3,\"error\": 0}", }, Values(shown, "ready"));
-            Assert.Equal(new[] { "{\"cmd\":4,\"error\": 0}", }, Values(shown, "done"));
+            Assert.Equal(new[] { "{\"cmd\": 3,\"error\": 0}" }, Values(shown, "ready"));
+            Assert.Equal(new[] { "{\"cmd\":4,\"error\": 0}" }, Values(shown, "done"));
             Assert.Equal(new[] { "FF 0A", "64 1C" }, Values(shown, "brightness"));
             // a test picture written to the cards, a message that is no JSON goes unanswered, an unknown command fails
             Assert.Equal(new[] { "{\"cmd\": 8,\"error\": 0}" }, Values(shown, "picture"));
