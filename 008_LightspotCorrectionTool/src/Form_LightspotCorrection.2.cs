@@ -506,7 +506,10 @@ namespace LightspotCorrectionTool
             {
                 for (int i = 0; i < _lstGamma.Count; i++)
                 {
-                    SetGammaBright(i, _lstGamma[i]);
+                    // 退出校正：恢复进入前的Gamma、亮度与HD模式，重新打开智能亮度
+                    _lastInfoList[i].IsEnterCorrenct = false;
+                    SetIsEnableSmartBright(i, true);
+                    SetGammaBright(i, _lstGamma[i], _lastInfoList[i].ScanBdProp.Brightness, _lastInfoList[i].HDMode, false, SetGammaType.SetGamma);
                 }
             }
 

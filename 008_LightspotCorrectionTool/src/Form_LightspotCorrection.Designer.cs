@@ -477,6 +477,7 @@ namespace LightspotCorrectionTool
             // 
             this.radioButton_Red.Location = new System.Drawing.Point(4, 6);
             this.radioButton_Red.Name = "radioButton_Red";
+            this.radioButton_Red.Size = new System.Drawing.Size(56, 16);
             this.radioButton_Red.Text = "红";
             this.radioButton_Red.AutoSize = true;
             this.radioButton_Red.Checked = true;
@@ -487,6 +488,7 @@ namespace LightspotCorrectionTool
             // 
             this.radioButton_Green.Location = new System.Drawing.Point(64, 6);
             this.radioButton_Green.Name = "radioButton_Green";
+            this.radioButton_Green.Size = new System.Drawing.Size(56, 16);
             this.radioButton_Green.Text = "绿";
             this.radioButton_Green.AutoSize = true;
             this.radioButton_Green.CheckedChanged += new System.EventHandler(this.radioButton_Color_CheckedChanged);
@@ -495,6 +497,7 @@ namespace LightspotCorrectionTool
             // 
             this.radioButton_Blue.Location = new System.Drawing.Point(124, 6);
             this.radioButton_Blue.Name = "radioButton_Blue";
+            this.radioButton_Blue.Size = new System.Drawing.Size(56, 16);
             this.radioButton_Blue.Text = "蓝";
             this.radioButton_Blue.AutoSize = true;
             this.radioButton_Blue.CheckedChanged += new System.EventHandler(this.radioButton_Color_CheckedChanged);
@@ -523,9 +526,9 @@ namespace LightspotCorrectionTool
             this.colorSlider_coef.Location = new System.Drawing.Point(30, 4);
             this.colorSlider_coef.Name = "colorSlider_coef";
             this.colorSlider_coef.Size = new System.Drawing.Size(200, 30);
-            this.colorSlider_coef.Minimum = -50;
-            this.colorSlider_coef.Maximum = 50;
-            this.colorSlider_coef.Value = 0;
+            this.colorSlider_coef.Minimum = 0;
+            this.colorSlider_coef.Maximum = 100;
+            this.colorSlider_coef.Value = 50;
             this.colorSlider_coef.ValueChanged += new System.EventHandler(this.colorSlider_coef_ValueChanged);
             // 
             // button_Add
@@ -540,7 +543,7 @@ namespace LightspotCorrectionTool
             // 
             this.label_CoefZoom.Location = new System.Drawing.Point(262, 13);
             this.label_CoefZoom.Name = "label_CoefZoom";
-            this.label_CoefZoom.Text = "50%";
+            this.label_CoefZoom.Text = "100%";
             this.label_CoefZoom.AutoSize = true;
             // 
             // linkLabel_AvgCoef

@@ -182,7 +182,9 @@ namespace LightspotCorrectionTool
                         {
                             System.Threading.Thread.Sleep(50);
                         }
-                        CloseProcessingText();
+                        // Mono answers InvokeRequired with false while the form loads, so the close
+                        // is posted to the form's thread instead of running on this one.
+                        EndInvoke(BeginInvoke(new NoParasDelegate(CloseProcessingText)));
                     });
                     t.Start();
                     ShowProcessingTextDialog(str_SettingGamma, false);

@@ -183,15 +183,15 @@ namespace Nova.Database.CoefsAccessor
             }
         }
 
-        /// <summary>Replaces (or adds) one cabinet's coefficients in the database.</summary>
+        /// <summary>Replaces (or adds) one cabinet's coefficients in the database; a new file is created as a cabinet database.</summary>
         public bool saveCabinetData(string fileName, string cabinetName, int cols, int rows, ushort[] coefs)
         {
             lock (_lock)
             {
-                int kind, c, r;
-                List<Entry> entries;
-                if (coefs == null || coefs.Length != cols * rows * 9 || !Read(fileName, out kind, out c, out r, out entries)
-                    || kind != CabinetKind || c != cols || r != rows)
+                int kind = CabinetKind, c, r;
+                List<Entry> entries = new List<Entry>();
+                if (coefs == null || coefs.Length != cols * rows * 9 || File.Exists(fileName) && (!Read(fileName, out kind, out c, out r, out entries)
+                    || kind != CabinetKind || c != cols || r != rows))
                 {
                     return false;
                 }

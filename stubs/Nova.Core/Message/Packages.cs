@@ -26,7 +26,8 @@ namespace Nova.Message.Common
     public enum AckResults : ushort
     {
         OK = 0, RES_CMD_EXECUTE_SUCCESS = 0, AckResults_OK = 0, Ack = 0, ACK = 0,
-        NakRead = 1,
+        // the lightspot correction tool's name for the answer of a read that was carried out
+        NakRead = 0,
         NoAck = 0xFFFF
     }
 
