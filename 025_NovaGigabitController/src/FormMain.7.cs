@@ -535,10 +535,10 @@ namespace Nova.GigabitController
             byte[] array;
             IPEndPoint ipEndPt;
 
-            // The search packet is the window name encoded as UTF-16, sent to the limited
-            // broadcast address on _port.
+            // The search packet is the window name encoded as UTF-16, sent to the broadcast
+            // address of the settings on _port.
             array = System.Text.Encoding.Unicode.GetBytes(_windowsName);
-            ipEndPt = new IPEndPoint(IPAddress.Parse("255.255.255.255"), _port);
+            ipEndPt = new IPEndPoint(IPAddress.Parse(_broadcastIP), _port);
             _udpper.Send(array, ipEndPt);
         }
 

@@ -3,10 +3,43 @@ namespace Nova.GigabitController
     using Nova.LCT.GigabitSystem.Common;
     using Nova.LCT.GigabitSystem.UI;
     using System;
+    using System.Linq;
     using System.Windows.Forms;
 
     public partial class FormMain
     {
+        /// <summary>
+        /// Mono hands a plain letter to the menu whose mnemonic it is (系统(&amp;S), 工具(&amp;T), …);
+        /// Windows does so only with Alt held. Without Alt the letter goes on to KeyPress.
+        /// </summary>
+        protected override bool ProcessDialogChar(char charCode)
+        {
+            if ((Control.ModifierKeys & Keys.Alt) != Keys.Alt && this.menuStrip_Main.Items.Cast<ToolStripItem>().Any(item => IsMnemonic(charCode, item.Text)))
+            {
+                return false;
+            }
+            return base.ProcessDialogChar(charCode);
+        }
+
+        /// <summary>
+        /// Mono disables the window while one of its dialogs is open and leaves the keyboard nowhere
+        /// once it is enabled again; Windows gives it back, so the key sequences typed next are read.
+        /// </summary>
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            if (this.Enabled && this.IsHandleCreated)
+            {
+                this.BeginInvoke((MethodInvoker)delegate
+                {
+                    if (!this.ContainsFocus)
+                    {
+                        this.Focus();
+                    }
+                });
+            }
+        }
+
         /// <summary>
         /// Each hidden key sequence is matched by its own running index. A matching key advances
         /// the index, any other key resets it to zero, and a full match resets it and performs the

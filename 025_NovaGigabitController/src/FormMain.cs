@@ -491,6 +491,7 @@ namespace Nova.GigabitController
         /// </summary>
         private Nova.Net.Udp.UdpPeer _udpper = null;
         private string _localIP = ConfigurationManager.AppSettings["LocalIP"];
+        private string _broadcastIP = ConfigurationManager.AppSettings["BroadcastIP"];
         private int _port =9966;
 
         private bool _bFirstSys = false;

@@ -1,10 +1,13 @@
 // Stand-in for the maker's asynchronous-device support (Nova.LCT.GigabitSystem.Common and
 // AsyncDeviceMessageProxy): the proxy the controller program uses for synchronous systems, which
 // can also log in to asynchronous (network) devices, and the monitoring-card configuration it
-// forwards to them. The devices are the simulated server's controllers.
+// forwards to them. The devices are the simulated server's controllers; a device's login
+// password is its sending card's Password attribute in the simulated server's settings (none: empty).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using Nova.LCT.Message.Client;
 
 namespace Nova.LCT.GigabitSystem.Common
@@ -22,6 +25,7 @@ namespace Nova.LCT.GigabitSystem.Common
         public string Sn { get; set; }
         public int ModelID { get; set; }
         public string IP { get; set; }
+        public string Password { get; set; }
     }
 
     public partial class LoginedAsyncDeviceInfo
@@ -97,7 +101,7 @@ namespace Nova.LCT.GigabitSystem.Common
 
         public bool Login(AsyncDeviceInfo device)
         {
-            if (device == null || !IsRegisted)
+            if (device == null || !IsRegisted || (device.Password ?? "") != DevicePassword(device.Sn))
             {
                 return false;
             }
@@ -105,6 +109,17 @@ namespace Nova.LCT.GigabitSystem.Common
             _loginedDevices[device.Sn] = info;
             OnAsyncDeviceLoginStateChange?.Invoke(this, new AsyncDeviceLoginStateChangeEventArgs { State = LoginState.Logined, ChangeDeviceInfo = info });
             return true;
+        }
+
+        /// <summary>The password the device with this serial number keeps.</summary>
+        private static string DevicePassword(string sn)
+        {
+            if (!File.Exists(SettingsFile))
+            {
+                return null;
+            }
+            XElement sender = XDocument.Load(SettingsFile).Root.Descendants("Sender").FirstOrDefault(s => (string)s.Attribute("SN") == sn);
+            return sender == null ? null : (string)sender.Attribute("Password") ?? "";
         }
 
         public void LogOut()

@@ -1,4 +1,4 @@
-// Stand-in for the maker's asynchronous device login list (Nova.LCT.GigabitSystem.UI.Frm_AsyncDeviceList): lists the controllers the device proxy knows; "Login" logs in to the chosen one through the proxy and closes with OK.
+// Stand-in for the maker's asynchronous device login list (Nova.LCT.GigabitSystem.UI.Frm_AsyncDeviceList): lists the controllers the device proxy knows; "Login" logs in to the chosen one with the password typed through the proxy and closes with OK, or stays open when the device refuses.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,7 +12,8 @@ namespace Nova.LCT.GigabitSystem.UI
 {
     public class Frm_AsyncDeviceList : Form
     {
-        private readonly ListBox _deviceList = new ListBox { Name = "listBox_devices", Location = new Point(12, 12), Size = new Size(336, 160) };
+        private readonly ListBox _deviceList = new ListBox { Name = "listBox_devices", Location = new Point(12, 12), Size = new Size(336, 130) };
+        private readonly TextBox _passwordBox = new TextBox { Name = "textBox_password", Location = new Point(80, 150), Width = 268, UseSystemPasswordChar = true };
         private readonly Label _errorLabel = new Label { Name = "label_error", Location = new Point(12, 180), AutoSize = true, ForeColor = Color.Red, Text = "" };
 
         public ILCTServerMessageProxyAsyncDevice DeviceProxy { get; set; }
@@ -28,7 +29,8 @@ namespace Nova.LCT.GigabitSystem.UI
             var loginButton = new Button { Name = "button_login", Text = "Login", Location = new Point(192, 202) };
             var cancelButton = new Button { Name = "button_cancel", Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(273, 202) };
             loginButton.Click += OnLogin;
-            Controls.AddRange(new System.Windows.Forms.Control[] { _deviceList, _errorLabel, loginButton, cancelButton });
+            var passwordLabel = new Label { Name = "label_password", Text = "Password", Location = new Point(12, 153), AutoSize = true };
+            Controls.AddRange(new System.Windows.Forms.Control[] { _deviceList, passwordLabel, _passwordBox, _errorLabel, loginButton, cancelButton });
             AcceptButton = loginButton;
             CancelButton = cancelButton;
         }
@@ -56,6 +58,8 @@ namespace Nova.LCT.GigabitSystem.UI
         private void OnLogin(object sender, EventArgs e)
         {
             var device = _deviceList.SelectedItem as AsyncDeviceInfo;
+            if (device != null)
+                device.Password = _passwordBox.Text;
             if (device != null && DeviceProxy.Login(device))
             {
                 SelectDeviceInfo = device;
