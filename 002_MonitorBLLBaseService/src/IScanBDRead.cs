@@ -5,7 +5,6 @@ using Monitor.BLL.Common;
 using Monitor.HWAccesser.Common;
 using Monitor.HWAccesser;
 using System.Threading;
-using Monitor.BLL.Common.MonitorAlarm;
 
 namespace Monitor.BLL.BaseService
 {

@@ -1,5 +1,4 @@
 using Monitor.BLL.Common;
-using Monitor.BLL.Common.MonitorAlarm;
 using Monitor.HWAccesser;
 using Monitor.HWAccesser.Common;
 using Nova.LCT.GigabitSystem.Common;

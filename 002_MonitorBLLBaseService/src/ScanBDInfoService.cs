@@ -6,8 +6,6 @@ namespace Monitor.BLL.BaseService
     using System.Collections.Generic;
     using HW = Nova.LCT.GigabitSystem.Monitor;
     using Monitor.HWAccesser.Common;
-    using Monitor.HWAccesser.InIConfiguration;
-    using Nova.LCT.GigabitSystem.Configuration;
 
     /// <summary>
     /// 扫描板读取模块

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Monitor.BLL.BaseService.DataProcess;
 using Monitor.BLL.Common;
 using Nova.LCT.GigabitSystem.Common;
-using Nova.LCT.GigabitSystem.DataSource;
 using Nova.LCT.GigabitSystem.Monitor;
 
 namespace Monitor.BLL.BaseService

@@ -243,7 +243,7 @@ namespace Monitor.BLL.BaseService
         {
             if(_screenGet !=  null)
             {
-                SystemScanBdInfo info = _screenGet.GetSystemScanBDInfo(address);
+                ScanBDReadAddressCollection info = _screenGet.GetSystemScanBDInfo(address);
                 return info == null ? null : info.ScanBDReadAddress;
             }
             return null;

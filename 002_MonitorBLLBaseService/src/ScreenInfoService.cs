@@ -1,11 +1,9 @@
 using Log4NetLibrary;
 using Monitor.BLL.Common;
 using Monitor.BLL.BaseService.Screen;
-using MonitorCommon;
 using Monitor.HWAccesser;
 using Monitor.HWAccesser.Common;
 using Monitor.Ioc;
-using Monitor.RPC.MonitorOldWCF;
 using Nova.LCT.GigabitSystem.Common;
 using System;
 using System.Collections.Generic;
@@ -165,7 +163,7 @@ namespace Monitor.BLL.BaseService
                     bool complateFlag = true;
                     // The accessor clears complateFlag when a read is partial, for example when
                     // receiving cards exceed the configured limit.
-                    List<OriginalScreenInfo> orginalscreens = _accesser.ReadScreens(ref complateFlag);
+                    List<OriginalScreenInfo> orginalscreens = _accesser.ReadScreens(out complateFlag);
                   
                     //有超出设定上限的接受卡 读取不完整则不更新
                     if (complateFlag)

@@ -12,7 +12,7 @@ namespace Monitor.BLL.BaseService
     /// <summary>
     /// 屏幕监控读取服务
     /// </summary>
-    public class ScreenMonitorService : BaseService.ServiceBase, IScreenMonitorReader
+    public class ScreenMonitorService : BaseService.ServiceBase, IScreenMonitorReader, IScreenMonitorGet
     {
         SenderInfoService _senderService;
         IScanBDRead _scanbdReader;
@@ -181,10 +181,8 @@ namespace Monitor.BLL.BaseService
                         {
                             smlist.Add(defsm);
                         }
-
+                        sm = defsm;
                     }
-                    // The raw reading, which can be null, goes to the cache, not the placeholder,
-                    // so the placeholder only feeds the port link map.
                     _dataManager.UpDateSenderMonitor(sm, _serviceConfig.ReadConfig);
                     ScreenSenderMonitor smon = _dataManager.GetScreenSenderMonitor(item);
                     if (smon != null)
@@ -224,7 +222,7 @@ namespace Monitor.BLL.BaseService
                     ModuleID = info.ModuleID,
                     EquipTypeCount = info.EquipTypeCount,
                     Links = new List<Monitor.HWAccesser.LinkState>(),
-                    ReduStats = null,
+                    ReduStats = new Nova.LCT.GigabitSystem.Common.SenderRedundantStateInfo() { RedundantStateTypeList = new Dictionary<int, Nova.LCT.GigabitSystem.Common.RedundantStateType>() },
                     WorkState = Nova.LCT.GigabitSystem.Common.WorkStatusType.ERROR,
                     RefreshRate = new Nova.LCT.GigabitSystem.Common.ValueInfo(),
                     Version = new Nova.LCT.GigabitSystem.Common.VersionItem()

@@ -1,3 +1,4 @@
+using Monitor.BLL.Common;
 using Monitor.HWAccesser.Common;
 using Nova.LCT.GigabitSystem.Common;
 using System;

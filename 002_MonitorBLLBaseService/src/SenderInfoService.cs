@@ -4,7 +4,6 @@ using System.Linq;
 
 namespace Monitor.BLL.BaseService
 {
-    using Monitor.BLL.BaseService.SenderRead;
     using Monitor.BLL.Common;
     using Monitor.HWAccesser;
     using Monitor.HWAccesser.Common;

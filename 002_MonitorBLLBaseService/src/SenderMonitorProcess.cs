@@ -2,15 +2,12 @@ using Monitor.HWAccesser;
 using Monitor.HWAccesser.Common;
 using Monitor.Ioc;
 using Monitor.BLL.Common;
-using MonitorCommon;
 using Nova.LCT.GigabitSystem.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using ScanBDReadEngine;
-using LCTServerProxy.Proxy.HardwareService.ExcuteStrategy.HwAccessers;
-using Nova.LCT.GigabitSystem.DataClass;
 
 namespace Monitor.BLL.BaseService
 {

@@ -13,6 +13,10 @@ namespace Monitor.BLL.BaseService
 
     using Nova.LCT.GigabitSystem.Common;
 
+    using AutoBrightCalcType = Nova.LCT.GigabitSystem.Common.AutoBrightCalcType;
+    using PeripheralsLocation = Monitor.HWAccesser.Common.SmartBright.PeripheralsLocation;
+    using SmartBrightAdjustType = Monitor.HWAccesser.Common.SmartBright.SmartBrightAdjustType;
+
     /// <summary>
     /// 智能亮度调节服务
     /// </summary>

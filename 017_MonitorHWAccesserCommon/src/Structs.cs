@@ -30,7 +30,13 @@ namespace Monitor.HWAccesser.Common
         /// <summary>
         /// 主从
         /// </summary>
-        MasterANDSlave = 0x02
+        MasterANDSlave = 0x02,
+
+        // 其他版本的写法：正向为主，反向为从，同端口双备份和双主为主从
+        ComPositiveDirection = Master,
+        ComReverseDirection = Slave,
+        Master_Slave = MasterANDSlave,
+        DoubleMaster = MasterANDSlave
     }
 
 }

@@ -11,21 +11,26 @@ namespace Nova.LCT.GigabitSystem.Monitor
         /// </summary>
         Scanner_Monitor,
         BaseMonitorState = Scanner_Monitor,
+        ReadTemperature = Scanner_Monitor,
         /// <summary>
         /// 扩展监控卡
         /// </summary>
         MonitorExCard_Monitor,
         MonitorExCard = MonitorExCard_Monitor,
+        ReadChipStatus = MonitorExCard_Monitor,
         /// <summary>
         /// 监控HUB
         /// </summary>
         MonitorExHub_Monitor,
         HUBInformation = MonitorExHub_Monitor,
+        ReadSmartInfo = MonitorExHub_Monitor,
         /// <summary>
         /// 智能模组
         /// </summary>
         SmartModuel_Monitor,
         SmartModelState = SmartModuel_Monitor,
+        ReadSmartModelStatus = SmartModuel_Monitor,
+        ReadSmartModel = SmartModuel_Monitor,
         /// <summary>
         /// 后备电源状态
         /// </summary>
@@ -38,13 +43,8 @@ namespace Nova.LCT.GigabitSystem.Monitor
         ScannerHWVersionInfo,
         ScanBDProperty,
         MonitorDaraSwap,
-        ReadTemperature,
-        ReadSmartInfo,
-        ReadSmartModelStatus,
-        ReadSmartModel,
         ReadChipSN,
         ReadChipVersion,
-        ReadChipStatus,
     }
 
     /// <summary>

@@ -6,6 +6,10 @@ namespace Monitor.HWAccesser
     public enum LinkState
     {
         Linked,
-        UnLinked
+        UnLinked,
+
+        // 其他版本的写法
+        None = UnLinked,
+        TurnOff = UnLinked
     }
 }

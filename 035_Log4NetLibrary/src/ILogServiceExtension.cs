@@ -11,7 +11,7 @@ namespace Log4NetLibrary
         /// <summary>
         /// 记录方法
         /// </summary>
-        public static void LogMethodDebug(this ILogService log, object[] param)
+        public static void LogMethodDebug(this ILogService log, params object[] param)
         {
             // Builds "caller chain -> parameters"; each parameter is serialized to JSON on its own
             // line.

@@ -14,6 +14,8 @@ using Nova.LCT.Message.Client;
 using Nova.Xml.Serialization;
 using ServerProxy;
 using Xunit;
+using DisplaySmartBrightEasyConfigBase = Monitor.HWAccesser.Common.SmartBright.DisplaySmartBrightEasyConfigBase;
+using OneSmartBrightEasyConfig = Monitor.HWAccesser.Common.SmartBright.OneSmartBrightEasyConfig;
 
 namespace Embedded.Tests
 {

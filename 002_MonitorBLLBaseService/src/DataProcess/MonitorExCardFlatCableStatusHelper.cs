@@ -1,7 +1,5 @@
 using log4net;
 using Monitor.BLL.Common;
-using Monitor.RPC.Light.Bridge;
-using MonitorCommon.BigScreenStatus;
 using Nova.LCT.GigabitSystem.Common;
 using System;
 using System.Collections.Generic;

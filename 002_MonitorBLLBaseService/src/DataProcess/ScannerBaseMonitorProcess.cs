@@ -56,7 +56,7 @@ namespace Monitor.BLL.BaseService.DataProcess
                 {
                     // The value is always marked valid. It pairs the bit error count with the
                     // total count from CommuBitCnt and the board's error state.
-                    result.Add(SystemMonitorType.OutDoorScanBDBitErrorState, new ScanBDBitErrorState { ReadResultState = rrs, Value = new BitCountValue { IsValid = true, BitCount = state.BitErrorValue, TotleCount = state.CommuBitCnt,ErrorCode = state.ScanBDErrorState} });
+                    result.Add(SystemMonitorType.OutDoorScanBDBitErrorState, new ScanBDBitErrorState { ReadResultState = rrs, Value = new BitCountValue { IsValid = true, BitCount = state.BitErrorValue, TotleCount = state.CommuBitCnt,ErrorCode = (BitCountValue.ScanBDErrorCode)state.ScanBDErrorState} });
                 }
             }
             return result;

@@ -5,11 +5,12 @@ using Nova.LCT.GigabitSystem.HWConfigAccessor;
 using Nova.LCT.Message.Client;
 using Nova.Xml.Serialization;
 using ServerProxy;
-using ServerProxy.ServiceProxyManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using AutoBrightCalcType = Nova.LCT.GigabitSystem.Common.AutoBrightCalcType;
+using AutoBrightExtendData = Nova.LCT.GigabitSystem.Common.AutoBrightExtendData;
 
 namespace Monitor.BLL.BaseService.SmartBright
 {
@@ -81,7 +82,7 @@ namespace Monitor.BLL.BaseService.SmartBright
                     IsEable = w.IsEable,
                     CommPort = w.CommPort,
                     FirstSenderSN = w.FirstSenderSN,
-                    SensorType = w.SensorType,
+                    SensorType = (Nova.LCT.GigabitSystem.Common.PeripheralsType)w.SensorType,
                     SenderIndex = w.SenderIndex,
                     PortIndex = w.PortIndex,
                     FuncCardIndex = w.FuncCardIndex,

@@ -129,14 +129,14 @@ namespace Monitor.BLL.BaseService.SmartBright
                     DisplayBright = w.DisplayBright,
                     EnvironmentBright = w.EnvironmentBright
                 })?.ToList();
-                config.AutoBrightSetting.CalcType = displayHardcareConfig.AutoBrightSetting.CalcType;
+                config.AutoBrightSetting.CalcType = (AutoBrightCalcType)displayHardcareConfig.AutoBrightSetting.CalcType;
 
                 config.AutoBrightSetting.UseLightSensorList = displayHardcareConfig.AutoBrightSetting.UseLightSensorList?.Select(w => new PeripheralsLocation
                 {
                     IsEable = w.IsEable,
                     CommPort = w.CommPort,
                     FirstSenderSN = w.FirstSenderSN,
-                    SensorType = w.SensorType,
+                    SensorType = (PeripheralsType)w.SensorType,
                     SenderIndex = w.SenderIndex,
                     PortIndex = w.PortIndex,
                     FuncCardIndex = w.FuncCardIndex,
@@ -161,7 +161,7 @@ namespace Monitor.BLL.BaseService.SmartBright
                 {
                     IsConfigEnable = w.IsConfigEnable,
                     StartTime = w.StartTime,
-                    ScheduleType = w.ScheduleType,
+                    ScheduleType = (SmartBrightAdjustType)w.ScheduleType,
                     IsColorTemp = w.IsColorTemp,
                     ColorTempValue = w.ColorTempValue,
                     BrightPercent = w.BrightPercent,
@@ -259,14 +259,14 @@ namespace Monitor.BLL.BaseService.SmartBright
                     DisplayBright = w.DisplayBright,
                     EnvironmentBright = w.EnvironmentBright
                 })?.ToList();
-                config.AutoBrightSetting.CalcType = displayHardcareConfig.AutoBrightSetting.CalcType;
+                config.AutoBrightSetting.CalcType = (Nova.LCT.GigabitSystem.Common.AutoBrightCalcType)displayHardcareConfig.AutoBrightSetting.CalcType;
                 config.AutoBrightSetting.UseLightSensorList = displayHardcareConfig.AutoBrightSetting.UseLightSensorList?.Select(w => new
                 Nova.LCT.GigabitSystem.Common.PeripheralsLocation
                 {
                     IsEable = w.IsEable,
                     CommPort = w.CommPort,
                     FirstSenderSN = w.FirstSenderSN,
-                    SensorType = w.SensorType,
+                    SensorType = (Nova.LCT.GigabitSystem.Common.PeripheralsType)w.SensorType,
                     SenderIndex = w.SenderIndex,
                     PortIndex = w.PortIndex,
                     FuncCardIndex = w.FuncCardIndex,
@@ -288,7 +288,7 @@ namespace Monitor.BLL.BaseService.SmartBright
                 {
                     IsConfigEnable = w.IsConfigEnable,
                     StartTime = w.StartTime,
-                    ScheduleType = w.ScheduleType,
+                    ScheduleType = (Nova.LCT.GigabitSystem.Common.SmartBrightAdjustType)w.ScheduleType,
                     IsColorTemp = w.IsColorTemp,
                     ColorTempValue = w.ColorTempValue,
                     BrightPercent = w.BrightPercent,

@@ -19,7 +19,7 @@ namespace Monitor.BLL.BaseService.SmartBright
             {
                 return false;
             }
-            if (smartBrightConfigInfo.BrightHWExecType == BrightHWExecType.On)
+            if (smartBrightConfigInfo.BrightHWExecType == BrightnessHWExecType.On)
             {
                 if (smartBrightConfigInfo.OneSmartBrightConfigs != null && smartBrightConfigInfo.OneSmartBrightConfigs.Count != 0)
                 {

@@ -53,23 +53,4 @@ namespace Monitor.BLL.BaseService
         public ScreenAddress SAddress { get; set; }
         public string Msg { get; set; }
     }
-
-    public static class BrightValueHelper
-    {
-        public static byte BrightPercentToValue(float brightPercent)
-        {
-            // The cast truncates, and it is not clamped: 100% gives 255, and values above 100% or
-            // below 0 wrap or are undefined under unchecked casts.
-            var result = (byte)(brightPercent * 255f / 100f);
-            return result;
-        }
-
-        public static float BrightValueToPercent(byte brightValue)
-        {
-            // Inverse of the conversion above, but not exact after truncation: 127 gives about
-            // 49.8%.
-            var result = (brightValue / 255f) * 100f;
-            return result;
-        }
-    }
 }

@@ -25,7 +25,12 @@ namespace Monitor.HWAccesser.Common.SmartBright
         /// <summary>
         /// 普通亮度
         /// </summary>
-        SoftWareControl = 0x00
+        SoftWareControl = 0x00,
+
+        /// <summary>
+        /// 监控软件调节亮度（不使用硬件智能亮度）
+        /// </summary>
+        On = DisHardWareControl
 
 
     }

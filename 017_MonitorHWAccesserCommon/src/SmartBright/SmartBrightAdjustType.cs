@@ -17,7 +17,13 @@ namespace Monitor.HWAccesser.Common.SmartBright
         /// <summary>
         /// 固定电流
         /// </summary>
-        OpticalFailureBright = 5
+        OpticalFailureBright = 5,
+
+        // 其他版本的写法
+        Normal = FixBright,
+        Moment = FixBright,
+        Schedule = FixBright,
+        Auto = AutoBright
     }
 #pragma warning restore 1591
 }

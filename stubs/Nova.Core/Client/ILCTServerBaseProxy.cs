@@ -40,6 +40,8 @@ namespace Nova.LCT.Message.Client
         public ushort ModuleID { get; set; }
         /// <summary>Name the server gives the first sending card; empty when it has none.</summary>
         public string SenderName { get; set; }
+        /// <summary>Largest package the port's link carries (bytes).</summary>
+        public int MaxCommuPackageSize { get; set; }
         /// <summary>One entry per sending card, in cascade order.</summary>
         public List<EquipmentInfo> EquipmentInfoList { get; set; }
 

@@ -523,7 +523,7 @@ namespace Nova.LCT.GigabitSystem.ChipMaker
     using Nova.LCT.GigabitSystem.Common;
 
     /// <summary>The chip table: chips with their own PWM engine and the depth it realises.</summary>
-    public static class ChipDataMaker
+    public static partial class ChipDataMaker
     {
         private static readonly Dictionary<ChipType, byte> NativeDepths = new Dictionary<ChipType, byte>
         {

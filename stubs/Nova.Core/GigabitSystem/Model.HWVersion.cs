@@ -7,6 +7,13 @@ using Nova.LCT.GigabitSystem.VersionInformation;
 
 namespace Nova.LCT.GigabitSystem.VersionInformation
 {
+    /// <summary>The sending card a group of versions was read through.</summary>
+    public partial class SenderInfo
+    {
+        public string PortName { get; set; }
+        public byte SenderIndex { get; set; }
+    }
+
     /// <summary>Which program a version belongs to.</summary>
     public enum EVersionType
     {
@@ -55,12 +62,6 @@ namespace Nova.LCT.GigabitSystem.Common
         }
     }
 
-    /// <summary>The sending card a group of versions was read through.</summary>
-    public partial class SenderInfo
-    {
-        public string PortName { get; set; }
-        public byte SenderIndex { get; set; }
-    }
 
     /// <summary>Where one version read went and whether it was answered; indexes are 0-based.</summary>
     public partial class CardPositionInfo

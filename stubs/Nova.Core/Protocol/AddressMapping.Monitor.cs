@@ -9,7 +9,7 @@ namespace Nova.Equipment.Protocol.TGProtocol
     {
         /// <summary>Receiving card: the whole monitoring block (see ParseAllStatusByPackage).</summary>
         public const uint Scanner_AllMonitorDataAddr = 0x0A000000;
-        public const int Scanner_AllMonitorDataOccupancy = 64;
+        public const int Scanner_AllMonitorDataOccupancy = 69;
         public const uint Scanner_TempInfoOfScanCardhAddr = 0x0A000000;
         public const int Scanner_TempValidOfScanCardOccupancy = 1;
         public const int Scanner_TempValueOfScanCardOccupancy = 1;

@@ -49,14 +49,16 @@ namespace Nova.Equipment.Protocol.TGProtocol
         /// 5-7 bit errors, 8-10 communication errors, 11 monitoring card connected (bit 0), 12-13
         /// its temperature, 14 its humidity, 15 smoke (bit 0 alarm), 16-23 four fans, 24-27 the
         /// card's four 12 V voltages (0.1 V), 28-35 analog inputs, 36 general switches (bit 0 door),
-        /// 37-44 module states. The voltages come back with the receiving card's first.
+        /// 37-68 the module states the monitoring card sees (scan mode, decode type, data groups,
+        /// module columns and rows, cascade, 8 ABCD code bytes, RGB code, kill mode, then 16
+        /// flat-cable bytes). The voltages come back with the receiving card's first.
         /// </summary>
         public static bool ParseAllStatusByPackage(PackageRequestReadData pack, out ValueInfo temperature, out ValueInfo humidity, out ValueInfo voltage,
             out bool isConnectMonitorCard, out ValueInfo monitorCardTemperature, out ValueInfo monitorCardHumidity, out SmokeAlarmInfo smoke,
             out List<ValueInfo> fanSpeeds, out List<ValueInfo> voltages, out byte[] analogInputBytes, out byte generalSwitch, out byte[] moduleStatusBytes)
         {
-            bool ok = IsReply(pack, 45);
-            byte[] data = ok ? pack.Data : new byte[45];
+            bool ok = IsReply(pack, AddressMapping.Scanner_AllMonitorDataOccupancy);
+            byte[] data = ok ? pack.Data : new byte[AddressMapping.Scanner_AllMonitorDataOccupancy];
             temperature = MonitorTemperature(data[0], data[1]);
             humidity = MonitorValue(data[2], 1);
             voltage = MonitorValue(data[3], 0.1f);
@@ -72,7 +74,7 @@ namespace Nova.Equipment.Protocol.TGProtocol
             }
             analogInputBytes = Part(data, 28, 8);
             generalSwitch = data[36];
-            moduleStatusBytes = Part(data, 37, 8);
+            moduleStatusBytes = Part(data, 37, 32);
             return ok;
         }
 
