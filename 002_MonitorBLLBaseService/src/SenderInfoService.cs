@@ -84,8 +84,6 @@ namespace Monitor.BLL.BaseService
 
                 for (int i = 0; i < coninfs.Count; i++)
                 {
-                    // The connect index is used as is here, while the offline path subtracts one
-                    // from it.
                     addrs.Add(new SenderAddress(coninfs[i].Com, (byte)coninfs[i].SenderIndex)
                                                     {
                                                         SlaveModel = this.GetMasterSlaveModel(coninfs[i].Com, (byte)coninfs[i].SenderIndex)
@@ -146,9 +144,7 @@ namespace Monitor.BLL.BaseService
                 var offlinevs = new List<OnLineState>();
                 for (int i = 0; i < coninfs.Count; i++)
                 {
-                    // The address takes index minus one, but the role is looked up with the
-                    // unadjusted index. An index of 0 wraps to 255 through the byte cast.
-                    var addr = new SenderAddress(coninfs[i].Com, (byte)(coninfs[i].SenderIndex - 1));
+                    var addr = new SenderAddress(coninfs[i].Com, (byte)coninfs[i].SenderIndex);
                     addr.SlaveModel = this.GetMasterSlaveModel(coninfs[i].Com, (byte)coninfs[i].SenderIndex);
                     addrs.Add(addr);
                     offlinevs.Add(OnLineState.Offline);
