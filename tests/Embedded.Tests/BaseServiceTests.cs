@@ -88,6 +88,8 @@ namespace Embedded.Tests
             var screens = new ScreenInfoService(senders);
             Register(screens, typeof(ScreenInfoService), typeof(IScreenInfoRead), typeof(IScreenInfoGet));
             var fix = new ScreenFixInfoService();
+            // the fixed info lives in the process-wide cache: start as a new Monitor would
+            fix.ClearALLScreenFixInfoCache();
             Register(fix, typeof(ScreenFixInfoService), typeof(IScreenFixInfoGet), typeof(IScreenFixInfoRead));
             return screens;
         }
@@ -189,21 +191,18 @@ namespace Embedded.Tests
             SenderInfoService senders;
             ScreenAddress address = ReadScreen(Compose(out senders));
             var fix = (ScreenFixInfoService)Services[typeof(ScreenFixInfoService)];
-            Assert.Equal(200, fix.GetScreenDefineFixInfo(address).Property.Brightness);
+            var boards = ((ScreenInfoService)Services[typeof(ScreenInfoService)]).GetSystemScanBDInfo(address).ScanBDReadAddress;
+            var accesser = new SmartBrightAccesser();
+            Assert.All(boards, b => Assert.True(accesser.SetBrightValue(b.SrcRegionInfo, new Monitor.HWAccesser.Common.SmartBright.GlobalBrightHW(150))));
+            Assert.Equal(150, fix.GetScreenDefineFixInfo(address).Property.Brightness);
             ChipType chip;
             Assert.True(fix.GetScreenChipType(address, out chip));
             Assert.Equal(ChipType.CHIP_2053, chip);
 
-            var board = screens(address).ScanBDReadAddress[1];
-            Assert.True(new Monitor.HWAccesser.SmartBrightAccesser().SetBrightValue(board.SrcRegionInfo, new Monitor.HWAccesser.Common.SmartBright.GlobalBrightHW(90)));
-            Assert.Equal(200, fix.GetScreenScanBDFixInfo(address, board).Property.Brightness);
+            Assert.True(accesser.SetBrightValue(boards[1].SrcRegionInfo, new Monitor.HWAccesser.Common.SmartBright.GlobalBrightHW(90)));
+            Assert.Equal(150, fix.GetScreenScanBDFixInfo(address, boards[1]).Property.Brightness);
             fix.ClearScreenFixInfoCache(address);
-            Assert.Equal(90, fix.GetScreenScanBDFixInfo(address, board).Property.Brightness);
-        }
-
-        static ScanBDReadAddressCollection screens(ScreenAddress address)
-        {
-            return ((ScreenInfoService)Services[typeof(ScreenInfoService)]).GetSystemScanBDInfo(address);
+            Assert.Equal(90, fix.GetScreenScanBDFixInfo(address, boards[1]).Property.Brightness);
         }
 
         [Fact]
@@ -330,6 +329,146 @@ namespace Embedded.Tests
             Assert.Equal(1, bad.Address.SrcRegionInfo.ConnectIndex);
             Assert.Equal(1, bad.CheakData.ScanSpotCheakCount.RedErrorCount);
             Assert.Equal(new System.Drawing.Point(3, 4), bad.CheakData.ModelSpotCheakErrors.Single().ErrorPointLocationDIC.Keys.Single());
+        }
+
+        [Fact]
+        public void BrightnessIsSetOnEveryBoardAndReadBackWithTheAmbientLight()
+        {
+            SenderInfoService senders;
+            ScreenInfoService screens = Compose(out senders);
+            ScreenAddress address = ReadScreen(screens);
+            var bright = new Monitor.BLL.BaseService.Bright.ScreenBrightOperateBaseService();
+            bright.Init(address, screens.GetSystemSenderInfo(address), screens.GetSystemScanBDInfo(address));
+            Assert.True(bright.SetScreenBrightValue(90));
+            Assert.True(bright.SetScreenBrightHeartbeat());
+
+            var reader = new Monitor.BLL.BaseService.Brightness.ScreenBrightbessService(address);
+            Assert.Equal(90, reader.ReadScreenBrightValue());
+            var light = reader.ReadEnvironmentBrightValue(new List<SensorLocation>
+            {
+                new SensorLocation { IsEnable = true, LocationType = SensorLocationType.LightSensorOnSender, COM = Com },
+                new SensorLocation { IsEnable = true, LocationType = SensorLocationType.LightSensorOnFuncCardInPort, COM = Com, PortIndex = 1 },
+                new SensorLocation { IsEnable = true, LocationType = SensorLocationType.LightSensorOnSender, COM = Com, SensorIndex = 1 },
+            });
+            Assert.Equal(new[] { true, true, false }, light.Select(l => l.EnvironmentValue.IsValid));
+            Assert.Equal(400f, reader.CalcEnvironmentBrightValueInfos(light));
+        }
+
+        static Monitor.BLL.BaseService.SmartBright.LightSensorServiceContext SensorContext(params Monitor.HWAccesser.Common.SmartBright.PeripheralsLocation[] sensors)
+        {
+            return new Monitor.BLL.BaseService.SmartBright.LightSensorServiceContext
+            {
+                SnAndComMappingDict = new Dictionary<string, string> { { "2501", Com } },
+                AutoBrightMappingList = new List<Monitor.HWAccesser.Common.SmartBright.DisplayAutoBrightMapping>
+                {
+                    new Monitor.HWAccesser.Common.SmartBright.DisplayAutoBrightMapping { EnvironmentBright = 0, DisplayBright = 20 },
+                    new Monitor.HWAccesser.Common.SmartBright.DisplayAutoBrightMapping { EnvironmentBright = 400, DisplayBright = 80 }
+                },
+                OpticalFailureInfo = new Monitor.HWAccesser.Common.SmartBright.OpticalProbeFailureInfo { IsEnable = true, BrightnessValue = 35 },
+                UseLightSensorList = sensors.ToList(),
+                SmartBrightFeatures = new SmartBrightFeatures { AutoBrightReadLuxCnt = 2 }
+            };
+        }
+
+        [Fact]
+        public void LightSensorsGiveTheBrightnessOfTheirMappingOnceTheirWindowIsFull()
+        {
+            SenderInfoService senders;
+            Compose(out senders);
+            var onSender = new Monitor.HWAccesser.Common.SmartBright.PeripheralsLocation { IsEable = true, FirstSenderSN = "2501",
+                SensorType = Monitor.HWAccesser.Common.SmartBright.PeripheralsType.LightSensorOnSender };
+            var onCard = new Monitor.HWAccesser.Common.SmartBright.PeripheralsLocation { IsEable = true, FirstSenderSN = "2501", PortIndex = 1,
+                SensorType = Monitor.HWAccesser.Common.SmartBright.PeripheralsType.LightSensorOnFuncCardInPort };
+            var service = new Monitor.BLL.BaseService.SmartBright.LightSensorService();
+            service.Init(SensorContext(onSender, onCard), new Log4netService("Tests"));
+            double percent;
+            bool failed;
+            service.UpdatelightSensor();
+            Assert.False(service.GetAutoBrihtPercent(out percent, out failed));
+            service.UpdatelightSensor();
+            Assert.True(service.GetAutoBrihtPercent(out percent, out failed));
+            // 300 lx and 500 lx average 400 lx, which the table maps to 80 %
+            Assert.Equal(80, percent);
+            Assert.False(failed);
+
+            // no sensor answers: the configured failure brightness
+            var dark = new Monitor.BLL.BaseService.SmartBright.LightSensorService();
+            dark.Init(SensorContext(new Monitor.HWAccesser.Common.SmartBright.PeripheralsLocation { IsEable = true, FirstSenderSN = "2501", SenderIndex = 1 }), new Log4netService("Tests"));
+            dark.UpdatelightSensor();
+            dark.UpdatelightSensor();
+            Assert.True(dark.GetAutoBrihtPercent(out percent, out failed));
+            Assert.Equal(35, percent);
+            Assert.True(failed);
+        }
+
+        static SmartBrightConfig SmartConfig(ScreenAddress address, params OneSmartBrightConfig[] slots)
+        {
+            return new SmartBrightConfig
+            {
+                Address = address,
+                BrightHWExecType = Monitor.HWAccesser.Common.SmartBright.BrightnessHWExecType.On,
+                SmartBrightFeatures = new SmartBrightFeatures { AutoAdjustPeriod = 60, AutoBrightReadLuxCnt = 3, IsSmartEnable = true },
+                AutoBrightFeatures = new AutoBrightFeatures
+                {
+                    AutoBrightMappingList = new List<Monitor.HWAccesser.Common.SmartBright.DisplayAutoBrightMapping>(),
+                    UseLightSensorList = new List<Monitor.HWAccesser.Common.SmartBright.PeripheralsLocation> { new Monitor.HWAccesser.Common.SmartBright.PeripheralsLocation { IsEable = true } },
+                    OpticalFailureInfo = new Monitor.HWAccesser.Common.SmartBright.OpticalProbeFailureInfo(),
+                    SmartBrightNightMode = new SmartBrightNightMode()
+                },
+                OneSmartBrightConfigs = slots.ToList()
+            };
+        }
+
+        static OneSmartBrightConfig Slot(DateTime start, float percent)
+        {
+            return new OneSmartBrightConfig { StartTime = start, IsConfigEnable = true, BrightPercent = percent,
+                ScheduleType = Monitor.HWAccesser.Common.SmartBright.SmartBrightAdjustType.FixBright };
+        }
+
+        [Fact]
+        public void SmartBrightnessSettingsAreSavedToTheSendingCardsAndReadBack()
+        {
+            SenderInfoService senders;
+            ScreenInfoService screens = Compose(out senders);
+            ScreenAddress address = ReadScreen(screens);
+            var operate = new Monitor.BLL.BaseService.SmartBright.SmartBrightConfigOperate();
+            Assert.True(operate.SaveConfigToHW(screens.GetSystemSenderInfo(address), SmartConfig(address, Slot(DateTime.Today.AddHours(8), 60))));
+
+            SmartBrightConfig back = operate.ReadConfigFromHW(address, screens.GetSystemSenderInfo(address));
+            Assert.Equal(Monitor.HWAccesser.Common.SmartBright.BrightnessHWExecType.On, back.BrightHWExecType);
+            OneSmartBrightConfig slot = back.OneSmartBrightConfigs.Single();
+            Assert.Equal(8, slot.StartTime.Hour);
+            Assert.Equal(60f, slot.BrightPercent);
+            Assert.Equal("2501", back.AutoBrightFeatures.UseLightSensorList.Single().FirstSenderSN);
+            Assert.Equal(Com, back.AutoBrightFeatures.UseLightSensorList.Single().CommPort);
+        }
+
+        [Fact]
+        public void TheTimeOfDaySlotSetsItsBrightnessOnce()
+        {
+            var address = new ScreenAddress("2501", 0);
+            int beats = 0;
+            var values = new List<byte>();
+            var service = new SmartBrightService();
+            service.InitFunction(a => { Interlocked.Increment(ref beats); return true; }, (a, gradual, value) => { lock (values) values.Add(value); return true; });
+            // the slot that began an hour ago lasts until the next one, in an hour
+            service.UpdateSmartBrightConfig(SmartConfig(address, Slot(DateTime.Now.AddHours(1), 80), Slot(DateTime.Now.AddHours(-1), 40)));
+            service.ElapsedHandler();
+            SimulatedServer.WaitFor(() => beats >= 3, retry: service.ElapsedHandler);
+            Assert.Equal(new[] { BrightValueHelper.BrightPercentToValue(40) }, values);
+        }
+
+        [Fact]
+        public void GammaCurvesBecomeTablesForTheCards()
+        {
+            int[] curve = new Monitor.BLL.BaseService.SmartBright.GammaService().GetGamma(22);
+            Assert.Equal(256, curve.Length);
+            Assert.Equal(new[] { 0, (int)Math.Round(65535 * Math.Pow(128 / 255.0, 2.2)), 65535 }, new[] { curve[0], curve[128], curve[255] });
+            byte[] table = Monitor.BLL.BaseService.SmartBright.GammaServiceHelper.GetGammaTable(curve);
+            Assert.Equal(new byte[] { 0xFF, 0xFF }, table.Skip(510));
+            string file = System.IO.Path.Combine(SimulatedServer.Folder, "gamma", "gamma22.bin");
+            Assert.True(Monitor.BLL.BaseService.SmartBright.GammaServiceHelper.SaveGammaTableToFile(table, file));
+            Assert.Equal(table, System.IO.File.ReadAllBytes(file));
         }
     }
 }
