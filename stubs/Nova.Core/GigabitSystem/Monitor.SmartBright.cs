@@ -28,6 +28,7 @@ namespace Nova.LCT.GigabitSystem.Common
         LightSensorOnComm
     }
 
+    /// <summary>A schedule entry's kind; the values are the monitoring program's own (fixed 0, automatic 1).</summary>
     public enum SmartBrightAdjustType
     {
     }
@@ -122,6 +123,7 @@ namespace Nova.LCT.GigabitSystem.HWConfigAccessor
         public BrightAdjustType AdjustType { get; set; }
     }
 
+    /// <summary>Who adjusts the screen's brightness, as the card's byte holds it (156 the monitoring program by the sensors, 157 by hand).</summary>
     public enum BrightnessHWExecType
     {
     }
