@@ -42,7 +42,7 @@ namespace Embedded.Tests
                 + Register(0, 0, AddressMapping.Sender_HDEnableAddr, new byte[] { 1 });
             for (ushort card = 0; card < 2; card++)
             {
-                registers += Register(1, card, AddressMapping.Scanner_ParameterAddr, new byte[] { 0, 200, 255, 255, 255, 0, 28 })
+                registers += Register(1, card, AddressMapping.Scanner_ParameterAddr, new byte[] { 28, 200, 255, 255, 255 })
                     + Register(1, card, AddressMapping.RedGammaTableAddr, new byte[] { 1, 2, 3, 4 })
                     + Register(1, card, AddressMapping.Scanner_CoefficientStore2SpiFlashAddr, new byte[] { 0xFF });
             }
