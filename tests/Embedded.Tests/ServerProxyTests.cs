@@ -52,9 +52,9 @@ namespace Embedded.Tests
             proxy.OnDeviceOffline += (s, e) => { foreach (var c in e.ConnectSenders) offline.Add(c); };
             SimulatedServer.Connect("server", SimulatedServer.TwoControllers);
             proxy.ConnectEquipment(null);
-            SimulatedServer.WaitFor(() => online.Any(c => c.Com == "COM4") && online.Count(c => c.Com == "COM3") == 2, retry: () => proxy.ConnectEquipment(null));
+            SimulatedServer.WaitFor(() => online.Any(c => c.Com == "COM4") && online.Count(c => c.Com == "COM3") == 2
+                && complete.Any(e => e.COMS.Contains("COM3") && e.COMS.Contains("COM4")), retry: () => proxy.ConnectEquipment(null));
             Assert.Contains(online, c => c.Com == "COM3" && c.SenderIndex == 1);
-            Assert.Contains(complete, e => e.COMS.Contains("COM3") && e.COMS.Contains("COM4"));
             Assert.Equal("1001", proxy.EquipmentTable["COM3"].FirstSenderSN);
 
             SimulatedServer.Connect("server", SimulatedServer.TwoControllers.Substring(0, SimulatedServer.TwoControllers.IndexOf("<Com Name='COM4'>")));
