@@ -85,9 +85,8 @@ namespace LightspotCorrectionTool
 				if (_frmProcessing != null)
 				{
 					_frmProcessing.Hide();
-					// Close ends the dialog; under Mono a dialog disposed inside its own message loop
-					// (the upload's result) never returns once a message box has run in that loop.
 					_frmProcessing.Close();
+					_frmProcessing.Dispose();
 					_frmProcessing = null;
 				}
 			}

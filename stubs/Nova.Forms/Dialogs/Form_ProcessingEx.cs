@@ -2,6 +2,8 @@
 // Its owner closes it when the work is done, often from a worker through Invoke. Work that is done at once (as the simulated
 // cards answer) closes it before it is shown: a window without a handle is disposed by Close, and Mono's ShowDialog runs the
 // owner's messages before it creates the window. Such a close makes the following ShowDialog return at once, with the result set.
+// One disposed inside its own message loop (a result reported there) is disposed once its ShowDialog has returned: under Mono
+// a window disposed there never returns from ShowDialog once another modal window has run in that loop.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -16,6 +18,7 @@ namespace Nova.LCT.GigabitSystem.UI
         private bool _isShowCancelButton;
         private bool _isShowingDialog;
         private bool _isClosedBeforeShown;
+        private bool _isDisposeDeferred;
 
         /// <summary>Message shown; may be changed while the dialog is open (from its own thread).</summary>
         public string ProcessText
@@ -70,7 +73,7 @@ namespace Nova.LCT.GigabitSystem.UI
             finally
             {
                 _isShowingDialog = false;
-                if (_isClosedBeforeShown)
+                if (_isClosedBeforeShown || _isDisposeDeferred)
                     Dispose();
             }
         }
@@ -85,10 +88,12 @@ namespace Nova.LCT.GigabitSystem.UI
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && !IsHandleCreated)
+            if (disposing && (!IsHandleCreated || _isShowingDialog))
             {
-                _isClosedBeforeShown = true;
-                // ShowDialog, under way, disposes it once it has returned
+                // closed before it was shown, or disposed inside its own message loop (under Mono
+                // ShowDialog never returns then): ShowDialog, under way, disposes it once it has returned
+                _isClosedBeforeShown |= !IsHandleCreated;
+                _isDisposeDeferred = _isShowingDialog;
                 if (_isShowingDialog)
                     return;
             }
