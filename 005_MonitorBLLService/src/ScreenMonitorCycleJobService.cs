@@ -139,7 +139,7 @@ namespace Monitor.BLL.Service
                 // while it is still alive.
                 if (!_spotScheduler.IsShutdown)
                 {
-                    _spotScheduler.Start();
+                    _spotScheduler.Start().Wait();
                 }
             }
         }
@@ -178,7 +178,7 @@ namespace Monitor.BLL.Service
                 if (_spotJobTable.ContainsKey(FixInfoJobName))
                 {
                     // The table entry is replaced only if the old job was actually deleted.
-                    if (_spotScheduler.DeleteJob(new JobKey(FixInfoJobName)))
+                    if (_spotScheduler.DeleteJob(new JobKey(FixInfoJobName)).Result)
                     {
                         _spotJobTable[FixInfoJobName] = new List<IJobDetail> { job };
                     }
@@ -190,11 +190,11 @@ namespace Monitor.BLL.Service
 
                 // Scheduling under a name that is still in use makes Quartz throw, so the delete
                 // above has to succeed first.
-                _spotScheduler.ScheduleJob(job, trigger);
+                _spotScheduler.ScheduleJob(job, trigger).Wait();
 
                 if (!_spotScheduler.IsShutdown)
                 {
-                    _spotScheduler.Start();
+                    _spotScheduler.Start().Wait();
                 }
             }
         }
@@ -215,10 +215,10 @@ namespace Monitor.BLL.Service
             // still pending, further requests are dropped.
             IJobDetail job = JobBuilder.Create<ScreenMonitorCycleReader>().WithIdentity(config.Address.SN + "  OnceCycle").Build();
 
-            if (!_spotScheduler.CheckExists(job.Key))
+            if (!_spotScheduler.CheckExists(job.Key).Result)
             {
                 job.JobDataMap.Put(ScreenMonitorCycleConfig.ScreenCycleConfigTag, config);
-                _spotScheduler.ScheduleJob(job, trigger);
+                _spotScheduler.ScheduleJob(job, trigger).Wait();
             }
         }
 
@@ -274,7 +274,7 @@ namespace Monitor.BLL.Service
                     // group holds several timed jobs.
                     if (pair.Value.Any(job => job.Key.Name.StartsWith(key)))
                     {
-                        _spotScheduler.TriggerJob(pair.Value[0].Key);
+                        _spotScheduler.TriggerJob(pair.Value[0].Key).Wait();
                         return;
                     }
                 }
@@ -294,7 +294,7 @@ namespace Monitor.BLL.Service
                 {
                     foreach (IJobDetail job in pair.Value)
                     {
-                        _spotScheduler.TriggerJob(job.Key);
+                        _spotScheduler.TriggerJob(job.Key).Wait();
                     }
                 }
             }
@@ -307,7 +307,7 @@ namespace Monitor.BLL.Service
                 ISchedulerFactory factory = new StdSchedulerFactory();
                 // Every StdSchedulerFactory built with default settings hands back the same named
                 // scheduler instance.
-                _spotScheduler = factory.GetScheduler();
+                _spotScheduler = factory.GetScheduler().Result;
             }
         }
 
@@ -329,7 +329,7 @@ namespace Monitor.BLL.Service
             // The job is grouped under the SN even when its identity is longer, so RemoveJobs(sn)
             // removes all of them.
             AddJobToTable(config.Address.SN, job);
-            _spotScheduler.ScheduleJob(job, trigger);
+            _spotScheduler.ScheduleJob(job, trigger).Wait();
         }
 
         private void AddJobToTable(string key, IJobDetail job)
@@ -354,12 +354,12 @@ namespace Monitor.BLL.Service
 
             // Triggers are unscheduled before the job is deleted, so none of them can fire the job
             // while the delete is under way.
-            IList<ITrigger> triggers = _spotScheduler.GetTriggersOfJob(key);
+            IReadOnlyCollection<ITrigger> triggers = _spotScheduler.GetTriggersOfJob(key).Result;
             if (triggers != null && triggers.Count > 0)
             {
-                _spotScheduler.UnscheduleJobs(triggers.Select(t => t.Key).ToList());
+                _spotScheduler.UnscheduleJobs(triggers.Select(t => t.Key).ToList()).Wait();
             }
-            _spotScheduler.DeleteJob(key);
+            _spotScheduler.DeleteJob(key).Wait();
         }
     }
 }

@@ -194,5 +194,13 @@ namespace Monitor.BLL.Service
         {
             return _screenGeter;
         }
+
+        /// <summary>
+        /// 配置改变：重新读取系统屏体，变化经屏体事件通知
+        /// </summary>
+        public void ConfigChange(object tocken)
+        {
+            _screenReader.ReadALLScreen();
+        }
     }
 }

@@ -1,6 +1,11 @@
+using Monitor.BLL.BaseService;
 using Monitor.BLL.Common;
 using Monitor.BLL.Service.ConfigCenter;
+using Monitor.HWAccesser;
 using Monitor.Ioc;
+using Nova.GigabitController;
+using Nova.LCT.GigabitSystem.Common;
+using Nova.Xml.Serialization;
 using System;
 using System.Collections.Generic;
 
@@ -23,11 +28,60 @@ namespace Monitor.BLL.SpotCheckConfigFileService
 			model.RedGain = 10;
 			model.BlueGain = 20;
 			model.GreenGain = 30;
+			// The screen's entry in the point-detect configuration file, when there is one, replaces
+			// the defaults above.
+			ProgramConfig file;
+			PointDetectConfig config;
+			if (ProgramConfig.LoadConfigFile(FileName, out file) && file.PointDetectConfigDict != null
+				&& file.PointDetectConfigDict.TryGetValue(GetKey(address), out config))
+			{
+				model.VoltageThresholdType = (VoltageThresholdType)config.DetectThreshold;
+				model.IsUseCurrentGain = config.IsUseGain;
+				model.RedGain = (byte)config.DetectRedGainStep;
+				model.GreenGain = (byte)config.DetectGreenGainStep;
+				model.BlueGain = (byte)config.DetectBlueGainStep;
+			}
 			return model;
+		}
+
+		/// <summary>
+		/// The file the spot check reads its settings from (SpotCheckAccesser.GetSpotCheckConfig).
+		/// </summary>
+		private static string FileName
+		{
+			get { return new SpotCheckAccesser().PointDetectConfigFileName; }
+		}
+
+		/// <summary>
+		/// Entries are kept per port, screen and chip, as the spot check looks them up.
+		/// </summary>
+		private static string GetKey(ScreenAddress address)
+		{
+			ChipType chipType = default(ChipType);
+			Monitor.Ioc.Ioc.Get<IScreenFixInfoGet>().GetScreenChipType(address, out chipType);
+			return PointDetectConfig.GetKey(address.Com, address.ScreenIndex, chipType);
 		}
 
 		public  bool SaveSpotCheckConfig(ScreenAddress address, SpotCheckConfigModel model)
 		{
+			ProgramConfig file;
+			if (!ProgramConfig.LoadConfigFile(FileName, out file))
+				file = new ProgramConfig();
+			if (file.PointDetectConfigDict == null)
+				file.PointDetectConfigDict = new SerializableDictionary<string, PointDetectConfig>();
+			string key = GetKey(address);
+			PointDetectConfig detect;
+			if (!file.PointDetectConfigDict.TryGetValue(key, out detect))
+				detect = new PointDetectConfig() { DetectType = DetectPointType.OnRBlackB };
+			detect.DetectThreshold = (byte)model.VoltageThresholdType;
+			detect.IsUseGain = model.IsUseCurrentGain;
+			detect.DetectRedGainStep = model.RedGain ?? 0;
+			detect.DetectGreenGainStep = model.GreenGain ?? 0;
+			detect.DetectBlueGainStep = model.BlueGain ?? 0;
+			file.PointDetectConfigDict[key] = detect;
+			if (!ProgramConfig.SaveConfigFile(FileName, file))
+				return false;
+
 			ISpotCheakConfigGet configGet = Monitor.Ioc.Ioc.Get<ISpotCheakConfigGet>(null);
 			// Seconds are dropped, so 14:05:40 gives Hour 14, Minute 6, and 23:59:30 rolls over to
 			// Hour 0, Minute 0; the first run is within roughly one to two minutes.

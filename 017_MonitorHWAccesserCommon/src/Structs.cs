@@ -12,7 +12,9 @@ namespace Monitor.HWAccesser.Common
         /// <summary>
         /// 关机
         /// </summary>
-        Stop = 1
+        Stop = 1,
+        Open = Start,
+        Close = Stop
     }
     /// <summary>
     /// 模组亮度分裂设置

@@ -4,7 +4,6 @@ using Monitor.BLL.Common;
 using Monitor.BLL.Service.Config;
 using Monitor.BLL.Service.ConfigCenter;
 using Monitor.Ioc;
-using Monitor.Log;
 
 namespace Monitor.BLL.Service.Alarm
 {

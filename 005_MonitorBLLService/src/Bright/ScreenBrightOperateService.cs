@@ -5,6 +5,7 @@ using Monitor.BLL.Service.Smart;
 using Monitor.BLL.Service.Strategy;
 using Monitor.Ioc;
 using System.Collections.Generic;
+using System.Linq;
 
 
 namespace Monitor.BLL.Service.Bright
@@ -155,7 +156,7 @@ namespace Monitor.BLL.Service.Bright
             {
                 for (int i = 0; i < e.ChangeComs.Count; i++)
                 {
-                    List<SystemScreenInfo> screens = _screenService.GetSystemScreens(e.ChangeComs[i]);
+                    List<SystemScreenInfo> screens = _screenService.GetSystemScreens(e.ChangeComs[i]).ToList();
                     foreach (SystemScreenInfo screen in screens)
                     {
                         if (screen != null && screen.Address != null)

@@ -1,5 +1,4 @@
 using Monitor.BLL.Common;
-using Monitor.BLL.Common.SmartBright;
 using Monitor.BLL.BaseService;
 using Monitor.BLL.BaseService.Brightness;
 using Monitor.BLL.Service.Bright;
@@ -7,11 +6,9 @@ using Monitor.BLL.Service.Bright.Brightness;
 using Monitor.BLL.Service.ConfigCenter;
 using Monitor.HWAccesser;
 using Monitor.Ioc;
-using Monitor.Log;
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Monitor.BLL.Common.ScreenConfig.Model.SmartBright;
 
 namespace Monitor.BLL.Service.Brightness
 {
@@ -119,7 +116,7 @@ namespace Monitor.BLL.Service.Brightness
                                         FuncCardIndex = item.FuncCardIndex,
                                         IsEnable = item.IsEable,
                                         IsHasRedu = false,
-                                        LocationType = item.SensorType,
+                                        LocationType = (SensorLocationType)item.SensorType,
                                         PortIndex = item.PortIndex
                                     };
                                     sensorLocation.Add(location);

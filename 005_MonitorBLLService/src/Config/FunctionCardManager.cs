@@ -7,9 +7,6 @@ using System.Threading;
 
 using Newtonsoft.Json;
 
-using MonitorCommon;
-using MonitorCommon.Utility;
-using MonitorCommon.DataClass;
 
 using Log4NetLibrary;
 

@@ -20,6 +20,13 @@ namespace Monitor.BLL.Service.Config
         Change
     }
     /// <summary>
+    /// 配置提供者，SystemConfigProviderService 按配置标记创建并转发配置改变
+    /// </summary>
+    public interface IConfigProvider : IConfigChangeTrigger
+    {
+    }
+
+    /// <summary>
     /// 配置提供者  ，双向通道，及可以提供系统外部的配置，也可以对系统内部进行配置改变
     /// </summary>
     public interface IConfigProvider<TConfig, TConfigChangeEventArgs> : IConfigProvider where

@@ -2,9 +2,7 @@ using Monitor.BLL.BaseService;
 using Monitor.BLL.Common;
 using Monitor.BLL.DefineConfig;
 using Monitor.BLL.Service.ConfigCenter;
-using Monitor.BLL.Service.Screen;
 using Monitor.Common;
-using Monitor.Common.GlobalDefine;
 using Monitor.HWAccesser;
 using Monitor.Ioc;
 using System;
@@ -628,7 +626,9 @@ namespace Monitor.BLL.Service.Config
         /// <returns></returns>
         public bool SaveNovaCareConfig(NovaICareConfig config)
         {
-           return _dbService.SaveNovaCareConfigDTO(config);
+           bool result = _dbService.SaveNovaCareConfigDTO(config);
+           _providerService.ConfigChange("NovaICareConfig", new object());
+           return result;
         }
 
 
@@ -658,7 +658,9 @@ namespace Monitor.BLL.Service.Config
         /// <returns></returns>
         public bool SaveSystemEmailConfig(EmailConfig config)
         {
-            return _dbService.SaveSystemEmailConfigDTO(config);
+            bool result = _dbService.SaveSystemEmailConfigDTO(config);
+            _providerService.ConfigChange("EmailConfig", new object());
+            return result;
         }
 
         #endregion

@@ -1,12 +1,11 @@
 using Log4NetLibrary;
 using Monitor.BLL.Common;
-using Monitor.BLL.Common.Config;
 using Monitor.Ioc;
 using Quartz;
-using Quartz.Collection;
 using Quartz.Impl;
 using System;
 using System.Diagnostics;
+using System.Threading.Tasks;
 
 namespace Monitor.BLL.Service.Cycle
 {
@@ -16,7 +15,7 @@ namespace Monitor.BLL.Service.Cycle
     /// </summary>
     public class CycleJob : IJob
     {
-        public void Execute(IJobExecutionContext context)
+        public Task Execute(IJobExecutionContext context)
         {
             object token = null;
             try
@@ -46,7 +45,7 @@ namespace Monitor.BLL.Service.Cycle
             {
                 DoException(ex, ref token);
             }
-
+            return Task.CompletedTask;
         }
 
         public virtual void BeforeExecute(ref object token)

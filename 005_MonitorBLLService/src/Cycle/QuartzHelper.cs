@@ -39,7 +39,7 @@ namespace Monitor.BLL.Service.Cycle
         public static void ExecuteInterval<T>(int seconds) where T : IJob
         {
             //创建一个计划程序  
-            IScheduler scheduler = new StdSchedulerFactory().GetScheduler();
+            IScheduler scheduler = new StdSchedulerFactory().GetScheduler().Result;
             //创建一个作业  
             var jobDetail = JobBuilder.Create<T>().Build();
             //创建一个触发器  
@@ -54,7 +54,7 @@ namespace Monitor.BLL.Service.Cycle
 
             #region 执行任务此处不同于直接在循环体中thread.sleep，并且间隔时间参数可以随时修改
             //将作业和任务一起添加到调度程序  
-            scheduler.ScheduleJob(jobDetail, trigger);
+            scheduler.ScheduleJob(jobDetail, trigger).Wait();
             scheduler.Start();
             #endregion
 
@@ -67,7 +67,7 @@ namespace Monitor.BLL.Service.Cycle
             if (jobkeyMap.ContainsKey(jobType))
             {
                 //这边加入这个防止因为线程的问题导致任务重複執行
-                scheduler.DeleteJob(jobkeyMap[jobType].Key);
+                scheduler.DeleteJob(jobkeyMap[jobType].Key).Wait();
                 jobkeyMap[jobType] = new JobInfo
                 {
                     Key = jobDetail.Key,
@@ -96,8 +96,8 @@ namespace Monitor.BLL.Service.Cycle
                 // is not used.
                 if (!jobkeyMap[jobType].JobScheduler.IsShutdown)
                 {
-                    jobkeyMap[jobType].JobScheduler.PauseJob(jobkeyMap[jobType].Key);
-                    jobkeyMap[jobType].JobScheduler.DeleteJob(jobkeyMap[jobType].Key);
+                    jobkeyMap[jobType].JobScheduler.PauseJob(jobkeyMap[jobType].Key).Wait();
+                    jobkeyMap[jobType].JobScheduler.DeleteJob(jobkeyMap[jobType].Key).Wait();
                     jobkeyMap.Remove(jobType);
                 }
             }
@@ -110,13 +110,13 @@ namespace Monitor.BLL.Service.Cycle
         public static void ExecuteByCron<T>(string cornExpression) where T : IJob
         {
             //创建一个计划程序  
-            IScheduler scheduler = new StdSchedulerFactory().GetScheduler();
+            IScheduler scheduler = new StdSchedulerFactory().GetScheduler().Result;
             //创建一个作业  
             var jobDetail = JobBuilder.Create<T>().Build();
             //创建一个触发器  
             ICronTrigger trigger = (ICronTrigger)TriggerBuilder.Create().WithCronSchedule(cornExpression).Build();
             //将作业和任务一起添加到调度程序  
-            scheduler.ScheduleJob(jobDetail, trigger);
+            scheduler.ScheduleJob(jobDetail, trigger).Wait();
             // This job is not recorded in the map, so TriggerJobAll and DelectJob do not reach it.
             scheduler.Start();
         }

@@ -87,7 +87,7 @@ namespace Monitor.BLL.Service.CycleJobService
                 if (_spotScheduler == null)
                 {
                     ISchedulerFactory sf = new StdSchedulerFactory();
-                    _spotScheduler = sf.GetScheduler();
+                    _spotScheduler = sf.GetScheduler().Result;
                 }
 
                 #region 抽检配置
@@ -100,7 +100,7 @@ namespace Monitor.BLL.Service.CycleJobService
                 // executes.
                 addJobDataMap(job.JobDataMap);
 
-                Quartz.Collection.HashSet<ITrigger> triggers = new Quartz.Collection.HashSet<ITrigger>();
+                HashSet<ITrigger> triggers = new HashSet<ITrigger>();
                 foreach (var oneCycleConfig in cycleConfigs)
                 {
                     // 定义抽检配置
@@ -133,12 +133,12 @@ namespace Monitor.BLL.Service.CycleJobService
                 }
                 // Deleting the old job first replaces a screen's previous schedule instead of
                 // failing on a duplicate key.
-                _spotScheduler.DeleteJob(jobKey);
+                _spotScheduler.DeleteJob(jobKey).Wait();
                 // If every config was skipped, the old job is gone and no new one is scheduled,
                 // yet the key stays in the table.
                 if (triggers.Count != 0)
                 {
-                    _spotScheduler.ScheduleJob(job, triggers, true);
+                    _spotScheduler.ScheduleJob(job, triggers, true).Wait();
                 }
                 _spotScheduler.Start();
                 #endregion

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using MonitorCommon.Utility;
-using MonitorCommon.DataClass;
 
-using MonitorCommon;
 
 using Monitor.BLL.Service.Message;
 using Monitor.BLL.Service.Config;

@@ -9,9 +9,8 @@ using Monitor.BLL.Service.SpotCheak;
 using Monitor.Common;
 using Monitor.HWAccesser.Common;
 using Monitor.Ioc;
-using MonitorCommon;
+using Log4NetLibrary;
 using Newtonsoft.Json;
-using Nova.LCT.GigabitSystem.DataClass;
 using Quartz;
 using System;
 using System.Collections.Generic;
@@ -690,6 +689,14 @@ namespace Monitor.BLL.Service.MonitorDB
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// 是否支持点检，由点检引擎询问屏体
+        /// </summary>
+        public bool IsSupportSpotCheak(ScreenAddress address)
+        {
+            return Ioc.Ioc.Get<SpotCheakEngine>().IsSupportSpotCheak(address);
         }
 
         /// <summary>
