@@ -67,7 +67,7 @@ namespace Embedded.Tests
             }
         }
 
-        static void Register(object service, params Type[] types)
+        internal static void Register(object service, params Type[] types)
         {
             lock (Services)
             {
