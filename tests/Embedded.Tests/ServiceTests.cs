@@ -9,6 +9,7 @@ using Monitor.BLL.Service;
 using Monitor.BLL.Service.Alarm;
 using Monitor.BLL.Service.Bright;
 using Monitor.BLL.Service.Config;
+using Monitor.BLL.Service.Cycle;
 using Monitor.BLL.Service.ConfigCenter;
 using Monitor.BLL.Service.Message;
 using Monitor.BLL.Service.MonitorDB;
@@ -251,6 +252,221 @@ namespace Embedded.Tests
                 reader.IsMonitorEnable = false;
                 Config.SaveScreenConfig(reader);
             }
+        }
+        static ScreenMonitorData Data(ScreenAddress address, params MonitorItem[][] boards)
+        {
+            var data = new ScreenMonitorData { Screen = address, SenderMointors = new List<ScreenSenderMonitor>(), ScanBDMonitors = new List<ScreenScanBDMonitor>() };
+            for (int i = 0; i < boards.Length; i++)
+            {
+                var board = new ScreenScanBDMonitor { Address = new ScanBDReadAddressInfo { SrcRegionInfo = new ScanBDReadRegionAddress(Com, 0, 0, (ushort)i) } };
+                foreach (MonitorItem item in boards[i])
+                    board.ScanBDMonitorTables[item.MonitorType] = item;
+                data.ScanBDMonitors.Add(board);
+            }
+            return data;
+        }
+
+        static ScanBDTemperature Temperature(float value, bool valid = true)
+        {
+            return new ScanBDTemperature { Value = new TemperatureValue { Value = value, IsValid = valid } };
+        }
+
+        static IServiceProxy Proxy
+        {
+            get { return ServiceProxyManager.ProxtManager.GetProxy(); }
+        }
+
+        /// <summary>Sets the screen's brightness on its receiving cards directly, past the Monitor's limits.</summary>
+        static void SetBrightness(ScreenAddress address, byte value)
+        {
+            var bright = new Monitor.BLL.BaseService.Bright.ScreenBrightOperateBaseService();
+            bright.Init(address, Screens.GetSystemSenderInfo(address), Screens.GetSystemScanBDInfo(address));
+            Assert.True(bright.SetScreenBrightValue(value));
+        }
+
+        static int Brightness(ScreenAddress address)
+        {
+            return new Monitor.BLL.BaseService.Brightness.ScreenBrightbessService(address).ReadScreenBrightValue();
+        }
+
+        static byte Outlet(int index)
+        {
+            return Proxy.ReadDataSynchronize(new SdkReadRequestData { COM = Com, Device = DeviceType.FunctionCard, SenderIndex = 0, PortIndex = 1, ConnextIndex = 0,
+                Address = 0x08000000 + (uint)index, ReadLength = 1, MaxWaitTime = 200 }).ReadData[0];
+        }
+
+        static StrategyAction Brighten(int percent)
+        {
+            return new StrategyAction { ActionType = StrategyActionType.AdjustBrightness,
+                Parameters = new List<StrategyActionParameter> { new AdjustBrightnessParameter { Op = Monitor.Rule.Operator.Equal, BrightneeValue = percent } } };
+        }
+
+        /// <summary>Saves one strategy for the screen: the rule on the monitor type, then the actions.</summary>
+        static void SaveStrategy(ScreenAddress address, SystemMonitorType type, StrategyRuleType ruleType, string property, object above, params StrategyAction[] actions)
+        {
+            Assert.True(Config.SaveStrategyConfig(new StrategyConfig(address) { StrategyTables = new List<Strategy> { new Strategy
+            {
+                Rules = new List<StrategyRule> { new StrategyRule { MonitorType = type, RuleType = ruleType,
+                    Rules = new List<Monitor.Rule.Rule> { new Monitor.Rule.Rule(property, Monitor.Rule.Operator.GreaterThan, above) } } },
+                Action = actions.ToList()
+            } } }));
+        }
+
+        /// <summary>Publishes a reading as the read engine does, and whether the strategy set the brightness.</summary>
+        static bool Fires(ScreenAddress address, ScreenMonitorData data)
+        {
+            SetBrightness(address, 255);
+            Hub.SendMessage(new ScreenMonitorDataMessage { Monitor = data });
+            return Brightness(address) == BrightValueHelper.BrightPercentToValue(40);
+        }
+
+        /// <summary>Removes the strategy; the next reading ends the brightness range it set.</summary>
+        static void EndStrategy(ScreenAddress address)
+        {
+            Assert.True(Config.DeleteStrategyConfig(address));
+            Hub.SendMessage(new ScreenMonitorDataMessage { Monitor = Data(address, new MonitorItem[] { Temperature(20) }) });
+        }
+
+        [Fact]
+        public void AMatchingTemperatureStrategySetsTheBrightnessAndSwitchesTheOutlets()
+        {
+            ScreenAddress address = Start();
+            var power = new StrategyAction { ActionType = StrategyActionType.PowerManage, Parameters = new List<StrategyActionParameter> { new PowerManagerParameter { PowerItems = new List<PowerManagerItem>
+            {
+                new PowerManagerItem { Loction = new FunctionCardLoction { Com = Com, SenderIndex = 0, PortIndex = 1, FunctionIndex = 0 }, PowerIndex = 2, OperatorType = PowerManagerOperatorType.Open },
+                new PowerManagerItem { Loction = new FunctionCardLoction { Com = Com, SenderIndex = 0, PortIndex = 1, FunctionIndex = 0 }, PowerIndex = 3, OperatorType = PowerManagerOperatorType.NotChanged }
+            } } } };
+            SaveStrategy(address, SystemMonitorType.ScanBDTemperature, StrategyRuleType.Temperature, "AveValue", 50f, Brighten(40), power);
+            try
+            {
+                // 30 and 40 °C average 35: nothing happens
+                Assert.False(Fires(address, Data(address, new MonitorItem[] { Temperature(30) }, new MonitorItem[] { Temperature(40) })));
+                Thread.Sleep(300);
+                Assert.Equal((byte)PowerOperateType.Close, Outlet(2));
+                // 60 and 70 °C average 65
+                Assert.True(Fires(address, Data(address, new MonitorItem[] { Temperature(60) }, new MonitorItem[] { Temperature(70) })));
+                SimulatedServer.WaitFor(() => Outlet(2) == (byte)PowerOperateType.Open);
+                Thread.Sleep(1200);
+                Assert.Equal((byte)PowerOperateType.Close, Outlet(3));
+            }
+            finally
+            {
+                EndStrategy(address);
+            }
+        }
+
+        [Fact]
+        public void StrategyRulesReduceTheReadingsOfTheirKind()
+        {
+            ScreenAddress address = Start();
+            try
+            {
+                // the highest of 60 and 10 °C, where their average would not fire
+                SaveStrategy(address, SystemMonitorType.ScanBDTemperature, StrategyRuleType.TemperatureMax, "MaxValue", 50f, Brighten(40));
+                Assert.True(Fires(address, Data(address, new MonitorItem[] { Temperature(60) }, new MonitorItem[] { Temperature(10) })));
+                EndStrategy(address);
+                SaveStrategy(address, SystemMonitorType.ScanBDTemperature, StrategyRuleType.Temperature, "AveValue", 50f, Brighten(40));
+                Assert.False(Fires(address, Data(address, new MonitorItem[] { Temperature(60) }, new MonitorItem[] { Temperature(10) })));
+                // readings that are not valid are left out; with none left the rule does not fire
+                Assert.True(Fires(address, Data(address, new MonitorItem[] { Temperature(60) }, new MonitorItem[] { Temperature(0, false) })));
+                Assert.False(Fires(address, Data(address, new MonitorItem[] { Temperature(90, false) })));
+                // a reading without the rule's kind does not fire it
+                Assert.False(Fires(address, Data(address, new MonitorItem[] { new SmokeState { IsAlarm = true } })));
+                EndStrategy(address);
+                // smoke alarms and back power supplies not connected are counted
+                SaveStrategy(address, SystemMonitorType.Smoke, StrategyRuleType.SmokeAlarm, "AlarmCount", 1, Brighten(40));
+                Assert.False(Fires(address, Data(address, new MonitorItem[] { new SmokeState { IsAlarm = true } }, new MonitorItem[] { new SmokeState() })));
+                Assert.True(Fires(address, Data(address, new MonitorItem[] { new SmokeState { IsAlarm = true } }, new MonitorItem[] { new SmokeState { IsAlarm = true } })));
+                EndStrategy(address);
+                SaveStrategy(address, SystemMonitorType.ScanBDBackPower, StrategyRuleType.BackPower, "BackPowerErrorCount", 0, Brighten(40));
+                Assert.False(Fires(address, Data(address, new MonitorItem[] { new ScanBDBackPowerState { PowerStates = new List<DeviceWorkStateType> { DeviceWorkStateType.OK } } })));
+                Assert.True(Fires(address, Data(address, new MonitorItem[] { new ScanBDBackPowerState { PowerStates = new List<DeviceWorkStateType> { DeviceWorkStateType.OK, DeviceWorkStateType.NotConnected } } })));
+            }
+            finally
+            {
+                EndStrategy(address);
+            }
+        }
+
+        [Fact]
+        public void SmartBrightnessSetsTheBrightnessTheLightSensorGivesForTheTimeSlot()
+        {
+            ScreenAddress address = Start();
+            SetBrightness(address, 255);
+            var config = new SmartBrightConfig
+            {
+                Address = address,
+                BrightHWExecType = Monitor.HWAccesser.Common.SmartBright.BrightnessHWExecType.On,
+                SmartBrightFeatures = new SmartBrightFeatures { AutoBrightReadLuxCnt = 1 },
+                AutoBrightFeatures = new AutoBrightFeatures
+                {
+                    // the sending card's sensor reads 300 lx
+                    UseLightSensorList = new List<Monitor.HWAccesser.Common.SmartBright.PeripheralsLocation> { new Monitor.HWAccesser.Common.SmartBright.PeripheralsLocation
+                        { IsEable = true, FirstSenderSN = "1201", CommPort = Com, SensorType = Monitor.HWAccesser.Common.SmartBright.PeripheralsType.LightSensorOnSender } },
+                    AutoBrightMappingList = new List<Monitor.HWAccesser.Common.SmartBright.DisplayAutoBrightMapping>
+                    {
+                        new Monitor.HWAccesser.Common.SmartBright.DisplayAutoBrightMapping { EnvironmentBright = 0, DisplayBright = 20 },
+                        new Monitor.HWAccesser.Common.SmartBright.DisplayAutoBrightMapping { EnvironmentBright = 300, DisplayBright = 60 }
+                    },
+                    OpticalFailureInfo = new Monitor.HWAccesser.Common.SmartBright.OpticalProbeFailureInfo(),
+                    SmartBrightNightMode = new SmartBrightNightMode()
+                },
+                // an automatic slot adjusts when it begins, and then at most every 90 s: the second
+                // one begins in three seconds, once the sensor has been read
+                OneSmartBrightConfigs = new List<OneSmartBrightConfig>
+                {
+                    new OneSmartBrightConfig { StartTime = DateTime.Now.AddHours(-1), IsConfigEnable = true, ScheduleType = Monitor.HWAccesser.Common.SmartBright.SmartBrightAdjustType.AutoBright },
+                    new OneSmartBrightConfig { StartTime = DateTime.Now.AddSeconds(3), IsConfigEnable = true, ScheduleType = Monitor.HWAccesser.Common.SmartBright.SmartBrightAdjustType.AutoBright }
+                }
+            };
+            try
+            {
+                Assert.True(Config.SaveSmartBrightConfig(config));
+                SimulatedServer.WaitFor(() => Brightness(address) == BrightValueHelper.BrightPercentToValue(60), retry: QuartzHelper.TriggerJobAll);
+            }
+            finally
+            {
+                config.BrightHWExecType = Monitor.HWAccesser.Common.SmartBright.BrightnessHWExecType.SoftWareControl;
+                Config.SaveSmartBrightConfig(config);
+            }
+        }
+
+        static IReadOnlyCollection<ITrigger> SpotCheckTriggers(ScreenAddress address)
+        {
+            IScheduler scheduler = new StdSchedulerFactory().GetScheduler().Result;
+            JobKey key = scheduler.GetJobKeys(GroupMatcher<JobKey>.GroupEquals("Monitor.BLL.Service.SpotCheak.CycleSpotCheak")).Result.SingleOrDefault(k => k.Name == address.SN);
+            return key == null ? new List<ITrigger>() : scheduler.GetTriggersOfJob(key).Result;
+        }
+
+        [Fact]
+        public void SavingTheSpotCheckSettingsStoresThemAndSchedulesACheckWhoseResultIsPublished()
+        {
+            ScreenAddress address = Start();
+            // receiving card 0-0-1: one red error point at (3, 4)
+            Proxy.WriteDataSynchronize(new SdkWriteRequestData { COM = Com, Device = DeviceType.ScanBD, SenderIndex = 0, PortIndex = 0, ConnextIndex = 1, Address = 0x04110000,
+                WriteData = new byte[] { 1, 0, 0, 0, 0, 0, 0, 0, 3, 0, 4, 0 }, WriteLength = 12, MaxWaitTime = 200 });
+            var files = global::Monitor.Ioc.Ioc.Get<ISpotCheckConfigFileService>();
+            try
+            {
+                Assert.True(files.SaveSpotCheckConfig(address, new SpotCheckConfigModel { VoltageThresholdType = VoltageThresholdType.Grade3, IsUseCurrentGain = true, RedGain = 5, GreenGain = 6, BlueGain = 7 }));
+                SpotCheckConfigModel back = files.GetSpotCheckConfig(address);
+                Assert.Equal(new object[] { VoltageThresholdType.Grade3, true, (byte)5, (byte)6, (byte)7 }, new object[] { back.VoltageThresholdType, back.IsUseCurrentGain, back.RedGain, back.GreenGain, back.BlueGain });
+
+                // a check a minute from now, which is fired at once here
+                DateTime next = DateTime.Now.AddMinutes(1);
+                ICronTrigger cron = (ICronTrigger)SpotCheckTriggers(address).Single();
+                Assert.Equal(string.Format("0 {0} {1} ? * *", next.Minute, next.Hour), cron.CronExpressionString);
+                SpotCheakComplateMessage result = Receive<SpotCheakComplateMessage>(m => m.ScreenSpotCheakData.ScreenAddress == address,
+                    () => new StdSchedulerFactory().GetScheduler().Result.TriggerJob(cron.JobKey).Wait());
+                ScanBDSpotCheakData bad = result.ScreenSpotCheakData.CheakResults.Single(r => r.CheakData.ScanSpotCheakCount.TotalErrorPointCount > 0);
+                Assert.Equal(1, bad.Address.SrcRegionInfo.ConnectIndex);
+                Assert.Same(result.ScreenSpotCheakData, DBManager.GetScreenSpotCheakResultInfo(address));
+            }
+            finally
+            {
+                Config.SaveSportCheakConfig(new SpotCheckConfig(address, new List<CycleConfig>()));
+            }
+            Assert.Empty(SpotCheckTriggers(address));
         }
     }
 }
