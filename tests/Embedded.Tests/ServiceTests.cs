@@ -8,6 +8,7 @@ using Monitor.BLL.Common;
 using Monitor.BLL.Service;
 using Monitor.BLL.Service.Alarm;
 using Monitor.BLL.Service.Bright;
+using Monitor.BLL.Service.Brightness;
 using Monitor.BLL.Service.Config;
 using Monitor.BLL.Service.Cycle;
 using Monitor.BLL.Service.ConfigCenter;
@@ -467,6 +468,175 @@ namespace Embedded.Tests
                 Config.SaveSportCheakConfig(new SpotCheckConfig(address, new List<CycleConfig>()));
             }
             Assert.Empty(SpotCheckTriggers(address));
+        }
+        static AlarmConfig.AlarmLevel[] Levels(ScreenMonitorData data, SystemMonitorType type)
+        {
+            return data.ScanBDMonitors.Select(b => b.ScanBDMonitorTables[type].AlarmState.Level).ToArray();
+        }
+
+        [Fact]
+        public void ReadingsAreJudgedByTheScreensThresholdsAndAnIgnoredItemIsLeftAlone()
+        {
+            ScreenAddress address = Start();
+            AlarmConfig config = Monitor.BLL.DefineConfig.DefineConfigFactory.GetDefineAlarmConfig(address);
+            Assert.True(Config.SaveAlarmConfig(config));
+            // 25 °C, 90 °C and a receiving card that did not answer; the first card's humidity not read
+            Func<ScreenMonitorData> reading = () => Data(address,
+                new MonitorItem[] { Temperature(25), new ScanBDDumidity { Value = new HumidityValue { IsValid = false } } },
+                new MonitorItem[] { Temperature(90), new ScanBDDumidity { Value = new HumidityValue { Value = 40, IsValid = true } } },
+                new MonitorItem[] { Temperature(0, false), new ScanBDDumidity { Value = new HumidityValue { IsValid = false } } });
+            ScreenMonitorData judged = AlarmScreenMonitorDataFilter.Service.FilteScreenMonitorData(reading());
+            var normal = AlarmConfig.AlarmLevel.Normal;
+            Assert.Equal(new[] { normal, AlarmConfig.AlarmLevel.Warning, AlarmConfig.AlarmLevel.Error }, Levels(judged, SystemMonitorType.ScanBDTemperature));
+            Assert.Equal(new[] { AlarmConfig.AlarmLevel.Error, normal, AlarmConfig.AlarmLevel.Error }, Levels(judged, SystemMonitorType.ScanBDHumidity));
+
+            // saved thresholds reach the filter: a fatal level above 85 °C; humidity ignored
+            config.AlarmParameters.Single(p => p.ReadType == SystemMonitorType.ScanBDTemperature).ThresholdTable[AlarmConfig.AlarmLevel.Fatal] =
+                new AlarmConfig.RuleThresholdParameter { Rules = new List<Monitor.Rule.Rule> { new Monitor.Rule.Rule("Value", Monitor.Rule.Operator.Default_GreaterThan, 85f) } };
+            config.AlarmParameters.Single(p => p.ReadType == SystemMonitorType.ScanBDHumidity).AlarmEnable = false;
+            try
+            {
+                Assert.True(Config.SaveAlarmConfig(config));
+                judged = AlarmScreenMonitorDataFilter.Service.FilteScreenMonitorData(reading());
+                Assert.Equal(new[] { normal, AlarmConfig.AlarmLevel.Fatal, AlarmConfig.AlarmLevel.Error }, Levels(judged, SystemMonitorType.ScanBDTemperature));
+                Assert.Equal(new[] { normal, normal, normal }, Levels(judged, SystemMonitorType.ScanBDHumidity));
+            }
+            finally
+            {
+                Config.SaveAlarmConfig(Monitor.BLL.DefineConfig.DefineConfigFactory.GetDefineAlarmConfig(address));
+            }
+        }
+
+        [Fact]
+        public void ConfigsComeFromStorageOrTheirDefaultsAndSavingOneRaisesItsProvidersChange()
+        {
+            ScreenAddress address = Start();
+            // a screen with nothing stored gets the defaults
+            var fresh = new ScreenAddress(Guid.NewGuid().ToString("N"), 0) { Com = Com, Name = "fresh" };
+            AlarmConfig alarm = Config.GetAlarmConfig(fresh);
+            Assert.True(alarm.AlarmEnable);
+            Assert.Contains(AlarmConfig.AlarmLevel.Warning, alarm.AlarmParameters.Single(p => p.ReadType == SystemMonitorType.ScanBDTemperature).ThresholdTable.Keys);
+            ScreenMonitorReaderConfig reader = Config.GetScreenConfig(fresh);
+            Assert.False(reader.IsMonitorEnable);
+            Assert.Equal(SystemMonitorType.ScanBDTemperature, reader.ReadTypes.Single());
+            Assert.Equal(SystemMonitorType.ScanBDTemperature, Config.GetMonitorReadTypeConfig(fresh).ConfigTable.Single(p => p.ReadEnable).ReadType);
+            Assert.Empty(Config.GetStrategyConfig(fresh).StrategyTables);
+            Assert.Null(Config.GetSmartBrightConfig(fresh).OneSmartBrightConfigs);
+            Assert.Empty(Config.GetSpotCheakConfig(fresh).CycleConfigs);
+
+            // a stored one is read back by a service with nothing cached; each save reaches its provider
+            var changes = new List<object>();
+            EventHandler<AlarmConfigChangeEventArgs> alarms = (s, e) => changes.Add(e);
+            EventHandler<SystemMonitorPeriodConfigChangerEventArgs> periods = (s, e) => changes.Add(e.Config.RefreshPeriod);
+            EventHandler<Monitor.BLL.Service.AlarmNotify.EmailConfigChangeArgs> emails = (s, e) => changes.Add(e.Config.EmailTitle);
+            EventHandler<NovaICareConfigChangeEventArgs> icare = (s, e) => changes.Add(e.NovaConfig.NovaICareAddress);
+            var alarmProvider = (IAlarmConfigProvider)SystemConfigProviderService.Service.GetProvider("AlarmConfig");
+            var periodProvider = (Monitor.BLL.Service.Trigger.ISystemMonitorPeriodConfigProvider)SystemConfigProviderService.Service.GetProvider("SystemMonitorPeriodConfig");
+            var emailProvider = (Monitor.BLL.Service.AlarmNotify.IEmailConfigProvider)SystemConfigProviderService.Service.GetProvider("EmailConfig");
+            var icareProvider = (INovaICareConfigProvider)SystemConfigProviderService.Service.GetProvider("NovaICareConfig");
+            alarmProvider.OnScreenMonitorConfigChanged += alarms;
+            periodProvider.OnScreenMonitorConfigChanged += periods;
+            emailProvider.OnScreenMonitorConfigChanged += emails;
+            icareProvider.OnScreenMonitorConfigChanged += icare;
+            try
+            {
+                alarm.AlarmEnable = false;
+                Assert.True(Config.SaveAlarmConfig(alarm));
+                Assert.False(new SystemConfigService().GetAlarmConfig(fresh).AlarmEnable);
+                Assert.True(Config.SaveDefineScreenConfig(new SystemMonitorPeriodConfig { PeriodType = MonitorPeriodType.Cycle, RefreshPeriod = 120, ErrorReadCount = 2, CycleConfigs = new List<CycleConfig>() }));
+                Assert.Equal(2, new SystemConfigService().GetDefineScreenConfig().ErrorReadCount);
+                EmailConfig email = Config.GetSystemEmailConfig();
+                email.EmailTitle = "screens " + fresh.SN;
+                Assert.True(Config.SaveSystemEmailConfig(email));
+
+                // the iCare pages keep the chosen node in the iCare configuration, the screens registered beside it
+                var care = global::Monitor.Ioc.Ioc.Get<NovaCareProService>();
+                care.UsedNovaNode(new ServerInfo { label = "", node = "127.0.0.2" });
+                Assert.Equal("127.0.0.2", care.GetNovaCareNodes("zh-cn").Single().node);
+                Assert.True(care.RegisterScreen(new List<ScreenAddress> { address }, "user", new[] { Tuple.Create(address.Name, "hall") }).Item1);
+                RegistedScreen registed = care.GetRegistedScreen().Single(r => r.SN == address.SN);
+                Assert.Equal(new object[] { "user", "hall", true }, new object[] { registed.User, registed.Name, registed.IsRegisted });
+                Assert.True(Config.GetNovaCareConfig().EnableICare);
+
+                Assert.IsType<AlarmConfigChangeEventArgs>(changes[0]);
+                Assert.Equal(new object[] { 120, email.EmailTitle, "127.0.0.2", "127.0.0.2" }, changes.Skip(1));
+            }
+            finally
+            {
+                alarmProvider.OnScreenMonitorConfigChanged -= alarms;
+                periodProvider.OnScreenMonitorConfigChanged -= periods;
+                emailProvider.OnScreenMonitorConfigChanged -= emails;
+                icareProvider.OnScreenMonitorConfigChanged -= icare;
+                Config.SaveDefineScreenConfig(Monitor.BLL.DefineConfig.DefineConfigFactory.GetDefinePeriodConfig());
+            }
+        }
+
+        [Fact]
+        public void TheDataCacheKeepsWhatTheHubPublishesForEachScreen()
+        {
+            ScreenAddress address = Start();
+            Assert.Contains(DBManager.GetSystemScreenInfos(), s => s.Address == address);
+            ScreenMonitorData data = Data(address, new MonitorItem[] { Temperature(33) });
+            MonitorDBReceiveScreenMonitorDataEventArgs received = null;
+            EventHandler<MonitorDBReceiveScreenMonitorDataEventArgs> handler = (s, e) => received = e;
+            DBManager.OnReceiveScreenMonitor += handler;
+            Hub.SendMessage(new ScreenMonitorDataMessage { Monitor = data });
+            Hub.SendMessage(new ScreenBrightMessage { Address = address, BrightValue = new ScanBDBrightness { BrightnessValue = 128 } });
+            Hub.SendMessage(new ScreenEnvironmentBrightMessage { Address = address, Brightness = new EnvironmentBrightness { Brightness = 300 } });
+            DBManager.OnReceiveScreenMonitor -= handler;
+
+            Assert.Same(data, received.Monitor);
+            Assert.Same(data.ScanBDMonitors, DBManager.GetScreenMonitorData(address).ScanBDMonitors);
+            Assert.Equal(33f, ((ScanBDTemperature)DBManager.GetScreenScanBDMonitors(address).Single().ScanBDMonitorTables[SystemMonitorType.ScanBDTemperature]).Value.Value);
+            Assert.Equal(128, DBManager.GetSystemScreenBrightness(address).BrightnessValue);
+            Assert.Equal(300, DBManager.GetSystemScreenEnvironmentBrightness(address).Brightness);
+            Assert.Null(DBManager.GetScreenMonitorData(new ScreenAddress("none", 0)));
+            Assert.True(DBManager.IsSupportSpotCheak(address));
+        }
+
+        /// <summary>The schedules' cron expressions, without the one-off triggers a manual read adds.</summary>
+        static string[] Crons(IEnumerable<ITrigger> triggers)
+        {
+            return triggers.OfType<ICronTrigger>().Select(t => t.CronExpressionString).OrderBy(c => c).ToArray();
+        }
+
+        [Fact]
+        public void SchedulesAreBuiltFromTheCycleSettings()
+        {
+            ScreenAddress address = Start();
+            IScheduler scheduler = new StdSchedulerFactory().GetScheduler().Result;
+            ScreenMonitorReaderConfig reader = Config.GetScreenConfig(address);
+            try
+            {
+                // spot checks daily, weekly (days 0 to 6 only, each once), monthly and every 15 s
+                Assert.True(Config.SaveSportCheakConfig(new SpotCheckConfig(address, new List<CycleConfig>
+                {
+                    new CycleConfig { Cycle = PeriodType.Daily, Hour = 8, Minute = 30 },
+                    new CycleConfig { Cycle = PeriodType.Weekly, Sign = new List<int> { 1, 1, 9 }, Hour = 9, Minute = 15 },
+                    new CycleConfig { Cycle = PeriodType.Monthly, Sign = new List<int> { 1, 15 }, Hour = 10, Minute = 45 },
+                    new CycleConfig { Cycle = PeriodType.Repeat, RepeatSecond = 15, Hour = 11 }
+                })));
+                Assert.Equal(new[] { "0 15 9 ? * 2", "0 30 8 ? * *", "0 45 10 1,15 * ?", "0/15 * * * * ? *" }, Crons(SpotCheckTriggers(address)));
+
+                // monitoring reads at set times of the day, week and month
+                Assert.True(Config.SaveDefineScreenConfig(new SystemMonitorPeriodConfig { PeriodType = MonitorPeriodType.Timing, ErrorReadCount = 1, CycleConfigs = new List<CycleConfig>
+                {
+                    new CycleConfig { Cycle = PeriodType.Day, Hour = 7, Minute = 5 },
+                    new CycleConfig { Cycle = PeriodType.Week, Sign = new List<int> { 3 }, Hour = 8, Minute = 0 },
+                    new CycleConfig { Cycle = PeriodType.Month, Sign = new List<int> { 10, 20 }, Hour = 9, Minute = 0 }
+                } }));
+                reader.IsMonitorEnable = true;
+                Assert.True(Config.SaveScreenConfig(reader));
+                var jobs = scheduler.GetJobKeys(GroupMatcher<JobKey>.GroupEquals(JobKey.DefaultGroup)).Result.Where(k => k.Name.StartsWith(address.SN));
+                Assert.Equal(new[] { "0 0 8 ? * 4", "0 0 9 10 * ?", "0 0 9 20 * ?", "0 5 7 ? * *" }, Crons(jobs.SelectMany(k => scheduler.GetTriggersOfJob(k).Result)));
+            }
+            finally
+            {
+                Config.SaveSportCheakConfig(new SpotCheckConfig(address, new List<CycleConfig>()));
+                Config.SaveDefineScreenConfig(Monitor.BLL.DefineConfig.DefineConfigFactory.GetDefinePeriodConfig());
+                reader.IsMonitorEnable = false;
+                Config.SaveScreenConfig(reader);
+            }
         }
     }
 }

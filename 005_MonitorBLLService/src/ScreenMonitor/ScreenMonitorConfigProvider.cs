@@ -96,6 +96,7 @@ namespace Monitor.BLL.Service.ScreenMonitor
             _screenChangeProvider.OnScreenMonitorConfigChanged += _screenChangeProvider_OnScreenMonitorConfigChanged;
             _periodConfigProvider.OnScreenMonitorConfigChanged -= _periodConfigProvider_OnScreenMonitorConfigChanged;
             _periodConfigProvider.OnScreenMonitorConfigChanged += _periodConfigProvider_OnScreenMonitorConfigChanged;
+            _readTypeGeter = Ioc.Ioc.Get<IMonitorReadTypeConfigGet>();
         }
 
         #endregion
