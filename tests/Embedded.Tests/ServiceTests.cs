@@ -36,8 +36,22 @@ namespace Embedded.Tests
     /// simulated controller on COM12 and the Monitor's SQLite folder of the test run.
     /// </summary>
     [Collection("simulated server")]
-    public class ServiceTests
+    public class ServiceTests : IClassFixture<ServiceTests.Closing>
     {
+        /// <summary>
+        /// Closes the composed Monitor after these tests: its screens are no longer read again
+        /// whenever sending cards come and go, which would hold up the screen reads of other tests
+        /// (one read at a time in the process).
+        /// </summary>
+        public sealed class Closing : IDisposable
+        {
+            public void Dispose()
+            {
+                foreach (string name in new[] { "OnSenderOnLine", "OnSenderOffLine" })
+                    typeof(SenderInfoService).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Senders, null);
+            }
+        }
+
         const string Com = "COM12";
 
         /// <summary>

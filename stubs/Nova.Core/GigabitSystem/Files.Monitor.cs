@@ -4,6 +4,6 @@ namespace Nova.LCT.GigabitSystem.Common
 {
     public static partial class ConstValue
     {
-        public static readonly string MUL_FUNC_CARD_CONFIG_EXTERNFFILE = CONFIG_FOLDER + "MulFuncCardConfig.xml";
+        public static string MUL_FUNC_CARD_CONFIG_EXTERNFFILE { get { return CONFIG_FOLDER + "MulFuncCardConfig.xml"; } }
     }
 }
