@@ -29,10 +29,10 @@ namespace Monitor.BLL.SpotCheckConfigFileService
 			model.BlueGain = 20;
 			model.GreenGain = 30;
 			// The screen's entry in the point-detect configuration file, when there is one, replaces
-			// the defaults above.
+			// the defaults above (the settings page asks with no screen before one is chosen).
 			ProgramConfig file;
 			PointDetectConfig config;
-			if (ProgramConfig.LoadConfigFile(FileName, out file) && file.PointDetectConfigDict != null
+			if (address != null && ProgramConfig.LoadConfigFile(FileName, out file) && file.PointDetectConfigDict != null
 				&& file.PointDetectConfigDict.TryGetValue(GetKey(address), out config))
 			{
 				model.VoltageThresholdType = (VoltageThresholdType)config.DetectThreshold;
