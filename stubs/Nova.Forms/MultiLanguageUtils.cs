@@ -53,16 +53,13 @@ namespace Nova.Resource.Language
             return true;
         }
 
-        /// <summary>Adds the section's entries to the table (created when null).</summary>
+        /// <summary>
+        /// Replaces the table with the section's entries (empty when the file is missing), so a
+        /// table kept across a language switch holds only the last language read.
+        /// </summary>
         public static bool ReadLanguageResource(string fileName, string section, ref Hashtable table)
         {
-            Hashtable read;
-            bool ok = ReadLanguageResource(fileName, section, out read);
-            if (table == null)
-                table = new Hashtable();
-            foreach (DictionaryEntry entry in read)
-                table[entry.Key] = entry.Value;
-            return ok;
+            return ReadLanguageResource(fileName, section, out table);
         }
 
         /// <summary>Sets the texts of a form (or user control), its controls and menu items from the file.</summary>

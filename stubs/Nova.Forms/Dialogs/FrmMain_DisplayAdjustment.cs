@@ -1,4 +1,4 @@
-// Stand-in for the maker's brightness/display adjustment window (Nova.LCT.GigabitSystem.UI.FrmMain_DisplayAdjustment): lists the card type, displays and sender data it was given; HideCustomGamma hides its custom-gamma button.
+// Stand-in for the maker's brightness/display adjustment window (Nova.LCT.GigabitSystem.UI.FrmMain_DisplayAdjustment): lists the card type, displays and sender data it was given; HideCustomGamma hides its custom-gamma button; once closed it reports so (ColseDisplayAdjustFormEvent with true).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -48,6 +48,13 @@ namespace Nova.LCT.GigabitSystem.UI
         public void HideCustomGamma(bool isHide)
         {
             _customGammaButton.Visible = !isHide;
+        }
+
+        /// <summary>Nothing keeps the stand-in open: it reports itself closed.</summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            ColseDisplayAdjustFormEvent?.Invoke(true, EventArgs.Empty);
         }
 
         protected override IEnumerable<string> Describe()

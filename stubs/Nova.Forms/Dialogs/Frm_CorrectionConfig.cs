@@ -1,6 +1,7 @@
-// Stand-in for the maker's correction configuration window (Nova.LCT.GigabitSystem.UI.Frm_CorrectionConfig): lists the port, card type, screens and displays it was given.
+// Stand-in for the maker's correction configuration window (Nova.LCT.GigabitSystem.UI.Frm_CorrectionConfig): lists the port, card type, screens and displays it was given; its correction switch, low-gray chroma switch and mode report each change the user makes (CorrectionSwitchChangeEvent, not while IsInitialize is false).
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using Nova.Forms.Dialogs;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.LCT.Message.Client;
@@ -36,6 +37,9 @@ namespace Nova.LCT.GigabitSystem.UI
         private readonly List<ILEDDisplayInfo> _ledDisplayInfoList;
         private readonly NSCardType _hwCardType;
         private readonly string _selectedPortName;
+        private readonly CheckBox _enableBox = new CheckBox { Name = "checkBox_correction", Text = "Correction on", AutoSize = true };
+        private readonly CheckBox _lowGrayBox = new CheckBox { Name = "checkBox_lowGray", Text = "Chroma correction at low gray", AutoSize = true };
+        private readonly NumericUpDown _modeBox = new NumericUpDown { Name = "numericUpDown_mode", Maximum = byte.MaxValue, Width = 50 };
 
         public bool IsInitialize { get; set; }
         public bool IsDemoMode { get; set; }
@@ -51,6 +55,18 @@ namespace Nova.LCT.GigabitSystem.UI
             _ledDisplayInfoList = ledDisplayInfoList;
             _hwCardType = hwCardType;
             _selectedPortName = selectedPortName;
+            ButtonPanel.Controls.AddRange(new System.Windows.Forms.Control[] { _modeBox, new Label { Text = "Mode", AutoSize = true }, _lowGrayBox, _enableBox });
+            _enableBox.CheckedChanged += OnSwitchChanged;
+            _lowGrayBox.CheckedChanged += OnSwitchChanged;
+            _modeBox.ValueChanged += OnSwitchChanged;
+        }
+
+        private void OnSwitchChanged(object sender, EventArgs e)
+        {
+            if (IsInitialize)
+            {
+                CorrectionSwitchChangeEvent?.Invoke(this, new CorrectionSwitchChangeEventArgs { IsEnable = _enableBox.Checked, IsChromaCorrentionLowGray = _lowGrayBox.Checked, CorrectionMode = (byte)_modeBox.Value });
+            }
         }
 
         /// <summary>Fills the window from what it was given.</summary>

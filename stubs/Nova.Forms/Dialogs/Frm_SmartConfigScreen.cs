@@ -1,4 +1,4 @@
-// Stand-in for the maker's quick screen-configuration dialog (Nova.LCT.GigabitSystem.UI.Frm_SmartConfigScreen): lists the port, card type, screens and sender data it was given; closing only hides it until SetCloseWindow(true).
+// Stand-in for the maker's quick screen-configuration dialog (Nova.LCT.GigabitSystem.UI.Frm_SmartConfigScreen): lists the port, card type, screens and sender data it was given; closing only hides it until SetCloseWindow(true); its advanced-configuration button hides it and hands the receiving-card data and versions it holds to the main window (EnterAdvancedConfigModeEvent).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -43,6 +43,13 @@ namespace Nova.LCT.GigabitSystem.UI
             SelectedPortName = selectedPortName;
             _programConfig = programConfig;
             _isAsynchronous = isAsynchronous;
+            AddButton("button_advancedConfig", "Advanced configuration", DialogResult.None).Click += OnAdvancedConfigClick;
+        }
+
+        private void OnAdvancedConfigClick(object sender, EventArgs e)
+        {
+            Hide();
+            EnterAdvancedConfigModeEvent?.Invoke(this, new EnterAdvancedConfigModeEventArgs { IsLoadConfigFileSuccess = _scanBoardProp != null, ScanBoardProp = _scanBoardProp, ScanBoardVersionInfo = ScanBoardVersionInfo });
         }
 
         public void SetCloseWindow(bool isCloseWindow)
