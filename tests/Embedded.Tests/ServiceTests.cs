@@ -142,7 +142,7 @@ namespace Embedded.Tests
         /// Connects the controller, saves its screen, composes the services once (as IocInject's
         /// RegisterType does) and reads the screens; returns the screen's address.
         /// </summary>
-        static ScreenAddress Start()
+        internal static ScreenAddress Start()
         {
             IServiceProxy proxy = ReadEngineTests.Connect("services", Com, Settings);
             var screen = new StandardLEDDisplayInfo();
@@ -268,7 +268,7 @@ namespace Embedded.Tests
                 Config.SaveScreenConfig(reader);
             }
         }
-        static ScreenMonitorData Data(ScreenAddress address, params MonitorItem[][] boards)
+        internal static ScreenMonitorData Data(ScreenAddress address, params MonitorItem[][] boards)
         {
             var data = new ScreenMonitorData { Screen = address, SenderMointors = new List<ScreenSenderMonitor>(), ScanBDMonitors = new List<ScreenScanBDMonitor>() };
             for (int i = 0; i < boards.Length; i++)
@@ -281,7 +281,7 @@ namespace Embedded.Tests
             return data;
         }
 
-        static ScanBDTemperature Temperature(float value, bool valid = true)
+        internal static ScanBDTemperature Temperature(float value, bool valid = true)
         {
             return new ScanBDTemperature { Value = new TemperatureValue { Value = value, IsValid = valid } };
         }
@@ -328,7 +328,7 @@ namespace Embedded.Tests
         }
 
         /// <summary>Publishes a reading as the read engine does, and whether the strategy set the brightness.</summary>
-        static bool Fires(ScreenAddress address, ScreenMonitorData data)
+        internal static bool Fires(ScreenAddress address, ScreenMonitorData data)
         {
             SetBrightness(address, 255);
             Hub.SendMessage(new ScreenMonitorDataMessage { Monitor = data });
