@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Monitor.BLL.Common;
 using Monitor.BLL.Communicate.Commands;
 using Monitor.RPC.MonitorOldWCF;
-using MonitorCommon;
 using Nova.Monitoring.Common;
 using ICommandConvert = Monitor.BLL.Communicate.ICommandConvert;
 

@@ -5,7 +5,6 @@ using Log4NetLibrary;
 using Monitor.BLL.BaseService;
 using Monitor.BLL.Common;
 using Monitor.BLL.Communicate.Commands;
-using Monitor.HWAccesser.BasicHWDataStruct;
 using System.Collections.Concurrent;
 using Monitor.Ioc;
 using Monitor.RPC.MonitorOldWCF;

@@ -81,9 +81,9 @@ namespace Monitor.BLL.Communicate
         {
             try
             {
-                // UriBuilder(scheme, host) treats PipeAddress as the host part of a net.pipe base
-                // address.
-                _host = new ServiceHost(typeof(WCFDataService), new UriBuilder(Uri.UriSchemeNetPipe, MonitorGlobalConfig.PipeAddress).Uri);
+                // PipeAddress and PipePort are the host and port of a net.tcp base address (Mono's
+                // WCF has no duplex named pipe).
+                _host = new ServiceHost(typeof(WCFDataService), new UriBuilder(Uri.UriSchemeNetTcp, MonitorGlobalConfig.PipeAddress, MonitorGlobalConfig.PipePort).Uri);
 
                 // An existing throttling behavior is reused because the behavior collection is
                 // keyed by type, and adding a second one of the same type throws.
@@ -103,12 +103,16 @@ namespace Monitor.BLL.Communicate
                 }
 
                 // The announcement endpoint sends UDP Hello when the host opens and Bye when it
-                // closes. The discovery endpoint below answers probes from clients.
+                // closes. The discovery endpoint below answers probes from clients. Mono's WCF
+                // discovery fails to open, so under Mono the service is not announced.
+                if (Type.GetType("Mono.Runtime") == null)
+                {
                 ServiceDiscoveryBehavior discoveryBehavior = new ServiceDiscoveryBehavior();
                 UdpAnnouncementEndpoint announcementEndpoint = new UdpAnnouncementEndpoint();
                 discoveryBehavior.AnnouncementEndpoints.Add(announcementEndpoint);
                 _host.Description.Behaviors.Add(discoveryBehavior);
                 _host.AddServiceEndpoint(new UdpDiscoveryEndpoint());
+                }
                 // "IDataService" is a relative address resolved against the net.pipe base address.
                 // The binding receives the 24-hour timeout.
                 _host.AddServiceEndpoint(typeof(IDataServiceNew),

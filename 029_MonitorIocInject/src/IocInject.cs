@@ -5,7 +5,6 @@ using Monitor.BLL.Communicate.Commands;
 using Monitor.BLL.Service;
 using Monitor.BLL.Service.Alarm;
 using Monitor.BLL.Service.Bright;
-using Monitor.BLL.Service.Communicate;
 using Monitor.BLL.Service.Config;
 using Monitor.BLL.Service.ConfigCenter;
 using Monitor.BLL.Service.Message;
@@ -21,7 +20,6 @@ using Monitor.Container;
 using Monitor.Ioc;
 using MonitorICare;
 using ServerProxy;
-using ServerProxy.ServiceProxyManager;
 using System;
 using System.Threading;
 using System.Windows.Threading;
@@ -248,7 +246,7 @@ namespace Monitor.IocInject
         private void RegisterSpotCheckConfigFileService()
         {
             //SpotCheckConfig CheckConfigXml
-            this._resolver.Register(typeof(ISpotCheckConfigFileService), typeof(SpotCheckConfigFileService));
+            this._resolver.Register(typeof(SpotCheckConfigFileService), typeof(ISpotCheckConfigFileService));
         }
 
 

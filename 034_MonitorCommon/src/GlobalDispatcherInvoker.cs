@@ -18,7 +18,7 @@ namespace Monitor.Common
         public void Invoke(Action handle)
         {
             if (_dispatcher != null)
-                _dispatcher.Invoke(handle);
+                _dispatcher.Invoke((Delegate)handle);
             else
                 handle.Invoke();
         }

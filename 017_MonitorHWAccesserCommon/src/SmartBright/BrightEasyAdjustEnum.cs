@@ -30,7 +30,17 @@ namespace Monitor.HWAccesser.Common.SmartBright
         /// <summary>
         /// 监控软件调节亮度（不使用硬件智能亮度）
         /// </summary>
-        On = DisHardWareControl
+        On = DisHardWareControl,
+
+        /// <summary>
+        /// 监控软件按传感器调节亮度(上位机的智能亮度)
+        /// </summary>
+        AIBrightnessAdjust = DisHardWareControl,
+
+        /// <summary>
+        /// 手动调节亮度(上位机的手动亮度)
+        /// </summary>
+        StepBrightnessAdjust = MannualControl
 
 
     }

@@ -13,12 +13,12 @@ using Monitor.Ioc;
 using Monitor.Common;
 using Monitor.BLL.Service.ScreenMonitor;
 using Nova.Monitoring.Common;
-using Monitor.BLL.Common.CubeInfo;
 using Monitor.HWAccesser.Common.SmartBright;
 using Nova.LCT.GigabitSystem.HWConfigAccessor;
 using Monitor.BLL.Communicate.Convert;
 using Monitor.BLL.Service.Alarm;
 using Monitor.BLL.Service.Notify;
+using BrightnessHWExecType = Monitor.HWAccesser.Common.SmartBright.BrightnessHWExecType;
 
 namespace Monitor.BLL.Communicate.Commands
 {
@@ -47,6 +47,11 @@ namespace Monitor.BLL.Communicate.Commands
             /// 压力测试系统的模式
             /// </summary>
             TestSystem=2,
+
+            ///<summary>
+            /// 上位机的演示模式（上位机发送的名称）
+            /// </summary>
+            Demo=TestSystem,
 
         }
         private IMonitorConfigProvider _monitorConfigProvider;
@@ -129,13 +134,13 @@ namespace Monitor.BLL.Communicate.Commands
 
         internal void SystemDemoChangeAction(Command obj)
         {
-            // The whole switch runs through the global dispatcher; a CommandText that is not a
-            // SystemType name makes Enum.Parse throw inside that invoke.
+            // The whole switch runs through the global dispatcher.
             Ioc.Ioc.Get<GlobalDispatcherInvoker>().Invoke(()=>{
 
-                // Matching is by name or by number, so "TestSystem", "testsystem" and "2" all set
-                // demo mode.
-                if ((SystemType)Enum.Parse(typeof(SystemType), obj.CommandText, true) == SystemType.TestSystem)
+                // Matching is by name or by number, so "TestSystem", "testsystem", "Demo" and "2" all
+                // set demo mode; any other text (the controller's "Classic", say) clears it.
+                SystemType type;
+                if (Enum.TryParse(obj.CommandText, true, out type) && type == SystemType.TestSystem)
                 {
                     ServerProxy.ServiceProxyManager.ProxtManager.GetProxy().SetDomeModel();
                 }
@@ -246,7 +251,7 @@ namespace Monitor.BLL.Communicate.Commands
         /// <param name="obj"></param>
         internal void ResumeMonitorDataSendAction(Command obj)
         {
-
+            ServerProxy.ServiceProxyManager.ProxtManager.GetProxy().SetCacheDisable();
         }
 
         /// <summary>
@@ -255,6 +260,8 @@ namespace Monitor.BLL.Communicate.Commands
         /// <param name="obj"></param>
         internal void StopMonitorDataSendAction(Command obj)
         {
+            // 上位机使用硬件时(载入控制参数、升级)监控的请求留在队列里，不发给硬件
+            ServerProxy.ServiceProxyManager.ProxtManager.GetProxy().SetCacheEnable();
         }
 
         /// <summary>

@@ -36,7 +36,10 @@ namespace Nova.LCT.GigabitSystem.MonitorClientManager
                 _smartBright[key] = isEnable;
             }
             if (changed)
+            {
                 SmartBrightChanged?.Invoke(this, key);
+                SendSmartBright(portName, screenIndex, isEnable);
+            }
         }
 
         /// <summary>Whether smart brightness is on for the screen (on unless switched off).</summary>

@@ -9,6 +9,7 @@ namespace Nova.LCT.GigabitSystem.HWConfigAccessor
     public enum BrightAdjustType
     {
         AUTO_BRIGHT,
+        AIBrightness = AUTO_BRIGHT,
         MANUAL_BRIGHT
     }
 }

@@ -1,11 +1,19 @@
 // Stand-in for the maker's monitor client (Nova.LCT.GigabitSystem.MonitorClientManager): the
-// controller program's link to the monitoring program (NovaMonitorManager). A plain stand-in: it
-// starts the monitoring program by path when it is there, answers the open callbacks with whether
-// it is running, and logs the commands it is given.
+// controller program's link to the monitoring program (NovaMonitorManager). It speaks the monitor
+// back end's WCF contract (IDataServiceNew of Monitor.RPC.MonitorOldWCF, declared here again under
+// the same names, as a client declares the contract it calls) over TCP on the loopback address:
+// it registers, sends the program's commands, and takes the monitor's replies and data through its
+// callback. When nothing listens it starts the monitoring program by path when it is there, and
+// answers the open callbacks with failure.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.ServiceModel;
+using System.Threading;
+using System.Xml;
+using Newtonsoft.Json;
 using Nova.Monitoring.Common;
 
 namespace Nova.Monitoring.Common
@@ -76,6 +84,27 @@ namespace Nova.Monitoring.Common
 
 namespace Nova.LCT.GigabitSystem.MonitorClientManager
 {
+    /// <summary>The monitor back end's data service as the client calls it.</summary>
+    [ServiceContract(Namespace = "http://Monitor.RPC.MonitorOldWCF", SessionMode = SessionMode.Required, CallbackContract = typeof(IDataServiceNewCallback))]
+    public interface IDataServiceNew
+    {
+        [OperationContract]
+        bool Register();
+
+        [OperationContract(IsOneWay = true)]
+        void SendCommand(Command command);
+    }
+
+    /// <summary>What the monitor back end sends the client.</summary>
+    public interface IDataServiceNewCallback
+    {
+        [OperationContract(IsOneWay = true)]
+        void ReceiveCommand(Command command);
+
+        [OperationContract(IsOneWay = true)]
+        void ReceiveData(string key, object data);
+    }
+
     public partial class MonitorClient : IDisposable
     {
         public delegate void OpenMonitorHandler(int code, bool result, string msg);
@@ -83,7 +112,15 @@ namespace Nova.LCT.GigabitSystem.MonitorClientManager
         private const string MONITOR_PROCESS_NAME = "NovaMonitorManager";
         private static readonly MonitorClient _instance = new MonitorClient();
         private readonly object _logLock = new object();
-        private int _stopCount;
+        private readonly object _linkLock = new object();
+        private IDataServiceNew _link;
+        private bool _wasLinked;
+        /// <summary>The tags of the pauses asked for and not yet lifted.</summary>
+        private readonly HashSet<string> _stopTags = new HashSet<string>();
+        /// <summary>The monitor's screens, by which a port's screen is named to it.</summary>
+        private List<LedBasicInfo> _screens = new List<LedBasicInfo>();
+        private readonly AutoResetEvent _viewReplied = new AutoResetEvent(false);
+        private string _viewReply;
 
         public static MonitorClient Instance()
         {
@@ -92,26 +129,26 @@ namespace Nova.LCT.GigabitSystem.MonitorClientManager
 
         public string ApplicationPath { get; set; }
 
+        /// <summary>Where the monitor back end listens (Monitor.RPC.MonitorOldWCF's MonitorGlobalConfig).</summary>
+        public string MonitorAddress { get; set; } = "net.tcp://127.0.0.1:8733/IDataService";
+
         public event EventHandler ReRegisterMonitorEvent;
         public event Action<string> GetErrorMonitorDataEvent;
         public event EventHandler<SendHWConfigEventArgs> OnSendHWConfig;
         public event EventHandler<SendAcquisitionConfigEventArgs> OnSendAcquisitionConfig;
 
-        /// <summary>Whether monitoring data is currently allowed to go to the monitoring program.</summary>
-        public bool IsMonitorDataSending
-        {
-            get { return _stopCount == 0; }
-        }
-
         public bool IsExistMonitor()
         {
-            return Process.GetProcessesByName(MONITOR_PROCESS_NAME).Length > 0;
+            return IsLinked() || Process.GetProcessesByName(MONITOR_PROCESS_NAME).Length > 0;
         }
 
-        /// <summary>Starts the monitoring program from the program folder when it is not running.</summary>
+        /// <summary>
+        /// Links to the monitor back end; when it does not listen, starts the monitoring program from
+        /// the program folder when it is there.
+        /// </summary>
         public bool OpenMonitor(bool isDisplay)
         {
-            if (IsExistMonitor())
+            if (Link() != null || IsExistMonitor())
             {
                 return true;
             }
@@ -124,32 +161,213 @@ namespace Nova.LCT.GigabitSystem.MonitorClientManager
             return true;
         }
 
-        /// <summary>Opens the monitoring program for a function and reports whether it is there.</summary>
+        /// <summary>
+        /// Opens the monitoring program for a function (the command's text names it) on a worker
+        /// thread, and reports whether the monitor answered within the timeout (ms).
+        /// </summary>
         public void OpenMonitorFunc(bool isDisplay, byte code, string commandText, OpenMonitorHandler callback, int timeout)
         {
-            bool result = OpenMonitor(isDisplay);
-            SaveFileLog(string.Format("OpenMonitorFunc {0} {1}: {2}", code, commandText, result));
-            callback?.Invoke(code, result, result ? commandText : "monitor not found");
+            ThreadPool.QueueUserWorkItem(state =>
+            {
+                bool result = false;
+                DateTime end = DateTime.Now.AddMilliseconds(timeout);
+                if (OpenMonitor(isDisplay))
+                {
+                    // a monitoring program just started listens a while later
+                    while (Link() == null && DateTime.Now < end)
+                    {
+                        Thread.Sleep(200);
+                    }
+                    _viewReplied.Reset();
+                    result = Send((CommandCode)code, commandText)
+                        && _viewReplied.WaitOne(Math.Max(0, (int)(end - DateTime.Now).TotalMilliseconds))
+                        && string.Equals(_viewReply, "true", StringComparison.OrdinalIgnoreCase);
+                }
+                SaveFileLog(string.Format("OpenMonitorFunc {0} {1}: {2}", code, commandText, result));
+                callback?.Invoke(code, result, result ? commandText : "monitor not found");
+            });
         }
 
         public void SendCommand(byte command, string param = "", object data = null)
         {
-            SaveFileLog(string.Format("SendCommand {0} {1}", command, param));
+            SaveFileLog(string.Format("SendCommand {0} {1}: {2}", command, param, Send((CommandCode)command, param)));
         }
 
+        /// <summary>Asks the monitor to leave the hardware alone until every tag's pause is lifted.</summary>
         public void StopMonitorDataSend(string tag)
         {
-            System.Threading.Interlocked.Increment(ref _stopCount);
+            bool first;
+            lock (_stopTags)
+            {
+                first = _stopTags.Count == 0;
+                _stopTags.Add(tag);
+            }
             SaveFileLog("StopMonitorDataSend " + tag);
+            if (first)
+            {
+                Send(CommandCode.StopMonitorDataSend, tag);
+            }
         }
 
         public void ResumeMonitorDataSend(string tag)
         {
-            if (System.Threading.Interlocked.Decrement(ref _stopCount) < 0)
+            bool last;
+            lock (_stopTags)
             {
-                System.Threading.Interlocked.Exchange(ref _stopCount, 0);
+                last = _stopTags.Remove(tag) && _stopTags.Count == 0;
             }
             SaveFileLog("ResumeMonitorDataSend " + tag);
+            if (last)
+            {
+                Send(CommandCode.ResumeMonitorDataSend, tag);
+            }
+        }
+
+        /// <summary>Tells the monitor to start or stop smart brightness of a port's screen, when it lists that screen.</summary>
+        private void SendSmartBright(string portName, int screenIndex, bool isEnable)
+        {
+            LedBasicInfo screen = _screens.FirstOrDefault(s => s.Commport == portName && s.LedIndexOfCom == screenIndex);
+            if (screen != null)
+            {
+                Send(isEnable ? CommandCode.StartSmartBrightness : CommandCode.StopSmartBrightness, screen.Sn);
+            }
+        }
+
+        private bool IsLinked()
+        {
+            IDataServiceNew link = _link;
+            return link != null && ((ICommunicationObject)link).State == CommunicationState.Opened;
+        }
+
+        /// <summary>The open link to the monitor back end, made anew when there is none; null when nothing listens.</summary>
+        private IDataServiceNew Link()
+        {
+            bool relinked;
+            lock (_linkLock)
+            {
+                if (IsLinked())
+                {
+                    return _link;
+                }
+                Drop();
+                NetTcpBinding binding = new NetTcpBinding(SecurityMode.None);
+                binding.ReceiveTimeout = TimeSpan.FromHours(24);
+                binding.MaxReceivedMessageSize = int.MaxValue;
+                binding.ReaderQuotas = XmlDictionaryReaderQuotas.Max;
+                var factory = new DuplexChannelFactory<IDataServiceNew>(new InstanceContext(new Callback(this)), binding, new EndpointAddress(MonitorAddress));
+                try
+                {
+                    IDataServiceNew link = factory.CreateChannel();
+                    link.Register();
+                    _link = link;
+                }
+                catch (Exception)
+                {
+                    factory.Abort();
+                    return null;
+                }
+                relinked = _wasLinked;
+                _wasLinked = true;
+            }
+            // the monitor names its screens; one started again is told the program's state again
+            Send(CommandCode.LCTGetScreenInfo, "");
+            if (relinked)
+            {
+                ReRegisterMonitorEvent?.Invoke(this, EventArgs.Empty);
+            }
+            return _link;
+        }
+
+        private void Drop()
+        {
+            var link = (ICommunicationObject)_link;
+            _link = null;
+            if (link != null)
+            {
+                link.Abort();
+            }
+        }
+
+        private bool Send(CommandCode code, string text)
+        {
+            IDataServiceNew link = Link();
+            if (link == null)
+            {
+                return false;
+            }
+            try
+            {
+                link.SendCommand(new Command { Id = Guid.NewGuid().ToString(), Code = code, CommandText = text });
+                return true;
+            }
+            catch (Exception)
+            {
+                lock (_linkLock)
+                {
+                    Drop();
+                }
+                return false;
+            }
+        }
+
+        /// <summary>What the monitor sends: the answer to an open, its monitoring data, the screens it has.</summary>
+        private void Receive(Command command)
+        {
+            switch (command.Code)
+            {
+                case CommandCode.ViewMonitoringUI:
+                    _viewReply = command.CommandText;
+                    _viewReplied.Set();
+                    break;
+                case CommandCode.GetScreenMonitorInfo:
+                    GetErrorMonitorDataEvent?.Invoke(command.CommandText);
+                    break;
+                case CommandCode.LCTHeartBits:
+                    // the monitor is there: its monitoring data is asked for with each heartbeat
+                    ThreadPool.QueueUserWorkItem(state => Send(CommandCode.LCTGetMonitorData, ""));
+                    break;
+                case CommandCode.LCTRefreshScreenMonitorInfo:
+                    ReceiveScreens(command.CommandText);
+                    break;
+            }
+        }
+
+        private void ReceiveScreens(string json)
+        {
+            try
+            {
+                _screens = JsonConvert.DeserializeObject<List<LedBasicInfo>>(json) ?? new List<LedBasicInfo>();
+            }
+            catch (JsonException)
+            {
+            }
+        }
+
+        [CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
+        private class Callback : IDataServiceNewCallback
+        {
+            private readonly MonitorClient _client;
+
+            public Callback(MonitorClient client)
+            {
+                _client = client;
+            }
+
+            public void ReceiveCommand(Command command)
+            {
+                if (command != null)
+                {
+                    _client.Receive(command);
+                }
+            }
+
+            public void ReceiveData(string key, object data)
+            {
+                if (key == "ScreenBaseInfoList")
+                {
+                    _client.ReceiveScreens(data as string);
+                }
+            }
         }
 
         public void SaveFileLog(string message)
@@ -177,6 +395,10 @@ namespace Nova.LCT.GigabitSystem.MonitorClientManager
         public void Dispose()
         {
             SaveFileLog("Dispose");
+            lock (_linkLock)
+            {
+                Drop();
+            }
         }
     }
 }

@@ -73,3 +73,26 @@ namespace Nova.Monitoring.Common
         public SerializableDictionary<string, SerializableDictionary<int, RedundantStateInfo>> RedundantStateInfoDic { get; set; }
     }
 }
+
+namespace Nova.Monitoring.Common
+{
+    /// <summary>A screen as the monitoring program lists it to the controller program.</summary>
+    public partial class LedBasicInfo
+    {
+        public string Sn { get; set; }
+        public string AliaName { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
+        public bool IsSupportPointDetect { get; set; }
+        public int PointCount { get; set; }
+        public int LedIndexOfCom { get; set; }
+        public string Commport { get; set; }
+        public List<PartInfo> PartInfos { get; set; }
+        public bool IsSupperDisplay { get; set; }
+    }
+
+    /// <summary>A part (card, module) of a listed screen.</summary>
+    public partial class PartInfo
+    {
+    }
+}

@@ -1,4 +1,4 @@
-// Stand-in for the maker's monitoring summary control (Nova.LCT.GigabitSystem.UI.UC_ErrInfo): lists how much fault, alarm and redundancy data it was last given.
+// Stand-in for the maker's monitoring summary control (Nova.LCT.GigabitSystem.UI.UC_ErrInfo): lists how much fault, alarm and redundancy data it was last given, and a line for each screen of the fault and alarm data; a double click on a screen's line asks to open monitoring for it.
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -16,18 +16,42 @@ namespace Nova.LCT.GigabitSystem.UI
         /// <summary>Raised by the maker's control when a screen's fault or alarm line is clicked.</summary>
         public event ClickFaultOrAlarmInfoEventHandler ClickFaultOrAlarmInfoEvent;
 
+        /// <summary>The screen and kind of each screen line, by the line's text.</summary>
+        private readonly Dictionary<string, KeyValuePair<string, MonitorDisplayType>> _screenLines = new Dictionary<string, KeyValuePair<string, MonitorDisplayType>>();
+
         public UC_OneErrInfo()
         {
             Controls.Add(_lines);
+            _lines.DoubleClick += (s, e) =>
+            {
+                KeyValuePair<string, MonitorDisplayType> screen;
+                if (_lines.SelectedItem != null && _screenLines.TryGetValue((string)_lines.SelectedItem, out screen))
+                    ClickFaultOrAlarmInfoEvent?.Invoke(screen.Key, screen.Value);
+            };
         }
 
         internal void ShowLines(IEnumerable<string> lines)
         {
             _lines.BeginUpdate();
             _lines.Items.Clear();
+            _screenLines.Clear();
             foreach (string line in lines)
                 _lines.Items.Add(line);
             _lines.EndUpdate();
+        }
+
+        /// <summary>Adds a line for each screen (the keys) of the fault or alarm data.</summary>
+        internal void ShowScreens(object infos, MonitorDisplayType type)
+        {
+            var screens = infos as IDictionary;
+            if (screens == null)
+                return;
+            foreach (object screen in screens.Keys)
+            {
+                string line = type + " " + screen;
+                _screenLines[line] = new KeyValuePair<string, MonitorDisplayType>(screen.ToString(), type);
+                _lines.Items.Add(line);
+            }
         }
     }
 
@@ -69,6 +93,8 @@ namespace Nova.LCT.GigabitSystem.UI
                 "Refresh flags: " + (refreshTypeInfo == null ? "none" : "given"),
                 "Validity flags: " + (validInfo == null ? "none" : "given")
             });
+            OneErrInfoFrm.ShowScreens(faultMonitorInfos, MonitorDisplayType.Fault);
+            OneErrInfoFrm.ShowScreens(alarmMonitorInfos, MonitorDisplayType.Alarm);
         }
 
         private static string Count(object items)
