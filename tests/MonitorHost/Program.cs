@@ -30,6 +30,9 @@ namespace Embedded.Tests
         private static ScreenAddress _screen;
         private static int _reads;
 
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern void _exit(int status);
+
         private static void Show(string name, object value)
         {
             Console.WriteLine(name + "=" + value);
@@ -89,8 +92,10 @@ namespace Embedded.Tests
             Thread.Sleep(1000);
 
             typeof(MonitorHost).GetMethod(args[0], System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { args });
-            // the WCF host and the simulated server keep threads of their own
-            Environment.Exit(0);
+            // The WCF host and the simulated server keep threads of their own, which hold up
+            // Mono's exit for a while: the process ends at once.
+            Console.Out.Flush();
+            _exit(0);
             return 0;
         }
 
@@ -150,11 +155,6 @@ namespace Embedded.Tests
             client.OpenMonitorFunc(false, 41, "OpenMonitoring|COM13-0,1", (code, result, msg) => { Show("open monitoring", code + " " + result); opened.Set(); }, 10000);
             opened.Wait(15000);
 
-            client.SendCommand(0x1f, SystemType.Demo.ToString(), null);
-            Show("demo", WaitFor(() => proxy.GetRealProxy() is LCTServerProxyTest, 5000));
-            client.SendCommand(0x1f, SystemType.Classic.ToString(), null);
-            Show("demo after classic", !WaitFor(() => !(proxy.GetRealProxy() is LCTServerProxyTest), 5000));
-
             client.StopMonitorDataSend("a");
             client.StopMonitorDataSend("b");
             Show("paused", WaitFor(() => Paused(proxy), 5000));
@@ -174,6 +174,11 @@ namespace Embedded.Tests
             Show("monitoring data", WaitFor(() => data != null, 10000));
             var monitorData = Newtonsoft.Json.JsonConvert.DeserializeObject<Nova.Monitoring.Common.LCTMainMonitorData>(data ?? "{}");
             Show("faults of", string.Join(",", monitorData.FaultMonitorInfos?.Keys.ToArray() ?? new string[0]));
+
+            client.SendCommand(0x1f, SystemType.Demo.ToString(), null);
+            Show("demo", WaitFor(() => proxy.GetRealProxy() is LCTServerProxyTest, 5000));
+            client.SendCommand(0x1f, SystemType.Classic.ToString(), null);
+            Show("demo after classic", !WaitFor(() => !(proxy.GetRealProxy() is LCTServerProxyTest), 5000));
             client.Dispose();
         }
     
