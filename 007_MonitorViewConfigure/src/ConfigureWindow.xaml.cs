@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Monitor.Core.Utilities;
 using Monitor.View.Configure.UC_Config;
 using Monitor.View.Configure.UC_Config.Models;
 using Monitor.View.Converter;

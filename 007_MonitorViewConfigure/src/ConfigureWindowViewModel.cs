@@ -35,7 +35,7 @@ namespace Monitor.View.Configure
             pageUrls.Add(ConfigurePageType.AlarmThresholdPage, new Uri("/Monitor.View.Configure;component/UC_Config/UC_AlarmThresholdPage.xaml", UriKind.Relative));
             pageUrls.Add(ConfigurePageType.StrategyPage, new Uri("/Monitor.View.Configure;component/UC_Config/UC_StrategyPage.xaml", UriKind.Relative));
             pageUrls.Add(ConfigurePageType.PointDetectPage, new Uri("/Monitor.View.Configure;component/UC_Config/UC_PointDetectPage.xaml", UriKind.Relative));
-            pageUrls.Add(ConfigurePageType.ICareSetting, new Uri("/Monitor.View.Configure;component/UC_Config/UC_ICareSetting.xaml", UriKind.Relative));
+            pageUrls.Add(ConfigurePageType.ICareSetting, new Uri("/Monitor.View.Configure;component/UC_Config/UC_IcareSetting.xaml", UriKind.Relative));
             // The refresh page is shown first, matching the refresh tab's initial selected style.
             ConfigControlUrl = pageUrls[ConfigurePageType.RefreshPage].ToString();
         }
@@ -55,16 +55,28 @@ namespace Monitor.View.Configure
         public object FrameContent
         {
             get { return _frameContent; }
-            // The new content must be a UserControl whose DataContext is a ConfigViewModelBase, or
-            // the casts throw.
+            // The new content is a UserControl page; the iCare page's view model is no
+            // ConfigViewModelBase and has no save event.
             set
             {
                 SetProperty(ref _frameContent, value);
-                _currentViewModel = (ConfigViewModelBase)((UserControl)value).DataContext;
-                // When the page saves, the window that hosts it closes. Each assignment adds
-                // another handler.
-                _currentViewModel.OnSaved += (sender, e) => { System.Windows.Window.GetWindow((UserControl)value).Close(); };
+                if (_currentViewModel != null)
+                {
+                    _currentViewModel.OnSaved -= CurrentViewModel_OnSaved;
+                }
+                _currentViewModel = ((UserControl)value).DataContext as ConfigViewModelBase;
+                // When the page saves, the window that hosts it closes; only the current page's
+                // view model holds the handler.
+                if (_currentViewModel != null)
+                {
+                    _currentViewModel.OnSaved += CurrentViewModel_OnSaved;
+                }
             }
+        }
+
+        void CurrentViewModel_OnSaved(object sender, EventArgs e)
+        {
+            System.Windows.Window.GetWindow((UserControl)_frameContent).Close();
         }
 
         ConfigViewModelBase _currentViewModel;

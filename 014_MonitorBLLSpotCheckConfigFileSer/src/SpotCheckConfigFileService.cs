@@ -164,6 +164,11 @@ namespace Monitor.BLL.SpotCheckConfigFileService
 		Grade2,
 		Grade3,
 		Grade4,
+		// 点检设置页面的写法：按像素、固定值、自动增益、微调，依次为一到四级
+		ByPixel = Grade1,
+		ByFixedValue = Grade2,
+		ByAutoGain = Grade3,
+		ByTrim = Grade4,
 	}
 
 

@@ -1,5 +1,4 @@
 using static Monitor.BLL.Common.MonitorReadTypeConfig;
-using Monitor.View.Configure.UC_Config.Dialog;
 using Monitor.View.Configure.UC_Config.Models;
 using Monitor.View.Core;
 using Monitor.View.Dialog;

@@ -165,10 +165,12 @@ namespace Monitor.View.Configure.UC_Config
             {
                 StrategyModel model = new StrategyModel();
                 model.monitorStrategyType = item.MonitorStrategyType;
-                // Temperature rules carry both limits; humidity rules carry only the lower limit,
-                // so their MaxRuleCount and MaxRuleEnable keep the model defaults.
+                // Temperature rules carry both limits; humidity, smoke and backup power rules carry
+                // only the lower limit, so their MaxRuleCount and MaxRuleEnable keep the model defaults.
                 switch (item.MonitorStrategyType)
                 {
+                    case StrategyRuleType.TEMP:
+                    case StrategyRuleType.TEMPMAX:
                     case StrategyRuleType.TemperatureStrategyIncrease:
                     case StrategyRuleType.TemperatureStrategyDescrease:
                         model.MinRuleCount = item.MinRuleCount;
@@ -178,6 +180,8 @@ namespace Monitor.View.Configure.UC_Config
                         model.MaxRuleEnable = true;
                         model.BrightEnable = true;
                         break;
+                    case StrategyRuleType.SMOKE:
+                    case StrategyRuleType.POWER:
                     case StrategyRuleType.WetnessStrategyIncrease:
                     case StrategyRuleType.WetnessStrategyDecrease:
                         model.MinRuleCount = item.MinRuleCount;

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Monitor.View.Configure.UC_Config.Strategy
+{
+    /// <summary>
+    /// UC_ManualRefresh.xaml 的交互逻辑
+    /// </summary>
+    public partial class UC_ManualRefresh : UserControl
+    {
+        public UC_ManualRefresh()
+        {
+            InitializeComponent();
+        }
+    }
+}

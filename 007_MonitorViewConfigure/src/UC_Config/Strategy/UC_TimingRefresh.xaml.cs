@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Monitor.View.Configure.UC_Config.Strategy
+{
+    /// <summary>
+    /// UC_TimingRefresh.xaml 的交互逻辑
+    /// </summary>
+    public partial class UC_TimingRefresh : UserControl
+    {
+        public UC_TimingRefresh()
+        {
+            InitializeComponent();
+        }
+    }
+}
