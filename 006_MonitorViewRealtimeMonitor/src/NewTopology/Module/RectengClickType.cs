@@ -1,5 +1,4 @@
 using Monitor.BLL.Service.Config;
-using Monitor.View.RealtimeMonitor.NewTopology.Rcv;
 using System.Windows;
 
 namespace Monitor.View.RealtimeMonitor.NewTopology.Module

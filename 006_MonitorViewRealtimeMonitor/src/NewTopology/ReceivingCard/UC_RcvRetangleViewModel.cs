@@ -1,4 +1,3 @@
-using Monitor.View.RealtimeMonitor.Topology.ReceivingCard;
 using static Monitor.BLL.Common.AlarmConfig;
 
 namespace Monitor.View.RealtimeMonitor.NewTopology.ReceivingCard

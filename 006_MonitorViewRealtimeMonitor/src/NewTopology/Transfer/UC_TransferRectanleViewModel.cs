@@ -1,4 +1,3 @@
-using Monitor.View.RealtimeMonitor.Topology.Transfer;
 using static Monitor.BLL.Common.AlarmConfig;
 
 
