@@ -13,6 +13,17 @@ using System.Windows.Controls;
 namespace Monitor.View.TotalStateControls
 {
     /// <summary>
+    /// UC_TabItemContent.xaml 的交互逻辑，DataContext 为 UC_TabItemContentViewModel
+    /// </summary>
+    public partial class UC_TabItemContent : UserControl
+    {
+        public UC_TabItemContent()
+        {
+            InitializeComponent();
+        }
+    }
+
+    /// <summary>
     /// 控制面板页
     /// </summary>
     public class UC_TabItemContentViewModel : ViewModelBase

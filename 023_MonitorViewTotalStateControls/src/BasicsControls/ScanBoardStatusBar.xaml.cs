@@ -7,6 +7,17 @@ using System.Windows.Controls;
 namespace Monitor.View.TotalStateControls.BasicsControls
 {
     /// <summary>
+    /// ScanBoardStatusBar.xaml 的交互逻辑，DataContext 为 ScanBoardStatusBarViewMode
+    /// </summary>
+    public partial class ScanBoardStatusBar : UserControl
+    {
+        public ScanBoardStatusBar()
+        {
+            InitializeComponent();
+        }
+    }
+
+    /// <summary>
     ///   扫描板状态
     /// </summary>
     public class ScanBoardStatusBarViewMode : ViewModelBase
