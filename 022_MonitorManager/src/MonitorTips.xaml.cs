@@ -1,8 +1,4 @@
 using Monitor.BLL.Common;
-using Monitor.BLL.ScreenConfig;
-using Monitor.HWAccesser.Common.Algorithm;
-using Monitor.HWAccesser.CommunicateComponent;
-using Monitor.HWAccesser.Msg;
 using Monitor.View.Core;
 using System.Windows;
 using System.Windows.Controls;

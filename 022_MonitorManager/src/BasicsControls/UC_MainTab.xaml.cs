@@ -31,7 +31,7 @@ namespace Monitor.Manager.BasicsControls
         {
             // Expects sender to be a TextBlock inside a TabItem's template whose parent is a
             // TabControl. Otherwise the casts or the null item throw.
-            TabItem item = ((TextBlock)sender).TemplatedParent as TabItem;
+            System.Windows.Controls.TabItem item = ((TextBlock)sender).TemplatedParent as System.Windows.Controls.TabItem;
             ((TabControl)item.Parent).Items.Remove(item);
             // The tab's Name is used as the key, so keys must be stored under the same name for it
             // to be removed here.

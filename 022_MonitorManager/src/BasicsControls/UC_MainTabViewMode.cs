@@ -32,6 +32,7 @@ namespace Monitor.Manager.BasicsControls
 		private ICommandParamsDispatch commandParamsDispatch;   //屏体实时状态命令
 		private IMonitorDBManagerService monitorDBManagerService;
 		private TabItemService realTimeCardService = TabItemService.GetInstance();
+		private ILogService LogManager = new LogFactory().CreateLog("UC_MainTabViewMode");
 		private string defaultStr;
 		/// <summary>
 		/// Upper bound on tab count; adding is ignored once this many tabs exist.
