@@ -289,14 +289,13 @@ namespace Monitor.View.RealtimeMonitor.NewTopology
 
 		private void LocalCommandSet(object obj)
 		{
-			// The indexes are stored starting at 1 and sent starting at 0; an index of 0 wraps
-			// around to 255 or 65535 instead of failing.
-			command.ScanBDScreenTest(CurrentScreenAddress, Com, (byte)(SenderIndex - 1), (byte)(PortIndex - 1), (ushort)(ConnectIndex - 1));
+			// The indexes are the board's own, as the screen's topology gives them.
+			command.ScanBDScreenTest(CurrentScreenAddress, Com, (byte)SenderIndex, (byte)PortIndex, (ushort)ConnectIndex);
 		}
 
 		private void CancelLocalCommandSet(object obj)
 		{
-			command.CancelScanBDScreenTest(CurrentScreenAddress, Com, (byte)(SenderIndex - 1), (byte)(PortIndex - 1), (ushort)(ConnectIndex - 1));
+			command.CancelScanBDScreenTest(CurrentScreenAddress, Com, (byte)SenderIndex, (byte)PortIndex, (ushort)ConnectIndex);
 		}
 		#endregion
 	}
