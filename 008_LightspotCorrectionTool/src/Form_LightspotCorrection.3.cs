@@ -364,9 +364,8 @@ namespace LightspotCorrectionTool
 				}
 				else if (strTag == "ReadScannerParameters")
 				{
-					// Failure still leaves this path, so a read of scanner parameters does not get
-					// a fresh signal here.
-					_autoResetEvent.Reset();
+					// a failed read ends the wait too
+					_autoResetEvent.Set();
 				}
 				else if (strTag == "ReadRedGammaTable")
 				{ 
@@ -455,7 +454,7 @@ namespace LightspotCorrectionTool
 					_lstGamma[_iSelectScreen] = _lastInfoList[_iSelectScreen].ScanBdProp.GammaValue;
 				}
 
-				_autoResetEvent.Reset();
+				_autoResetEvent.Set();
 			}
 		}
 
@@ -978,10 +977,8 @@ namespace LightspotCorrectionTool
 															 null,
 															 new CompletePackageRequestEventHandler(CompleteRequestDealing));
 
-			// The event is set right before the parameter read and waited on right after; the
-			// callback calls Reset rather than Set, so the wait returns at once and does not wait
-			// for the reply.
-			_autoResetEvent.Set();
+			// The parameter read's answer sets the event: waited for right after the read is sent.
+			_autoResetEvent.Reset();
 
 			_proxy.SendRequestReadData(readHDEnableRequest);
 

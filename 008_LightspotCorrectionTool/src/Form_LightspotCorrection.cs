@@ -169,6 +169,9 @@ namespace LightspotCorrectionTool
                         _iSelectScreen = i;
                         _lstGamma.Add((byte)0);
                         ReadGammaBright(i);
+                        // the table read back is written to the file the entry's table goes to: read it first
+                        while (_iCountSetGamma <= i && _isSetGammaSuccessFul)
+                            Thread.Sleep(10);
                         SetGammaBright(i, 10);
                     }
 

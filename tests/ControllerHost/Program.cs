@@ -96,9 +96,15 @@ namespace Embedded.Tests
 
             // Each scenario is a method of this class named after it (the other parts add theirs).
             MethodInfo run = typeof(ControllerHost).GetMethod(scenario, BindingFlags.Static | BindingFlags.NonPublic);
-            if (run != null)
+            try
             {
-                run.Invoke(null, new object[] { args });
+                run?.Invoke(null, new object[] { args });
+            }
+            catch (TargetInvocationException e)
+            {
+                // shown here, before the program's error window would wait for a user
+                Show("exception", e.InnerException);
+                return 1;
             }
 
             Call("FinallyClearResource");
