@@ -19,11 +19,12 @@ namespace Nova.Monitoring.Common
     }
 
     /// <summary>
-    /// The codes the controller program sends as a byte (FormMain: 2, 0x1f, 0x21, 41, 44, 45, 46)
+    /// The codes the controller program sends as a byte (FormMain: 2, 0x1f, 0x20, 0x21, 0x22, 41, 44, 45, 46)
     /// have those numbers; the others are numbered apart from them.
     /// </summary>
     public enum CommandCode
     {
+        AppExit = 0x20,
         AsyncDeviceLogOut = 46,
         AsyncDeviceLogin = 45,
         CheckConnection = 100,
@@ -47,6 +48,7 @@ namespace Nova.Monitoring.Common
         SaveBrightnessConfig = 115,
         SaveFucntionCardRoadPowerInfo = 116,
         SetMonBrightUD = 117,
+        SetSoftWareRunSign = 0x22,
         SetSpotInspectionConfigInfo = 118,
         SmartLightConfigInfo = 119,
         StartSmartBrightness = 120,
