@@ -771,8 +771,21 @@ namespace Monitor.BLL.Service
         /// <returns></returns>
         public bool SaveScreenMonitorData(ScreenMonitorData dto)
         {
-            // Always reports failure without storing anything.
-            return false;
+            try
+            {
+                LogMethodDebug(dto);
+                // Delete-then-insert: the latest reading replaces what is stored for the screen.
+                var reporsitity = _persistanceContext.GetService<IScreenMonitorDataRepository>();
+                reporsitity.DeleteScreenMonitorData(dto.Screen);
+                var rst = reporsitity.InsertScreenMonitorData(dto);
+                LogReturnDebug(rst);
+                return rst;
+            }
+            catch (Exception ex)
+            {
+                LogException(ex);
+                return false;
+            }
         }
 
         /// <summary>

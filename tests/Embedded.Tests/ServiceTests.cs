@@ -260,6 +260,8 @@ namespace Embedded.Tests
                 Assert.Equal(AlarmConfig.AlarmLevel.Warning, Level(read.Monitor, 1, SystemMonitorType.ScanBDTemperature));
                 SimulatedServer.WaitFor(() => totals != null);
                 Assert.Equal(1, totals.ScanBDALLTotals.Where(t => t.Level == AlarmConfig.AlarmLevel.Warning).Sum(t => t.Count));
+                // the reading is stored: a service started later over the same database reads it back
+                SimulatedServer.WaitFor(() => new MonitorDBService().GetScreenMonitorData(address)?.ScanBDMonitors.Count == 2);
             }
             finally
             {
@@ -591,9 +593,11 @@ namespace Embedded.Tests
             ScreenAddress address = Start();
             Assert.Contains(DBManager.GetSystemScreenInfos(), s => s.Address == address);
             ScreenMonitorData data = Data(address, new MonitorItem[] { Temperature(33) });
+            data.SenderMointors.Add(new ScreenSenderMonitor { Address = new SenderAddress(Com, 0) });
             MonitorDBReceiveScreenMonitorDataEventArgs received = null;
             EventHandler<MonitorDBReceiveScreenMonitorDataEventArgs> handler = (s, e) => received = e;
             DBManager.OnReceiveScreenMonitor += handler;
+            Hub.SendMessage(new ScreenMonitorDataMessage { Monitor = Data(address, new MonitorItem[] { Temperature(20) }, new MonitorItem[] { Temperature(21) }) });
             Hub.SendMessage(new ScreenMonitorDataMessage { Monitor = data });
             Hub.SendMessage(new ScreenBrightMessage { Address = address, BrightValue = new ScanBDBrightness { BrightnessValue = 128 } });
             Hub.SendMessage(new ScreenEnvironmentBrightMessage { Address = address, Brightness = new EnvironmentBrightness { Brightness = 300 } });
@@ -605,6 +609,10 @@ namespace Embedded.Tests
             Assert.Equal(128, DBManager.GetSystemScreenBrightness(address).BrightnessValue);
             Assert.Equal(300, DBManager.GetSystemScreenEnvironmentBrightness(address).Brightness);
             Assert.Null(DBManager.GetScreenMonitorData(new ScreenAddress("none", 0)));
+            // what is stored for the screen is the latest reading, also for a service started later
+            ScreenMonitorData stored = new MonitorDBService().GetScreenMonitorData(address);
+            Assert.Equal(33f, ((ScanBDTemperature)stored.ScanBDMonitors.Single().ScanBDMonitorTables[SystemMonitorType.ScanBDTemperature]).Value.Value);
+            Assert.Equal(Com, stored.SenderMointors.Single().Address.Com);
             Assert.True(DBManager.IsSupportSpotCheak(address));
         }
 
