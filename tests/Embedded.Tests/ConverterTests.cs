@@ -259,6 +259,39 @@ namespace Embedded.Tests
             Assert.Empty(converter.GetStrategyModel(address));
         }
 
+        [Fact]
+        public void ThePagesTemperatureAndHumidityKindsSetTheBrightnessWhileTheirReadingsMeetThem()
+        {
+            ScreenAddress address = ServiceTests.Start();
+            var converter = new StrategyConverter();
+            Func<float, MonitorItem[]> humidity = value => new MonitorItem[] { new ScanBDDumidity { Value = new HumidityValue { Value = value, IsValid = true } } };
+            try
+            {
+                // as the page saves them: a temperature range of 50 to 80 °C, a humidity threshold of 60 %
+                foreach (StrategyRuleType kind in new[] { StrategyRuleType.TemperatureStrategyIncrease, StrategyRuleType.TemperatureStrategyDescrease })
+                {
+                    Assert.True(converter.SaveStrategyModel(new List<StrategyModel> { new StrategyModel { monitorStrategyType = kind,
+                        MinRuleCount = 50, MinRuleEnable = true, MaxRuleCount = 80, MaxRuleEnable = true, ScreenBrightPercent = 40, BrightEnable = true } }, address));
+                    // 60 and 70 °C average 65, 80 and 90 °C average 85
+                    Assert.True(ServiceTests.Fires(address, ServiceTests.Data(address, new MonitorItem[] { ServiceTests.Temperature(60) }, new MonitorItem[] { ServiceTests.Temperature(70) })));
+                    Assert.False(ServiceTests.Fires(address, ServiceTests.Data(address, new MonitorItem[] { ServiceTests.Temperature(80) }, new MonitorItem[] { ServiceTests.Temperature(90) })));
+                }
+                foreach (StrategyRuleType kind in new[] { StrategyRuleType.WetnessStrategyIncrease, StrategyRuleType.WetnessStrategyDecrease })
+                {
+                    Assert.True(converter.SaveStrategyModel(new List<StrategyModel> { new StrategyModel { monitorStrategyType = kind,
+                        MinRuleCount = 60, MinRuleEnable = true, ScreenBrightPercent = 40, BrightEnable = true } }, address));
+                    // 50 and 60 % average 55, 60 and 70 % average 65
+                    Assert.False(ServiceTests.Fires(address, ServiceTests.Data(address, humidity(50), humidity(60))));
+                    Assert.True(ServiceTests.Fires(address, ServiceTests.Data(address, humidity(60), humidity(70))));
+                }
+            }
+            finally
+            {
+                converter.DeleteStrategy(address);
+                Hub.SendMessage(new ScreenMonitorDataMessage { Monitor = ServiceTests.Data(address, new MonitorItem[] { ServiceTests.Temperature(20) }) });
+            }
+        }
+
         static ScamBDWorkVoltage Voltage(float value, bool valid = true)
         {
             return new ScamBDWorkVoltage { Value = new VoltageValue { Value = value, IsValid = valid } };

@@ -254,6 +254,12 @@ namespace Monitor.BLL.Service.Strategy
             switch(srtype)
             {
                 case StrategyRuleType.Temperature:
+                case StrategyRuleType.TemperatureStrategyIncrease:
+                case StrategyRuleType.TemperatureStrategyDescrease:
+                // The settings page's humidity kinds: the scan boards' average humidity against
+                // their threshold, kept on AveValue as the temperature range is.
+                case StrategyRuleType.WetnessStrategyIncrease:
+                case StrategyRuleType.WetnessStrategyDecrease:
                     {
                         TemperatureAveValue v = new TemperatureAveValue();
 
@@ -261,10 +267,11 @@ namespace Monitor.BLL.Service.Strategy
                         foreach (var i in items)
                         {
                             var val = i as ScanBDTemperature;
+                            var wet = i as ScanBDDumidity;
 
-                            if (val.Value.IsValid)
+                            if (wet != null ? wet.Value.IsValid : val.Value.IsValid)
                             {
-                                recvs.Add(val.Value.Value);
+                                recvs.Add(wet != null ? wet.Value.Value : val.Value.Value);
                             }
 
                         }
