@@ -27,7 +27,7 @@ namespace Nova.GigabitController
         private string NOTE_FILE_NAME_ZHCH = string.Empty;
 
         /// <summary>
-        /// 当前语言标识，如 zh-CN、en-US
+        /// 当前语言标识，如 zh-CN、en
         /// </summary>
         private string _curLangFlag = string.Empty;
 

@@ -14,7 +14,7 @@ namespace Nova.GigabitController
     public class ProgramConfig
     {
         /// <summary>
-        /// 上次使用的语言（如 zh-CN、en-US），为空时用中文
+        /// 上次使用的语言（如 zh-CN、en），为空时用中文
         /// </summary>
         public string LastLangExtern { get; set; }
 

@@ -64,7 +64,7 @@ namespace Embedded.Tests
         [Fact]
         public void StartShowsServerVersionAndControllersInSavedLanguage()
         {
-            var shown = Run("Start", "en-US", SimulatedServer.Use("controller", SimulatedServer.TwoControllers));
+            var shown = Run("Start", "en", SimulatedServer.Use("controller", SimulatedServer.TwoControllers));
 
             Assert.Equal(new[] { "False" }, Values(shown, "otherInstance"));
             Assert.Equal(new[] { "2" }, Values(shown, "controllers"));

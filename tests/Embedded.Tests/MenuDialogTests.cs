@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Xunit;
 using static Embedded.Tests.ControllerTests;
 
@@ -45,14 +47,19 @@ namespace Embedded.Tests
         {
             string home = NewHome("language");
 
-            var shown = Run("LanguageSwitch", "zh-CN", SimulatedServer.Use("language", Controller), "en-US zh-CN en-US", home);
+            var shown = Run("LanguageSwitch", "zh-CN", SimulatedServer.Use("language", Controller), "en zh-CN en", home);
 
-            Assert.Equal(new[] { "en-US,zh-CN" }, Values(shown, "languages"));
+            Assert.Equal(new[] { "en,zh-CN" }, Values(shown, "languages"));
             Assert.Equal(new[] { "&Control", "控制(&C)", "&Control" }, Values(shown, "controlMenu"));
             Assert.Equal(new[] { "Screen Configuration/Next", "显示屏配置/下一步", "Screen Configuration/Next" }, Values(shown, "sysConfig"));
             Assert.Equal(new[] { "Hardware Information/Refresh", "硬件信息/刷新", "Hardware Information/Refresh" }, Values(shown, "hwInfo"));
             // the language chosen last is saved when the program ends
-            Assert.Contains("<LastLangExtern>en-US</LastLangExtern>", File.ReadAllText(Path.Combine(home, ".config", "NovaLCT 2012", "Config", "ProgramConfig.xml")));
+            Assert.Contains("<LastLangExtern>en</LastLangExtern>", File.ReadAllText(Path.Combine(home, ".config", "NovaLCT 2012", "Config", "ProgramConfig.xml")));
+            // the tag written for the monitor program is one its language helper knows
+            string tag = File.ReadAllText(Path.Combine(home, ".config", "NovaLCT 2012", "Config", "Lang.txt"));
+            Assert.Equal("en", tag);
+            var known = (List<string>)typeof(global::Monitor.Language.LanguageHelper).GetMethod("GetAddUri", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { tag });
+            Assert.Contains(known, u => u.EndsWith("/LangXml.en.xaml"));
         }
     }
 }
