@@ -1,12 +1,16 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Resources;
 using Monitor.BLL.Common;
 using Monitor.BLL.Communicate.Commands;
 using Monitor.BLL.DefineConfig;
 using Monitor.BLL.Service.Config;
 using Monitor.BLL.Service.MonitorDB;
 using Monitor.View.ComponentAdd;
+using Monitor.View.Configure;
 using Monitor.View.Configure.UC_Config;
 using Monitor.View.Converter;
 using Monitor.View.Converter.Config;
@@ -176,6 +180,25 @@ namespace Embedded.Tests
             Assert.Equal("127.0.0.3", Config.GetNovaCareConfig().NovaICareAddress);
             ScreenRegisterModel shown = page.ScreenAddressUI.Single(s => s.Name == address.Name);
             Assert.Equal(new object[] { "lobby", true, 128 }, new object[] { shown.NickName, shown.IsRegisted, shown.Width });
+        }
+
+        // W7: every page the settings window switches to is a page of the built assembly.
+        [Fact]
+        public void EverySettingsPageTheWindowShowsIsInItsAssembly()
+        {
+            ServiceTests.Start();
+            var window = new ConfigureWindowViewModel();
+            Assembly assembly = typeof(ConfigureWindowViewModel).Assembly;
+            var pages = new HashSet<string>();
+            using (var resources = new ResourceReader(assembly.GetManifestResourceStream(assembly.GetName().Name + ".g.resources")))
+                foreach (DictionaryEntry entry in resources)
+                    pages.Add((string)entry.Key);
+
+            foreach (ConfigurePageType page in Enum.GetValues(typeof(ConfigurePageType)))
+            {
+                window.SwitchPageCommand.Execute(page);
+                Assert.Contains(window.ConfigControlUrl.Replace("/Monitor.View.Configure;component/", "").Replace(".xaml", ".baml").ToLowerInvariant(), pages);
+            }
         }
     }
 }
