@@ -67,6 +67,15 @@ namespace Monitor.Manager
             }
         }
 
+        /// <summary>
+        /// The tooltip is the language text of the button's resource key, and follows a language switch.
+        /// </summary>
+        private void Button_Loaded(object sender, RoutedEventArgs e)
+        {
+            var button = (Button)sender;
+            button.SetResourceReference(ToolTipProperty, ((ButtonOption)button.DataContext).ResourceKey);
+        }
+
         private void UIElement_Click(object sender, MouseButtonEventArgs e)
         {
         }
