@@ -414,6 +414,7 @@ namespace Nova.GigabitController
             StartCombineDisplayFileMonitor();
             StartSerilaPortMatch();
             StartCustomPowerControl(false);
+            InitializeUDP();
             MainStartPosition();
             CreateDefaultPasswordFile();
             GetPassWord();

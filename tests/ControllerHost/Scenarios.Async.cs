@@ -13,13 +13,12 @@ namespace Embedded.Tests
     public static partial class ControllerHost
     {
         /// <summary>
-        /// Waits for the UDP peer (bound by the IP check a few seconds after the start), searches
-        /// for asynchronous systems and shows the systems listed and the proxy registered.
+        /// Chooses the asynchronous system, searches for asynchronous systems and shows the systems
+        /// listed and the proxy registered.
         /// </summary>
         private static void AsyncSearch(string[] args)
         {
-            Pump(() => Field("_udpper") != null);
-            Show("windowsName", Field("_windowsName"));
+            Call("toolStripMenuItem_testItem_Click", null, EventArgs.Empty);
             Call("ToolStripMenuItem_searchAsySys_Click", null, EventArgs.Empty);
             var devices = (ToolStripMenuItem)Field("toolStripMenuItem_changeDevice");
             Pump(() => devices.DropDownItems.OfType<ToolStripMenuItem>().Any(i => i.Checked));
@@ -31,13 +30,20 @@ namespace Embedded.Tests
             Show("connected", TextOf("label_connectedStatus"));
         }
 
-        /// <summary>Logs in to the first asynchronous device with each password args[3..] in turn.</summary>
+        /// <summary>
+        /// In the system args[3] (asynchronous: chosen from the system menu first), logs in to the
+        /// first asynchronous device with each password args[4..] in turn.
+        /// </summary>
         private static void AsyncDeviceLogin(string[] args)
         {
+            if (args[3] == "asynchronous")
+                Call("toolStripMenuItem_testItem_Click", null, EventArgs.Empty);
+            Pump(() => ((ILCTServerBaseProxy)Field("_proxy")).EquipmentTable.Count > 0);
+            Show("proxy", Field("_proxy").GetType().Name);
             UserOn("Frm_AsyncDeviceList", form =>
             {
                 Show("devices", string.Join(",", UserFind<ListBox>(form, "listBox_devices").Items.Cast<AsyncDeviceInfo>().Select(d => d.Sn)));
-                foreach (string password in args.Skip(3))
+                foreach (string password in args.Skip(4))
                 {
                     UserFind<TextBox>(form, "textBox_password").Text = password;
                     UserFind<Button>(form, "button_login").PerformClick();

@@ -1,53 +1,39 @@
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using Xunit;
 
 namespace Embedded.Tests
 {
     /// <summary>
     /// The controller program's asynchronous system search and device login, its hidden key
-    /// sequences and the outside tools it starts by path (ControllerHost scenarios).
+    /// sequences and the outside tools it starts by path (ControllerHost scenarios). They run
+    /// alone: every running program binds its search socket to port 9966 of the same address, and
+    /// the one bound last takes the answers.
     /// </summary>
+    [Collection("search")]
     public class AsyncSystemTests
     {
         private const string OneController =
             "<Com Name='COM3'><Sender SN='1001' ModuleID='4355' Password='abc'><ScanBoards Port='0' Count='1'/></Sender></Com>";
 
         [Fact]
-        public void SearchListsTheSystemThatAnswersAndRegistersTheNetworkProxyWithIt()
+        public void SearchListsTheSimulatedServersSystemAndRegistersTheNetworkProxyWithIt()
         {
-            // An asynchronous system on this machine: it answers the search packet with its name.
-            using (var system = new UdpClient(new IPEndPoint(IPAddress.Loopback, 9966)))
-            {
-                system.Client.ReceiveTimeout = 60000;
-                Task<string> heard = Task.Run(() =>
-                {
-                    IPEndPoint from = null;
-                    byte[] search = system.Receive(ref from);
-                    byte[] answer = Encoding.Unicode.GetBytes("Async system");
-                    system.Send(answer, answer.Length, from);
-                    return Encoding.Unicode.GetString(search);
-                });
+            var shown = ControllerTests.Run("AsyncSearch", "zh-CN", SimulatedServer.Use("async-search", OneController + "<AsyncSystem Name='Async system'/>"));
 
-                var shown = ControllerTests.Run("AsyncSearch", "zh-CN", SimulatedServer.Use("async-search", OneController));
-
-                Assert.True(heard.IsCompleted, "no search packet reached 127.0.0.1:9966");
-                Assert.Equal(ControllerTests.Values(shown, "windowsName"), new[] { heard.Result });
-                Assert.Equal(new[] { "127.0.0.1 checked" }, ControllerTests.Values(shown, "system"));
-                Assert.Equal(new[] { "127.0.0.1" }, ControllerTests.Values(shown, "asySystemIP"));
-                Assert.Equal(new[] { "LCTServerNetProxy registered True" }, ControllerTests.Values(shown, "proxy"));
-                Assert.Equal(new[] { "127.0.0.1:9966" }, ControllerTests.Values(shown, "remoteAddr"));
-                Assert.Equal(new[] { "已连接" }, ControllerTests.Values(shown, "connected"));
-            }
+            Assert.Equal(new[] { "127.0.0.2 checked" }, ControllerTests.Values(shown, "system"));
+            Assert.Equal(new[] { "127.0.0.2" }, ControllerTests.Values(shown, "asySystemIP"));
+            Assert.Equal(new[] { "LCTServerNetProxy registered True" }, ControllerTests.Values(shown, "proxy"));
+            Assert.Equal(new[] { "127.0.0.2:9966" }, ControllerTests.Values(shown, "remoteAddr"));
+            Assert.Equal(new[] { "已连接" }, ControllerTests.Values(shown, "connected"));
         }
 
-        [Fact]
-        public void AsyncDeviceLoginRefusesAWrongPasswordAndLogsInWithTheDevicesOwn()
+        [Theory]
+        [InlineData("synchronous", "LCTServerMessageProxyAsyncDevice")]
+        [InlineData("asynchronous", "LCTServerNetProxy")]
+        public void AsyncDeviceLoginRefusesAWrongPasswordAndLogsInWithTheDevicesOwn(string system, string proxy)
         {
-            var shown = ControllerTests.Run("AsyncDeviceLogin", "zh-CN", SimulatedServer.Use("async-login", OneController), "wrong abc");
+            var shown = ControllerTests.Run("AsyncDeviceLogin", "zh-CN", SimulatedServer.Use("async-login-" + system, OneController), system + " wrong abc");
 
+            Assert.Equal(new[] { proxy }, ControllerTests.Values(shown, "proxy"));
             Assert.Equal(new[] { "1001" }, ControllerTests.Values(shown, "devices"));
             Assert.Equal(new[] { "None" }, ControllerTests.Values(shown, "login wrong"));
             Assert.Equal(new[] { "OK" }, ControllerTests.Values(shown, "login abc"));
@@ -83,5 +69,10 @@ namespace Embedded.Tests
             Assert.Equal(new[] { "在程序路径下找不到测试工具！" }, ControllerTests.Values(shown, "testTool"));
             Assert.Equal(new[] { "在程序路径下找不到测试工具！" }, ControllerTests.Values(shown, "testToolButton"));
         }
+    }
+
+    [CollectionDefinition("search", DisableParallelization = true)]
+    public class SearchCollection
+    {
     }
 }

@@ -8,12 +8,18 @@
 // (SimulatedServer.flash.xml: Register lines as in the settings, replacing what those cards kept
 // before); the next server that loads the settings file loads the flash file after them, so reads
 // answer with what was saved.
+// The asynchronous system behind the server (the settings' AsyncSystem) answers the program's UDP
+// search on port 9966 of the BroadcastIP setting with its name, as long as the process runs.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
@@ -48,6 +54,8 @@ namespace Nova.LCT.Message.Client
             { AddressMapping.Scanner_CoefficientStore2SpiFlashAddr, ScanBoardDevice }
         };
         private static int _specialID;
+        private static string _asyncSystemName;
+        private static UdpClient _searchAnswerer;
 
         private class SimSender
         {
@@ -91,6 +99,7 @@ namespace Nova.LCT.Message.Client
             {
                 _ports = ports;
                 _serverVersion = (string)root.Attribute("Version") ?? "1.0";
+                AnswerSearch((string)root.Elements("AsyncSystem").Attributes("Name").FirstOrDefault());
                 // Register contents are loaded once per settings file, then what was saved to
                 // flash; later writes are kept.
                 if (_seededFiles.Add(Path.GetFullPath(file)))
@@ -107,6 +116,45 @@ namespace Nova.LCT.Message.Client
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// Answers every search packet on port 9966 of the BroadcastIP setting with the asynchronous
+        /// system's name, while the settings name one; binds once per process.
+        /// </summary>
+        private static void AnswerSearch(string name)
+        {
+            _asyncSystemName = name;
+            IPAddress address;
+            if (name == null || _searchAnswerer != null || !IPAddress.TryParse(ConfigurationManager.AppSettings["BroadcastIP"] ?? "", out address))
+                return;
+            try
+            {
+                _searchAnswerer = new UdpClient(new IPEndPoint(address, 9966));
+            }
+            catch (SocketException)
+            {
+                return;
+            }
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        IPEndPoint from = null;
+                        _searchAnswerer.Receive(ref from);
+                        string system = _asyncSystemName;
+                        if (system == null)
+                            continue;
+                        byte[] answer = Encoding.Unicode.GetBytes(system);
+                        _searchAnswerer.Send(answer, answer.Length, from);
+                    }
+                }
+                catch (SocketException)
+                {
+                }
+            }) { IsBackground = true, Name = "AsyncSystemSearch" }.Start();
         }
 
         private static string FlashFile()
