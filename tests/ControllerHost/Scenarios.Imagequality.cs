@@ -80,6 +80,17 @@ namespace Embedded.Tests
             KeepingGamuts(ImagequalityChoices);
         }
 
+        /// <summary>
+        /// The screen configuration file args[3] sent to COM3 from the LED button, the gray-depth
+        /// byte it left in the first card's parameters, then the engine's choices on that screen.
+        /// </summary>
+        private static void ImagequalityConfigured(string[] args)
+        {
+            SysConfigSteps.SendFile(args[3]);
+            Show("grayDepth", Card(0, AddressMapping.ScanBdParamAddr + ScanBoardProperty.OffsetCardGrayDepth, 1));
+            KeepingGamuts(ImagequalityChoices);
+        }
+
         /// <summary>Runs the steps, then puts back the shipped gamut list (the engine keeps chosen white points and new gamuts there).</summary>
         private static void KeepingGamuts(Action steps)
         {

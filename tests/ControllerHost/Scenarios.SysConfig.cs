@@ -33,17 +33,7 @@ namespace Embedded.Tests
             // the receiving-card settings the dialog saves beside the program's configuration
             File.Delete(ConstValue.SCANNER_PAGE_CONFIG_FILE);
             SysConfigSteps.AnswerMessages();
-            SysConfigSteps.WhenShown<FrmSysConfigMode>(dialog =>
-            {
-                SysConfigSteps.Choose(dialog, "comboBox_SerilPort", "COM3");
-                SysConfigSteps.Click(dialog, "radioButton_loadCfgFile");
-                SysConfigSteps.PickFile(args[3]);
-                SysConfigSteps.Click(dialog, "crystalButton_LoadFromFile");
-                Show("file", dialog.Controls.Find("textBox_fileName", true)[0].Text);
-                SysConfigSteps.Click(dialog, "crystalButton_sendToHW");
-                Show("result", dialog.SendSysCfgRes);
-            });
-            Call("toolStripButton_LED_Click", null, EventArgs.Empty);
+            SysConfigSteps.SendFile(args[3]);
 
             SysConfigSteps.ShowMainState();
             Show("noScreenPanel", ((Control)Field("panel_noScreenInfo")).Visible);
@@ -182,6 +172,22 @@ namespace Embedded.Tests
                     action(form);
                 };
                 timer.Start();
+            }
+
+            /// <summary>LED button: loads the .scfg file on COM3 and sends it; the file loaded and the result.</summary>
+            public static void SendFile(string file)
+            {
+                WhenShown<FrmSysConfigMode>(dialog =>
+                {
+                    Choose(dialog, "comboBox_SerilPort", "COM3");
+                    Click(dialog, "radioButton_loadCfgFile");
+                    PickFile(file);
+                    Click(dialog, "crystalButton_LoadFromFile");
+                    Show("file", dialog.Controls.Find("textBox_fileName", true)[0].Text);
+                    Click(dialog, "crystalButton_sendToHW");
+                    Show("result", dialog.SendSysCfgRes);
+                });
+                Call("toolStripButton_LED_Click", null, EventArgs.Empty);
             }
 
             /// <summary>Opens the options dialog from its menu item and shows the screens it lists.</summary>

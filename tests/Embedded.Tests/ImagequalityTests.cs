@@ -130,6 +130,27 @@ namespace Embedded.Tests
         }
 
         [Fact]
+        public void EngineWorksOnTheScreenAConfigurationFileWrote()
+        {
+            string settings = SysConfigTests.TwoSenders;
+            for (ushort i = 0; i < 2; i++)
+                settings += Register(1, i, AddressMapping.ScannerFunctionListAddr, ScannerFunctionManagmentAccessor.Encode(Newer)) + Register(1, i, AddressMapping.ColorManageCoefAddr, Measured());
+
+            var shown = Run("ImagequalityConfigured", "zh-CN", SimulatedServer.Use("imagequality-configured", settings),
+                "\"" + SysConfigTests.WriteScfg("imagequality-configured", 1) + "\"");
+
+            Assert.Equal(new[] { "Success" }, Values(shown, "result"));
+            // the card's gray depth (16 bits) where the engine reads it
+            Assert.Equal(new[] { "10" }, Values(shown, "grayDepth"));
+            Assert.Empty(Values(shown, "message"));
+            Assert.Equal(new[] { "原始色域", "DCI-P3" }, Values(shown, "gamut"));
+            Assert.Equal(new[] { "7353", "5000" }, Values(shown, "temperature"));
+            Assert.Equal(new[] { "False", "True" }, Values(shown, "fineGray"));
+            Assert.Equal(new[] { "False", "True" }, Values(shown, "xbit"));
+            Assert.Equal(new[] { "0", "2" }, Values(shown, "gammaMode"));
+        }
+
+        [Fact]
         public void QualityToolCommandsAreAnsweredOverTcpAndLoggedAndClosingEndsTheServerQuietly()
         {
             string log = Path.Combine(SimulatedServer.Folder, "imagequality.log");

@@ -18,7 +18,7 @@ namespace Embedded.Tests
     public class SysConfigTests
     {
         /// <summary>COM3: two sending cards; the first drives two receiving cards on port 0 and one on port 1.</summary>
-        private const string TwoSenders =
+        internal const string TwoSenders =
             "<Com Name='COM3'><Sender SN='1001' ModuleID='4355'><ScanBoards Port='0' Count='2'/><ScanBoards Port='1' Count='1'/></Sender>" +
             "<Sender SN='1002' ModuleID='4355'><ScanBoards Port='0' Count='1'/></Sender></Com>";
 
@@ -65,7 +65,7 @@ namespace Embedded.Tests
         }
 
         /// <summary>Writes a system configuration file as the maker's tools save it; its backup pair uses the given slave sending card.</summary>
-        private static string WriteScfg(string name, byte slaveSender)
+        internal static string WriteScfg(string name, byte slaveSender)
         {
             var scanBoard = new ScanBoardProperty { Width = 128, Height = 64, Brightness = 200, GammaValue = 28 };
             scanBoard.StandardLedModuleProp.DriverChipType = ChipType.ICND2153;

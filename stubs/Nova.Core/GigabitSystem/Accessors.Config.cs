@@ -256,7 +256,10 @@ namespace Nova.LCT.GigabitSystem.CommonInfoAccessor
         }
     }
 
-    /// <summary>Writes a receiving-card configuration (parameter block and gamma table) to the given cards.</summary>
+    /// <summary>
+    /// Writes a receiving-card configuration (parameter block with the card's gray-depth byte, and
+    /// gamma table) to the given cards.
+    /// </summary>
     public partial class ScannerPropertyAccessor
     {
         private readonly ILCTServerBaseProxy _proxy;
@@ -282,6 +285,8 @@ namespace Nova.LCT.GigabitSystem.CommonInfoAccessor
             foreach (ScanBoardPosition pos in positions)
             {
                 writes.Add(Write(pos, AddressMapping.Scanner_ParameterAddr, _scanBoardProp.ToParameterBytes(), "SendScanBoardParameters"));
+                writes.Add(Write(pos, AddressMapping.Scanner_ParameterAddr + ScanBoardProperty.OffsetCardGrayDepth,
+                    new[] { (byte)_scanBoardProp.GetGrayBit(_scanBoardProp.StandardLedModuleProp.DriverChipType, _scanBoardProp.GrayDepth) }, "SendScanBoardParameters"));
                 if (IsSendGammaEx)
                 {
                     writes.Add(Write(pos, AddressMapping.RedGammaTableAddr, _scanBoardProp.RedGammaTable, "SendScanBoardGamma"));

@@ -8,7 +8,8 @@
 //   number, 0x67..0x68 DCLK number, 0x69..0x6E red/green/blue gain, 0x6F IC count, 0x70 row change
 //   point, 0x71 DCLK unit cycle, 0x130 colour-matrix switch (4 or 20: on), 0x192 gamma type
 //   (0x50 | mode), 0x1D8 xbit byte "1d8", 0x1D9 (473) gray depth for the card (bits 0-6) with the
-//   high-valid flag (bit 7), 0x1DA xbit switch, 0x1E7 (487) colour-gamut tag.
+//   high-valid flag (bit 7; GetGrayBit, also sent with the parameters), 0x1DA xbit switch, 0x1E7
+//   (487) colour-gamut tag.
 // Multi-byte values are little-endian.
 using System;
 using System.Xml.Serialization;
