@@ -197,6 +197,10 @@ namespace Nova.GigabitController
                 // super-display file and the port-to-serial map filled by ChangeDeviceList.
                 List<PhysicalDisplayInfo> physcDispInfoList = ConstructPhysicalDisplaynInfo.ConstructPhysicalDisplay(_tempCommPortLedDisplayDict, supperDisplayInfoList, _commPortSNDic);
                 PhyDisplayInfoList = physcDispInfoList;
+                // The screen-config window is created (hidden) if need be; all ports' screens are
+                // published first, so its report, which sets the "no screen" panel, sees them all.
+                LoadDefineScreenConfigDialog();
+                AllCommPortLedDisplayDic = _tempCommPortLedDisplayDict;
 
                 if (_tempCommPortLedDisplayDict.Count > 0)
                 {

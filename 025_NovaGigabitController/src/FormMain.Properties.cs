@@ -79,7 +79,7 @@ namespace Nova.GigabitController
         public string SelectedPortName
         {
             get { return _selectedPortName; }
-            set { _selectedPortName = value; }
+            set { _selectedPortName = value; if (_ledScreenConfig != null) _ledScreenConfig.SelectedPortName = value; }
         }
 
         public NSCardType HWCardType
@@ -97,7 +97,7 @@ namespace Nova.GigabitController
         public List<ILEDDisplayInfo> LEDDisplayInfoList
         {
             get { return _ledDisplayInfoList; }
-            set { _ledDisplayInfoList = value; }
+            set { _ledDisplayInfoList = value; if (_ledScreenConfig != null) _ledScreenConfig.LEDDisplayInfo = value; }
         }
 
         public Dictionary<string, List<ILEDDisplayInfo>> AllCommPortLedDisplayDic
@@ -115,7 +115,7 @@ namespace Nova.GigabitController
         public List<SenderRedundancyInfo> SenderReduInfoList
         {
             get { return _senderReduInfoList; }
-            set { _senderReduInfoList = value; }
+            set { _senderReduInfoList = value; if (_ledScreenConfig != null && _ledScreenConfig.SenderReduInfoList != value) _ledScreenConfig.SenderReduInfoList = value; }
         }
 
         public Dictionary<string, List<SenderRedundancyInfo>> SenderReduInfoDic

@@ -1201,6 +1201,7 @@ namespace Nova.GigabitController
                     {
                         //发送成功后在客户端保存冗余和调制模式信息，搜索通信口时重新赋值发送卡连接关系和调制模式信息
                         _senderRedundancyDic = ResetCommRedundancyInfoList(_selectedPortName, _senderReduInfoList);
+                        _allCommPortLedDisplayDic = ResetCommDisplayInfoList(_selectedPortName, _ledDisplayInfo);
 
                         _senderModulationInfoDic = ResetCommSenderModulationInfoList(_selectedPortName, _senderModulationInfoList);
                         string strMsg = "";

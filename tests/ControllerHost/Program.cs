@@ -125,6 +125,15 @@ namespace Embedded.Tests
                 Show("port " + row.Cells[0].Value, row.Cells[3].Value);
         }
 
+        /// <summary>Once the screens read at start have reached the screen configuration window: its port and screens, and the "no screen" panel.</summary>
+        private static void ScreenPanel(string[] args)
+        {
+            Pump(() => Field("_ledScreenConfig") != null);
+            var screenConfig = (Form_LEDScreenConfig)Field("_ledScreenConfig");
+            Show("screenConfig", screenConfig == null ? "none" : screenConfig.SelectedPortName + " " + (screenConfig.LEDDisplayInfo == null ? "none" : screenConfig.LEDDisplayInfo.Count.ToString()));
+            Show("noScreenPanel", ((Control)Field("panel_noScreenInfo")).Visible);
+        }
+
         /// <summary>Starts the program again as it is started (Program.Main) while the host runs it, and answers its message.</summary>
         private static void SecondCopy(string[] args)
         {

@@ -75,6 +75,30 @@ namespace Embedded.Tests
         }
 
         [Fact]
+        public void ScreensOnTheCardsReachTheScreenConfigurationWindowAtStartAndHideTheNoScreenPanel()
+        {
+            // COM3 as configured and saved: the program started again reads screens 1 and 2 back
+            var shown = Run("ScreenPanel", "zh-CN", SimulatedServer.Use("screens", SysConfigTests.TwoSenders + SysConfigTests.DeliveredScreens()));
+
+            Assert.Equal(new[] { "COM3 2" }, Values(shown, "screenConfig"));
+            Assert.Equal(new[] { "False" }, Values(shown, "noScreenPanel"));
+        }
+
+        [Fact]
+        public void NoScreenPanelStaysWhileNoPortHasScreensAndHidesForAnotherPortsScreens()
+        {
+            var none = Run("ScreenPanel", "zh-CN", SimulatedServer.Use("no-screens", SimulatedServer.TwoControllers));
+            Assert.Equal(new[] { "COM3 0" }, Values(none, "screenConfig"));
+            Assert.Equal(new[] { "True" }, Values(none, "noScreenPanel"));
+
+            // the window takes the first port read, COM3, which has none; COM5 has screens
+            var other = Run("ScreenPanel", "zh-CN", SimulatedServer.Use("other-port-screens",
+                SimulatedServer.TwoControllers + (SysConfigTests.TwoSenders + SysConfigTests.DeliveredScreens()).Replace("COM3", "COM5")));
+            Assert.Equal(new[] { "COM3 0" }, Values(other, "screenConfig"));
+            Assert.Equal(new[] { "False" }, Values(other, "noScreenPanel"));
+        }
+
+        [Fact]
         public void SecondStartFindsTheRunningProgram()
         {
             string folder = Path.GetDirectoryName(typeof(ControllerTests).Assembly.Location);

@@ -18,7 +18,7 @@ namespace Embedded.Tests
     public class SysConfigTests
     {
         /// <summary>COM3: two sending cards; the first drives two receiving cards on port 0 and one on port 1.</summary>
-        private const string TwoSenders =
+        internal const string TwoSenders =
             "<Com Name='COM3'><Sender SN='1001' ModuleID='4355'><ScanBoards Port='0' Count='2'/><ScanBoards Port='1' Count='1'/></Sender>" +
             "<Sender SN='1002' ModuleID='4355'><ScanBoards Port='0' Count='1'/></Sender></Com>";
 
@@ -54,7 +54,7 @@ namespace Embedded.Tests
         /// COM3 as delivered: screen 1 on sending card 0 port 0 and screen 2 on its port 1 in the
         /// screen configuration block, port 0 backed up by sending card 1 port 0.
         /// </summary>
-        private static string DeliveredScreens()
+        internal static string DeliveredScreens()
         {
             var screen2 = new StandardLEDDisplayInfo();
             screen2.SetScreenSbColsAndRows(1, 1);
@@ -174,7 +174,7 @@ namespace Embedded.Tests
             Assert.Equal(new[] { "00" }, ControllerTests.Values(shown, "savedSender"));
             Assert.Equal(new[] { "none" }, ControllerTests.Values(shown, "pageConfig"));
             Assert.Equal(new[] { "" }, ControllerTests.Values(shown, "mainScreens"));
-            Assert.Equal(new[] { "none" }, ControllerTests.Values(shown, "screenConfig"));
+            Assert.Equal(new[] { "COM3/False/False/False" }, ControllerTests.Values(shown, "screenConfig"));
         }
 
         [Fact]
