@@ -129,7 +129,7 @@ namespace Nova.GigabitController
             // 
             this.textBox_OldPwd.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.textBox_OldPwd.Location = new System.Drawing.Point(136, 18);
-            this.textBox_OldPwd.MaxLength = 20;
+            this.textBox_OldPwd.MaxLength = 27;
             this.textBox_OldPwd.Name = "textBox_OldPwd";
             this.textBox_OldPwd.PasswordChar = '*';
             this.textBox_OldPwd.Size = new System.Drawing.Size(131, 21);
