@@ -712,6 +712,7 @@ namespace Nova.GigabitController
                 _lastSystemType = _curSystemType;
                 InitalizeServerProxy(SystemType.Demo);
                 bRegSuccess = RegisterToServer(SystemType.Demo);
+                MonitorClient.Instance().SendCommand(0x1f, SystemType.Demo.ToString(), null);
                 if (!CustomTransform.GetLanguageString("ExitDemoMode", _hsLangTable, out content))
                 {
                     content = "退出演示模式";
@@ -721,6 +722,7 @@ namespace Nova.GigabitController
             {
                 InitalizeServerProxy(_lastSystemType);
                 bRegSuccess = RegisterToServer(_lastSystemType);
+                MonitorClient.Instance().SendCommand(0x1f, SystemType.Classic.ToString(), null);
                 if (!CustomTransform.GetLanguageString("EnterDemoMode", _hsLangTable, out content))
                 {
                     content = "进入演示模式";
@@ -732,7 +734,7 @@ namespace Nova.GigabitController
             // the new proxy.
             toolStripMenuItem_Reconnect_Click(null, null);
 
-            ToolStripMenuItem_enterDemo.Text = content;
+            ToolStripMenuItem_enterDemo.Text = ToolStripMenuItem_Demo.Text = content;
             OnEquipmentChangeEvent(null, null);
         }
 

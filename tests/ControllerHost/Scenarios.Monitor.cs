@@ -9,8 +9,9 @@ namespace Embedded.Tests
 {
     /// <summary>
     /// The link to the monitor back end (MonitorClient), listening on the loopback port args[3]:
-    /// the monitoring summary, open monitoring from it, iCare registration and demo mode, each from
-    /// the main window's own handlers; every message box is answered and shown as "message".
+    /// the monitoring summary, open monitoring from it, iCare registration and demo mode (from the
+    /// user and the system menus), each from the main window's own handlers; every message box is
+    /// answered and shown as "message".
     /// </summary>
     public static partial class ControllerHost
     {
@@ -38,6 +39,13 @@ namespace Embedded.Tests
             Show("inDemo", (SystemType)Field("_curSystemType") == SystemType.Demo);
             Call("ToolStripMenuItem_Demo_Click", null, EventArgs.Empty);
             Show("inDemo", (SystemType)Field("_curSystemType") == SystemType.Demo);
+            // the system menu's demo item, in and out
+            for (int i = 0; i < 2; i++)
+            {
+                Call("ToolStripMenuItem_enterDemo_Click", null, EventArgs.Empty);
+                Show("inDemo", (SystemType)Field("_curSystemType") == SystemType.Demo);
+                Show("demoMenus", TextOf("ToolStripMenuItem_enterDemo") + "|" + TextOf("ToolStripMenuItem_Demo"));
+            }
         }
 
         /// <summary>Nothing listens: opening monitoring (as the summary asks) and registration fail.</summary>

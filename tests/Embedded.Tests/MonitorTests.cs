@@ -121,13 +121,15 @@ namespace Embedded.Tests
 
                 Assert.Equal(new[] { "Faults: 1|Alarms: 1|Redundancy states: 0|Refresh flags: given|Validity flags: given|Fault 1301-00|Alarm 1301-00" }, Values(program, "summary"));
                 Assert.Empty(Values(program, "message"));
-                Assert.Equal(new[] { "True", "False" }, Values(program, "inDemo"));
+                Assert.Equal(new[] { "True", "False", "True", "False" }, Values(program, "inDemo"));
+                // the system menu's item leaves demo mode as the user menu's does: both items say so
+                Assert.Equal(new[] { "退出演示模式|退出演示模式", "进入演示模式|进入演示模式" }, Values(program, "demoMenus"));
                 string[] commands = Values(monitor, "command");
                 Assert.Contains("ViewMonitoringUI OpenMonitoring|1301-00,2", commands);
                 Assert.Contains("ViewMonitoringUI OpenRegist", commands);
-                Assert.Contains("SystemDemoChange Demo", commands);
-                Assert.Contains("SystemDemoChange Classic", commands);
-                Assert.Equal(new[] { "True", "False" }, Values(monitor, "demo"));
+                Assert.Equal(new[] { "SystemDemoChange Demo", "SystemDemoChange Classic", "SystemDemoChange Demo", "SystemDemoChange Classic" },
+                    commands.Where(c => c.StartsWith("SystemDemoChange")));
+                Assert.Equal(new[] { "True", "False", "True", "False" }, Values(monitor, "demo"));
             }
         }
 
