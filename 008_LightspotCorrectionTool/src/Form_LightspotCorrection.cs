@@ -273,6 +273,7 @@ namespace LightspotCorrectionTool
             }
 
             int iCol = 0, iRow = 0;
+            UInt16[] coefs = null;
             string strExtension = Path.GetExtension(opf.FileName);
 
             if (radioButton_Cabinet.Checked)
@@ -284,7 +285,7 @@ namespace LightspotCorrectionTool
                 // after the load has finished.
                 Thread t = new Thread(() => 
                 { 
-                    bRet = DataProcess.getInstance().loadCabinetDataFromDb(opf.FileName, out cabinetsNames, ref iCol, ref iRow, ref _coefsDB);
+                    bRet = DataProcess.getInstance().loadCabinetDataFromDb(opf.FileName, out cabinetsNames, ref iCol, ref iRow, ref coefs);
                     CloseProcessingText();
                 });
                 t.Start();
@@ -292,7 +293,7 @@ namespace LightspotCorrectionTool
 
                 // Each pixel has 9 coefficients, which is a 3x3 red/green/blue matrix. A 4x2
                 // cabinet, for example, must therefore give 4*2*9 = 72 values.
-                if (!bRet || null == cabinetsNames || cabinetsNames.Count == 0 || iCol <= 0 || iRow <= 0 || null == _coefsDB || _coefsDB.Length == 0 || iCol * iRow * 9 != _coefsDB.Length)
+                if (!bRet || null == cabinetsNames || cabinetsNames.Count == 0 || iCol <= 0 || iRow <= 0 || null == coefs || coefs.Length == 0 || iCol * iRow * 9 != coefs.Length)
                 {
                     CustomMessageBox.ShowTopMostCustomMessageBox(this, str_InvalidDB, str_Title, MessageBoxButtons.OK, MessageBoxIconType.Information);
                     return;
@@ -304,6 +305,7 @@ namespace LightspotCorrectionTool
                     CustomMessageBox.ShowTopMostCustomMessageBox(this, str_ErrScreen, str_Title, MessageBoxButtons.OK, MessageBoxIconType.Information);
                     return;
                 }
+                _coefsDB = coefs;
                 // The working buffer is reallocated only when its size changes. It then starts as
                 // a copy of the database values.
                 if (null == _coefsNew || _coefsNew.Length != _coefsDB.Length)
@@ -328,13 +330,13 @@ namespace LightspotCorrectionTool
                 Thread t = new Thread(() => 
                 {
                     
-                    bRet = DataProcess.getInstance().loadScreenDataFromDb(opf.FileName, ref iCol, ref iRow, ref _coefsDB);
+                    bRet = DataProcess.getInstance().loadScreenDataFromDb(opf.FileName, ref iCol, ref iRow, ref coefs);
                     CloseProcessingText();
                 });
                 t.Start();
                 ShowProcessingTextDialog(str_LoadingDb, false);
 
-                if (!bRet || iCol <= 0 || iRow <= 0 || null == _coefsDB || _coefsDB.Length == 0 || iCol * iRow * 9 != _coefsDB.Length)
+                if (!bRet || iCol <= 0 || iRow <= 0 || null == coefs || coefs.Length == 0 || iCol * iRow * 9 != coefs.Length)
                 {
                     CustomMessageBox.ShowTopMostCustomMessageBox(this, str_InvalidDB, str_Title, MessageBoxButtons.OK, MessageBoxIconType.Information);
                     return;
@@ -344,6 +346,7 @@ namespace LightspotCorrectionTool
                     CustomMessageBox.ShowTopMostCustomMessageBox(this, str_ErrScreen, str_Title, MessageBoxButtons.OK, MessageBoxIconType.Information);
                     return;
                 }
+                _coefsDB = coefs;
                 if (null == _coefsNew || _coefsNew.Length != _coefsDB.Length)
                 {
                     _coefsNew = new ushort[_coefsDB.Length];

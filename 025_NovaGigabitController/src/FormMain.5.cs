@@ -648,6 +648,7 @@ namespace Nova.GigabitController
             {
                 Proxy = new LCTServerNetProxy();
                 _curSystemType = SystemType.Asynchronous;
+                ((LCTServerMessageProxyAsyncDevice)Proxy).OnAsyncDeviceLoginStateChange += FormMain_OnAsyncDeviceLoginStateChange;
             }
 
             _proxy.Initalize();

@@ -49,6 +49,8 @@ namespace Embedded.Tests
                     UserFind<Button>(form, "button_login").PerformClick();
                     Show("login " + password, form.DialogResult);
                 }
+                // the program's login handler has run before the dialog returns
+                Show("handled", ((UserLoginInfo)Field("_userLoginInfo")).UserLoginType);
                 if (form.DialogResult != DialogResult.OK)
                     form.Close();
             });

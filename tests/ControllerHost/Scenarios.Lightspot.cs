@@ -231,14 +231,15 @@ namespace Embedded.Tests
         {
             LightspotOpen();
             Find<RadioButton>(_lightspot, "radioButton_Cabinet").Checked = true;
-            foreach (string wrong in args.Skip(4))
-                LightspotLoad(wrong, 1);
             LightspotLoad(args[3]);
             var cabinets = Find<ComboBox>(_lightspot, "comboBox_CabinetSelect");
             Show("cabinets", string.Join(",", cabinets.Items.Cast<object>()));
             cabinets.SelectedIndex = 1;
             LightspotClick("button_ReadCabinetCoef");
             Show("averages", Find<Label>(_lightspot, "label_AvgCoefRed").Text);
+            // a refused database leaves the one loaded before: nothing differs from it
+            foreach (string wrong in args.Skip(4))
+                LightspotLoad(wrong, 1);
             LightspotClick("button_Save", 1);
             LightspotMouse("pictureBox_Topology", "MouseClick", 40, 8);
             LightspotClick("button_Simulation");

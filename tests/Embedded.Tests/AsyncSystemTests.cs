@@ -37,6 +37,7 @@ namespace Embedded.Tests
             Assert.Equal(new[] { "1001" }, ControllerTests.Values(shown, "devices"));
             Assert.Equal(new[] { "None" }, ControllerTests.Values(shown, "login wrong"));
             Assert.Equal(new[] { "OK" }, ControllerTests.Values(shown, "login abc"));
+            Assert.Equal(new[] { "LogonConnecDevice" }, ControllerTests.Values(shown, "handled"));
             Assert.Equal(new[] { "LogonConnecDevice" }, ControllerTests.Values(shown, "loginType"));
             Assert.Equal(new[] { "1001" }, ControllerTests.Values(shown, "selected"));
             Assert.Equal(new[] { "False" }, ControllerTests.Values(shown, "careRegistration"));

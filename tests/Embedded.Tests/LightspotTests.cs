@@ -140,7 +140,7 @@ namespace Embedded.Tests
             File.Delete(small);
             Assert.True(DataProcess.getInstance().saveCabinetData(file, "A", Cols, Rows, Coefs(Cols, Rows, 0)));
             Assert.True(DataProcess.getInstance().saveCabinetData(file, "B", Cols, Rows, Coefs(Cols, Rows, 1)));
-            Assert.True(DataProcess.getInstance().saveCabinetData(small, "A", 32, Rows, Coefs(32, Rows, 0)));
+            Assert.True(DataProcess.getInstance().saveCabinetData(small, "A", 32, Rows, Coefs(32, Rows, 2)));
 
             var shown = Run("LightspotCabinets", "zh-CN", Settings("lightspot-cabinets"), "\"" + file + "\" \"" + ScreenDb("lightspot-screen") + "\" \"" + small + "\"");
 
