@@ -602,12 +602,12 @@ namespace Monitor.BLL.Common
         }
 
         /// <summary>
-        /// Error rules joined with And. The validity check and the voltage limits are combined by
-        /// the rule engine rather than each one firing alone.
+        /// Error rules joined with Or. The validity check and each voltage limit can each raise the
+        /// Error on its own.
         /// </summary>
-        [RuleProperty(Level = AlarmConfig.AlarmLevel.Error, IsUsedDedineRule = true, OP = Operator.Default_True, DefineValue = false, RulesOperator = RulesOperator.And)]
-        [RuleProperty(Level = AlarmConfig.AlarmLevel.Error, IsUsedDedineRule = true, OP = Operator.Default_LessThan, DefineValue = 3.4f, RulesOperator = RulesOperator.And)]
-        [RuleProperty(Level = AlarmConfig.AlarmLevel.Error, IsUsedDedineRule = true, OP = Operator.Default_GreaterThan, DefineValue = 5.5f, RulesOperator = RulesOperator.And)]
+        [RuleProperty(Level = AlarmConfig.AlarmLevel.Error, IsUsedDedineRule = true, OP = Operator.Default_True, DefineValue = false, RulesOperator = RulesOperator.Or)]
+        [RuleProperty(Level = AlarmConfig.AlarmLevel.Error, IsUsedDedineRule = true, OP = Operator.Default_LessThan, DefineValue = 3.4f, RulesOperator = RulesOperator.Or)]
+        [RuleProperty(Level = AlarmConfig.AlarmLevel.Error, IsUsedDedineRule = true, OP = Operator.Default_GreaterThan, DefineValue = 5.5f, RulesOperator = RulesOperator.Or)]
         [RuleProperty(Level = AlarmConfig.AlarmLevel.Warning, IsUsedDedineRule = true, OP = Operator.Default_LessThan, DefineValue = 3.8f)]
         [RuleProperty(Level = AlarmConfig.AlarmLevel.Warning, IsUsedDedineRule = true, OP = Operator.Default_GreaterThan, DefineValue = 3.4f)]
         public VoltageValue Value { get; set; }
@@ -1088,17 +1088,17 @@ namespace Monitor.BLL.Common
         }
 
         /// <summary>
-        /// An invalid reading is an Error. The Warning limits 3.8 and 5.5 are joined with And by
+        /// An invalid reading is an Error. The Warning limits 3.8 and 5.5 are joined with Or by
         /// the rule engine.
         /// </summary>
         [RuleProperty(Level = AlarmConfig.AlarmLevel.Error,
             IsUsedDedineRule = true, OP = Operator.Default_True, DefineValue = false)]
         [RuleProperty(Level = AlarmConfig.AlarmLevel.Warning,
             IsUsedDedineRule = true, OP = Operator.Default_LessThan,
-            DefineValue = 3.8f, RulesOperator = RulesOperator.And)]
+            DefineValue = 3.8f, RulesOperator = RulesOperator.Or)]
         [RuleProperty(Level = AlarmConfig.AlarmLevel.Warning,
             IsUsedDedineRule = true, OP = Operator.Default_GreaterThan,
-            DefineValue = 5.5f, RulesOperator = RulesOperator.And)]
+            DefineValue = 5.5f, RulesOperator = RulesOperator.Or)]
         public VoltageValue Value { get; set; }
     }
 

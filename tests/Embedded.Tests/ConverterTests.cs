@@ -305,6 +305,9 @@ namespace Embedded.Tests
             var converter = new AlarmConfigCoverter();
             ConfigAlarmModel defaults = converter.GetAlarmInfo(fresh);
             Assert.Equal(new[] { 60, 1000, 3.4, 3.4, 3.8, 5.5 }, new[] { defaults.Temperature, defaults.Fan, defaults.LowFaultPower, defaults.LowAlarmPower, defaults.HighAlarmPower, defaults.HighFaultPower });
+            ScreenMonitorData byDefault = AlarmScreenMonitorDataFilter.Service.FilteScreenMonitorData(ServiceTests.Data(fresh,
+                new MonitorItem[] { Voltage(2.5f) }, new MonitorItem[] { Voltage(6.5f) }, new MonitorItem[] { Voltage(0, false) }));
+            Assert.All(byDefault.ScanBDMonitors, b => Assert.Equal(AlarmLevel.Error, b.ScanBDMonitorTables[SystemMonitorType.ScanBDVoltage].AlarmState.Level));
             try
             {
                 ConfigAlarmModel model = converter.GetAlarmInfo(address);
