@@ -518,8 +518,12 @@ namespace Monitor.BLL.Common
         public override object Clone()
         {
             // Address is set through its setter, so the clone gets its Key from the cloned
-            // address. This throws if Address is null.
-            var infoConfig = new SystemUIRealTimeConfig { Address = Address?.Clone() as ScreenAddress, RelationSharp = RelationSharp?.Clone() as ScreenRelationSharp, ScreenTitle = ScreenTitle };
+            // address. A null Address is left unset on the clone.
+            var infoConfig = new SystemUIRealTimeConfig { RelationSharp = RelationSharp?.Clone() as ScreenRelationSharp, ScreenTitle = ScreenTitle };
+            if (Address != null)
+            {
+                infoConfig.Address = Address.Clone() as ScreenAddress;
+            }
             // A shallow list copy is enough because the list holds values, not shared objects.
             infoConfig.ShowAlarmLevels = ShowAlarmLevels?.ToList();
             return infoConfig;
