@@ -167,7 +167,7 @@ namespace Monitor.BLL.BaseService.DataProcess
             isKillMode = false;
             abcdCode = new byte[ABCDCodeBytesLength] ;
             rowLineData = new byte[RowLineBytesLength];
-            if (moduleStatus == null || moduleStatus.Length < ModuleStatusDataLength)
+            if (moduleStatus == null || moduleStatus.Length < ModuleStatusDataLength || moduleStatus.Length < RowLineIndex + RowLineBytesLength)
             {
                 return false;
             }
@@ -569,7 +569,7 @@ namespace Monitor.BLL.BaseService.DataProcess
                     {
                         if (groupSwapInfo[j] == groupDataIndex)
                         {
-                            realDataSoketIndex = (byte)(j / dataGroupCount + 1);
+                            realDataSoketIndex = (byte)(j / dataGroupCount);
                         }
                     }
                 }
