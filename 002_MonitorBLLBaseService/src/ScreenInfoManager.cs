@@ -37,6 +37,7 @@ namespace Monitor.BLL.BaseService
         public ScreenInfoManager()
         {
             this._combineDisplayWatcher = new Screen.CombineDisplayWatcher();
+            this._combineDisplayWatcher.CombineDisplayChanged += this._combineDisplayWatcher_CombineDisplayChanged;
         }
 
         /// <summary>
