@@ -125,10 +125,14 @@ namespace Monitor.BLL.BaseService
             Task runtast = new Task(() => { });
             NotifyScreenCheakStart(_address);
             List<ScanBDSpotCheakResult> relist = new List<ScanBDSpotCheakResult>();
-            // Handlers are added on every call and never removed, so a second CheakScreen call on
-            // the same instance also fires the earlier handlers.
+            bool cheakDone = false;
+            // Handlers are added on every call and never removed; the handlers of an earlier call
+            // return at once after their own check has ended.
             _spotAccesser.OnALLSpotCheckComplate += (sender, e) =>
             {
+                if (cheakDone)
+                    return;
+                cheakDone = true;
                 // Raise the screen-complete event before starting the task, so listeners have the
                 // full summary before CheakScreen returns.
                 NotifyScreenCheakComplate(_address, relist);
@@ -136,6 +140,8 @@ namespace Monitor.BLL.BaseService
             };
             _spotAccesser.OnOneScanBDCheckComplate += (sender, e) =>
                 {
+                    if (cheakDone)
+                        return;
                     ScanBDSpotCheakResult result = new ScanBDSpotCheakResult()
                     {
                         Address = new ScanBDReadAddressInfo() { SrcRegionInfo = 
