@@ -53,6 +53,7 @@ namespace Monitor.BLL.BaseService
                 senderMonitor.SenderMonitorTables.Add(SystemMonitorType.Link, plinkoff);
 
                 SenderReduState reduState = new SenderReduState() { ReduStates = new List<ReduState>(), ReadResultState = result };
+                if (monitor.ReduStats != null)
                 foreach (var item in monitor.ReduStats.RedundantStateTypeList)
                 {
                     if (item.Value == RedundantStateType.DMA_REDU_NONE)
@@ -92,6 +93,11 @@ namespace Monitor.BLL.BaseService
                 senderMonitor.SenderMonitorTables.Add(SystemMonitorType.Link, tempportlink);
 
                 SenderReduState reduState = new SenderReduState() { ReduStates = new List<ReduState>(), ReadResultState = result };
+                if (monitor.ReduStats == null)
+                {
+                    reduState.ReduStates.AddRange(tempportlink.PortLinks.Select(p => ReduState.Run));
+                }
+                else
                 foreach (var item in monitor.ReduStats.RedundantStateTypeList)
                 {
                     if (item.Value == RedundantStateType.DMA_REDU_NONE)
