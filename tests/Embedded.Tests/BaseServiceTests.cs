@@ -432,7 +432,9 @@ namespace Embedded.Tests
             ScreenInfoService screens = Compose(out senders);
             ScreenAddress address = ReadScreen(screens);
             var operate = new Monitor.BLL.BaseService.SmartBright.SmartBrightConfigOperate();
-            Assert.True(operate.SaveConfigToHW(screens.GetSystemSenderInfo(address), SmartConfig(address, Slot(DateTime.Today.AddHours(8), 60))));
+            SmartBrightConfig config = SmartConfig(address, Slot(DateTime.Today.AddHours(8), 60));
+            config.SmartBrightFeatures = new SmartBrightFeatures { AutoAdjustPeriod = 120, AutoBrightReadLuxCnt = 5, IsBrightGradualEnable = true };
+            Assert.True(operate.SaveConfigToHW(screens.GetSystemSenderInfo(address), config));
 
             SmartBrightConfig back = operate.ReadConfigFromHW(address, screens.GetSystemSenderInfo(address));
             Assert.Equal(Monitor.HWAccesser.Common.SmartBright.BrightnessHWExecType.On, back.BrightHWExecType);
@@ -441,6 +443,8 @@ namespace Embedded.Tests
             Assert.Equal(60f, slot.BrightPercent);
             Assert.Equal("2501", back.AutoBrightFeatures.UseLightSensorList.Single().FirstSenderSN);
             Assert.Equal(Com, back.AutoBrightFeatures.UseLightSensorList.Single().CommPort);
+            Assert.Equal(new[] { 120, 5 }, new[] { back.SmartBrightFeatures.AutoAdjustPeriod, back.SmartBrightFeatures.AutoBrightReadLuxCnt });
+            Assert.True(back.SmartBrightFeatures.IsBrightGradualEnable);
         }
 
         [Fact]

@@ -71,9 +71,13 @@ namespace Monitor.BLL.BaseService.SmartBright
                 }
             }
 
-            // SmartBrightFeatures is left empty. AutoAdjustPeriod, AutoBrightReadLuxCnt,
-            // IsSmartEnable and IsBrightGradualEnable from config are not copied into it.
+            // SmartBrightFeatures carries AutoAdjustPeriod, AutoBrightReadLuxCnt,
+            // IsSmartEnable and IsBrightGradualEnable from config.
             smartConfigs.SmartBrightFeatures = new SmartBrightFeatures();
+            smartConfigs.SmartBrightFeatures.AutoAdjustPeriod = config.AutoAdjustPeriod;
+            smartConfigs.SmartBrightFeatures.AutoBrightReadLuxCnt = config.AutoBrightReadLuxCnt;
+            smartConfigs.SmartBrightFeatures.IsSmartEnable = config.IsSmartEnable;
+            smartConfigs.SmartBrightFeatures.IsBrightGradualEnable = config.IsBrightGradualEnable;
 
             // The record key is the screen serial number, and the timestamp is local time at the
             // moment of conversion.
@@ -362,9 +366,8 @@ namespace Monitor.BLL.BaseService.SmartBright
             // brightness ends up disabled if the bool default is false.
             if (config.SmartBrightFeatures != null)
             {
-                // GetSmartBrightConfig builds an empty SmartBrightFeatures, so a config built
-                // there and sent back through here carries only the defaults of a new
-                // SmartBrightFeatures, not the source period or flags.
+                // GetSmartBrightConfig fills SmartBrightFeatures from its source, so a config
+                // built there and sent back through here keeps the source period and flags.
                 dispalyConfig.AutoAdjustPeriod = config.SmartBrightFeatures.AutoAdjustPeriod;
                 dispalyConfig.AutoBrightReadLuxCnt = config.SmartBrightFeatures.AutoBrightReadLuxCnt;
                 dispalyConfig.IsBrightGradualEnable = config.SmartBrightFeatures.IsBrightGradualEnable;
