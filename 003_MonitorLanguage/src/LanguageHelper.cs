@@ -126,7 +126,7 @@ namespace Monitor.Language
             var language = ReadLanguageFile();
             if (!string.IsNullOrEmpty(language))
             {
-                SwitchLanguage(language);
+                Application.Current.Dispatcher.Invoke(new Action(() => SwitchLanguage(language)));
             }
         }
 
@@ -139,7 +139,7 @@ namespace Monitor.Language
             {
                 try
                 {
-                    return File.ReadAllText(Path.Combine(LCTLanguageConfigPath, LCTLanguageConfigFile));
+                    return File.ReadAllText(Path.Combine(LCTLanguageConfigPath, LCTLanguageConfigFile)).Trim();
                 }
                 catch (System.Exception)
                 {
