@@ -43,7 +43,7 @@ namespace ScanBoardConfig
             {
                 // FileMode.Open throws if the file is missing; the catch turns that into a false
                 // result.
-                stream = new FileStream(strFilePath, FileMode.Open);
+                stream = new FileStream(strFilePath, FileMode.Open, FileAccess.Read);
                 XmlSerializer serializer = new XmlSerializer(typeof(DataPackage));
                 // The "as" cast yields null rather than throwing if the root is not a DataPackage,
                 // so true can come back with a null package.
@@ -77,7 +77,7 @@ namespace ScanBoardConfig
 
             try
             {
-                stream = new FileStream(strFilePath, FileMode.Open);
+                stream = new FileStream(strFilePath, FileMode.Open, FileAccess.Read);
                 XmlSerializer serializer = new XmlSerializer(typeof(List<ScanBordInfo>));
                 // A successful read can still give null here if the root element does not match
                 // List<ScanBordInfo>.
