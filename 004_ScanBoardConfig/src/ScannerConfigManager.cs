@@ -155,11 +155,11 @@ namespace ScanBoardConfig
                 return;
             }
             //0x0300_0000
-            dataStructList.Add(new ReadDataStruct((0x03 << 24), scannerParam.Length_0x03000000, "0x0300_0000", scannerParam.Length_0x03000000 / 256 * 200 < 3000 ? 3000 : scannerParam.Length_0x03000000 / 256 * 50));
+            dataStructList.Add(new ReadDataStruct((0x03 << 24), scannerParam.Length_0x03000000, "0x0300_0000", scannerParam.Length_0x03000000 / 256 * 50 < 3000 ? 3000 : scannerParam.Length_0x03000000 / 256 * 50));
             //0x0400_0000
-            dataStructList.Add(new ReadDataStruct((0x04 << 24), scannerParam.Length_0x04000000, "0x0400_0000", scannerParam.Length_0x04000000 / 256 * 200 < 3000 ? 3000 : scannerParam.Length_0x04000000 / 256 * 50));
+            dataStructList.Add(new ReadDataStruct((0x04 << 24), scannerParam.Length_0x04000000, "0x0400_0000", scannerParam.Length_0x04000000 / 256 * 50 < 3000 ? 3000 : scannerParam.Length_0x04000000 / 256 * 50));
             //0x0300_4000
-            dataStructList.Add(new ReadDataStruct((0x03 << 24) + 0x04000, scannerParam.Length_0x03004000, "0x0300_4000", scannerParam.Length_0x03004000 / 256 * 200 < 3000 ? 3000 : scannerParam.Length_0x03004000 / 256 * 50));
+            dataStructList.Add(new ReadDataStruct((0x03 << 24) + 0x04000, scannerParam.Length_0x03004000, "0x0300_4000", scannerParam.Length_0x03004000 / 256 * 50 < 3000 ? 3000 : scannerParam.Length_0x03004000 / 256 * 50));
             //0x0500_0000
             dataStructList.Add(new ReadDataStruct((0x05 << 24), 2048, "0x0500_0000", 30000));
             //0x0600_0000
