@@ -224,7 +224,7 @@ namespace Monitor.BLL.Service.Alarm
             if (monitor.ScanBDMonitors != null && monitor.ScanBDMonitors.Count != 0)
             {
                 // A scan board with a null ScanBDMonitorTables makes SelectMany throw when
-                // enumerated; the same holds for the smart-module and sender tables below.
+                // enumerated; the same holds for the sender tables below.
                 var scanBDMonitorTables = monitor.ScanBDMonitors.SelectMany(w => w.ScanBDMonitorTables);
                 if (scanBDMonitorTables != null)
                 {
@@ -243,7 +243,7 @@ namespace Monitor.BLL.Service.Alarm
                         errorTotal.Count++;
                     }
                 }
-                var sm = monitor.ScanBDMonitors.SelectMany(w => w.SmartModelMonitorTables);
+                var sm = monitor.ScanBDMonitors.Where(w => w.SmartModelMonitorTables != null).SelectMany(w => w.SmartModelMonitorTables);
                 if (sm != null)
                 {
                     foreach (var oneType in sm)
