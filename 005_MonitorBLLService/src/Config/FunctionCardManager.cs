@@ -39,8 +39,8 @@ namespace Monitor.BLL.Service.Config
                     XmlSerializer xs = new XmlSerializer(typeof(FunctionCardList));
                     FunctionCardList funcCardList = (FunctionCardList)xs.Deserialize(outReader);
                     // Flattens the function cards of every sender port into one list; a port with
-                    // no cards or a missing element throws and ends in the catch.
-                    funcCardList.CommPort.Sender.SenderPort.ToList().ForEach(port => functionCards.AddRange(port.FunctionCard));
+                    // no cards is skipped; a missing element throws and ends in the catch.
+                    funcCardList.CommPort.Sender.SenderPort.ToList().ForEach(port => { if (port.FunctionCard != null) functionCards.AddRange(port.FunctionCard); });
                 }
             }
             catch (Exception ex)
