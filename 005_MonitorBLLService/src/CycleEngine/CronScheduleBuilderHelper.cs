@@ -49,8 +49,11 @@ namespace Monitor.BLL.Service.CycleEngine
                         }
                     }
 
-                    // If no entry survived the filter, the array passed here is empty.
-                    return CronScheduleBuilder.AtHourAndMinuteOnGivenDaysOfWeek(oneCycleConfig.Hour, oneCycleConfig.Minute, dayIndexs.ToArray());
+                    // If no entry survived the filter, null is returned.
+                    if (dayIndexs.Count > 0)
+                    {
+                        return CronScheduleBuilder.AtHourAndMinuteOnGivenDaysOfWeek(oneCycleConfig.Hour, oneCycleConfig.Minute, dayIndexs.ToArray());
+                    }
 
                 }
             }
@@ -64,13 +67,13 @@ namespace Monitor.BLL.Service.CycleEngine
         }
 
         /// <summary>
-        /// Day values are joined into the day-of-month field unchecked, e.g. {1,15} at 08:30 gives
-        /// "0 30 8 1,15 * ?".
+        /// Day values must lie in 1 to 31 and are joined into the day-of-month field, e.g. {1,15}
+        /// at 08:30 gives "0 30 8 1,15 * ?".
         /// </summary>
         internal static CronExpression SpecificDayOfAMonth(List<int> day, int startHour, int startMinute, int startsecond = 0)
         {
             // An hour or minute out of range yields null instead of an exception.
-            if (day.Count <= 0 || startHour < 0 || startHour > 23 || startMinute < 0 || startMinute > 59)
+            if (day.Count <= 0 || day.Any(d => d < 1 || d > 31) || startHour < 0 || startHour > 23 || startMinute < 0 || startMinute > 59)
             {
                 return null;
             }
