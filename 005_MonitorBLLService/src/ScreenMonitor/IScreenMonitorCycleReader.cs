@@ -273,6 +273,8 @@ namespace Monitor.BLL.Service.ScreenMonitor
             {
 
             }
+
+            _config = null;
         }
     }
 
