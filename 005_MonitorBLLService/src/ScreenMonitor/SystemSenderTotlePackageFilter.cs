@@ -115,7 +115,7 @@ namespace Monitor.BLL.Service.ScreenMonitor
         public void ClearSystemSenderTotal(ScreenAddress address)
         {
             string key = SystemSenderTotlaPackageCacheItem.GetCacheKey(address);
-            SystemSenderTotlaPackageCacheItem cache = _totlePackage.GetItem(key);
+            SystemSenderTotlaPackageCacheItem cache = _totlePackage.GetItem(key) ?? new SystemSenderTotlaPackageCacheItem { Key = key, Address = address, LastTotalCount = new List<SystemSenderTotalPackage>() };
 
             cache.LastReadTime = DateTime.Now;
 
