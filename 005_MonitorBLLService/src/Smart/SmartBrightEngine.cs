@@ -79,8 +79,7 @@ namespace Monitor.BLL.Service.Smart
                 return;
             }
             ItemChangeType changeType = e.ChangeType;
-            // The services are added and removed without taking _serviceDicLocker, the lock the
-            // tick uses.
+            // The services are added and removed under _serviceDicLocker, the lock the tick uses.
             for (int i = 0; i < e.SmartBrightConfigs.Count; i++)
             {
                 SmartBrightConfigChangeInfo config = e.SmartBrightConfigs[i];
@@ -132,12 +131,16 @@ namespace Monitor.BLL.Service.Smart
         {
             Dictionary<ScreenAddress, SmartBrightService> serdic = _smartBrightServiceDic;
             ScreenAddress addr = config.Address;
-            if (!serdic.ContainsKey(addr))
+            SmartBrightService sbs;
+            lock (_serviceDicLocker)
             {
-                SmartBrightService ss = new SmartBrightService();
-                serdic.Add(addr, ss);
+                if (!serdic.ContainsKey(addr))
+                {
+                    SmartBrightService ss = new SmartBrightService();
+                    serdic.Add(addr, ss);
+                }
+                sbs = serdic[addr];
             }
-            SmartBrightService sbs = serdic[addr];
 
             // Handlers are detached before being attached so that repeated changes do not stack up
             // duplicate subscriptions.
@@ -167,17 +170,20 @@ namespace Monitor.BLL.Service.Smart
         {
             Dictionary<ScreenAddress, SmartBrightService> serdic = _smartBrightServiceDic;
             ScreenAddress addr = address;
-            if (serdic.ContainsKey(addr))
+            lock (_serviceDicLocker)
             {
-                SmartBrightService sbs = serdic[addr];
-                sbs.RemoveSmartBrightConfig();
-                sbs.OnReadBrightComplate -= SmartBrightService_OnReadBrightComplate;
-                sbs.OnSetBrightComplate -= SmartBrightService_OnSetBrightComplate;
-                sbs.OnException -= SmartBrightService_OnException;
+                if (serdic.ContainsKey(addr))
+                {
+                    SmartBrightService sbs = serdic[addr];
+                    sbs.RemoveSmartBrightConfig();
+                    sbs.OnReadBrightComplate -= SmartBrightService_OnReadBrightComplate;
+                    sbs.OnSetBrightComplate -= SmartBrightService_OnSetBrightComplate;
+                    sbs.OnException -= SmartBrightService_OnException;
 
-                sbs.Dispose();
+                    sbs.Dispose();
 
-                serdic.Remove(addr);
+                    serdic.Remove(addr);
+                }
             }
         }
 
