@@ -71,13 +71,14 @@ namespace Monitor.BLL.Service.Strategy
                 NotifyStartDoStrategy(msg.Monitor.Screen);
                 StrategyConfig cfg = null;
                 {
-                    // This read is outside the lock, while config change events clear and refill
+                    // This read takes the lock, since config change events clear and refill
                     // the dictionary under it.
-                    if (_configs.ContainsKey(msg.Monitor.Screen))
+                    bool found;
+                    lock (lockobj)
                     {
-                        cfg = _configs[msg.Monitor.Screen];
+                        found = _configs.TryGetValue(msg.Monitor.Screen, out cfg);
                     }
-                    else
+                    if (!found)
                     {
                         // On a cache miss the provider is queried and the first config for this
                         // screen is cached; the key is rechecked under the lock because another
