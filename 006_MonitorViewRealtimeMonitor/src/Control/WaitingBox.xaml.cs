@@ -9,6 +9,7 @@ namespace Monitor.View.RealtimeMonitor.Control
     public partial class WaitingBox : Window
     {
         private Action _Callback;
+        private Exception _Error;
         public WaitingBox(Action callback)
         {
             InitializeComponent();
@@ -24,6 +25,14 @@ namespace Monitor.View.RealtimeMonitor.Control
 
         void OnComplate(IAsyncResult ar)
         {
+            try
+            {
+                _Callback.EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                _Error = ex;
+            }
             // Completion arrives off the UI thread, so closing is marshalled back through the
             // Dispatcher.
             this.Dispatcher.Invoke(() =>
@@ -53,6 +62,8 @@ namespace Monitor.View.RealtimeMonitor.Control
             box.Left = p.X + (owner.ActualWidth - box.Width) / 2;
             box.Top = p.Y + (owner.ActualHeight - box.Height) / 2;
             box.ShowDialog();
+            if (box._Error != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(box._Error).Throw();
         }
 
     }
