@@ -304,6 +304,7 @@ namespace Monitor.View.RealtimeMonitor.NewTopology
                 {
                     RetangleViewModel toView = item.ToRetangleViewModel();
                     toView.CurrentScreenAddress = curScreenInfo;
+                    ResizeRetangleViewModel(SliderValue / 100, toView);
                     maxX = Math.Max(maxX, toView.Left + toView.TopoWidth);
                     maxY = Math.Max(maxY, toView.Top + toView.TopoHeight);
                     retangleViewBase.Add(toView);
