@@ -127,8 +127,8 @@ namespace Monitor.View.RealtimeMonitor.NewTopology
 			return model;
 		}
 		/// <summary>
-		/// The three power and fan alarm levels assigned below overwrite the values taken from
-		/// cardInfo, so those fields always end as Error whatever the card reports.
+		/// The three power and fan alarm levels assigned below are taken from cardInfo, so those
+		/// fields follow what the card reports.
 		/// </summary>
 		public static UC_BoxRetangleViewModel FillBoxViewModel(this TopologyRcvCard cardInfo, UC_BoxRetangleViewModel model)
 		{
@@ -146,11 +146,9 @@ namespace Monitor.View.RealtimeMonitor.NewTopology
 			model.FanSpeedAlarm = cardInfo.FansAlarm;
 			model.MonitorWorkStatus = cardInfo.MonitorWorkStatus;
 			model.MonitorAlarm = cardInfo.MonitorAlarm;
-			model.BoxPowerAlarm = AlarmLevel.Error;
 			model.BoxPowerContext = cardInfo.BoxPowerContext;
-			model.BoxBackPowerAlarm = AlarmLevel.Error;
 			model.BoxBackPowerContext = cardInfo.BoxBackupPowerContext;
-			model.FansAlarm = AlarmLevel.Error;
+			model.FansAlarm = cardInfo.FansAlarm;
 			model.FansContext = cardInfo.FansSpeedContext;
 			return model;
 		}
