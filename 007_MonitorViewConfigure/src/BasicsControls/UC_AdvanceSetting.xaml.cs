@@ -38,6 +38,8 @@ namespace Monitor.View.Configure.BasicsControls
         Point start = new Point();
         //框选状态
         bool drawing = false;
+        //框选起点时的滚动偏移
+        Vector offset = new Vector();
 
         /// <summary>
         /// 滚动容器
@@ -91,6 +93,7 @@ namespace Monitor.View.Configure.BasicsControls
             {
                 drawing = true;
                 start = e.GetPosition(win);
+                offset = new Vector(win.HorizontalOffset, win.VerticalOffset);
             }
             canvas.Children.Add(new System.Windows.Shapes.Rectangle
             {
@@ -126,8 +129,8 @@ namespace Monitor.View.Configure.BasicsControls
                 // are already scaled, so both sides are in on-screen units; an item is picked when
                 // it overlaps the box on both axes.
                 p.SelectThem(p.RectItems.Where(item =>
-                decide(item.X * p.Pct, item.X * p.Pct + item.RecWidth, start.X, start.X + width) &&
-                decide(item.Y * p.Pct, item.Y * p.Pct + item.RecHeight, start.Y, start.Y + height)));
+                decide(item.X * p.Pct, item.X * p.Pct + item.RecWidth, start.X + offset.X, start.X + offset.X + width) &&
+                decide(item.Y * p.Pct, item.Y * p.Pct + item.RecHeight, start.Y + offset.Y, start.Y + offset.Y + height)));
                 // Reset here so the next press records a new start point and a new box.
                 drawing = false;
                 start = new Point();
