@@ -221,7 +221,7 @@ namespace Monitor.View.Configure.UC_Config
                 }
 
                 var converter = new AlarmConfigCoverter();
-                configAlarm = converter.GetAlarmInfo(ScreenSummaryViewModel.Screen.ScreenAddress);
+                configAlarm = converter.GetAlarmInfo(ScreenSummaryViewModel.Screen.ScreenAddress) ?? new ConfigAlarmModel() { AlarmCfg = new AlarmConfig() };
                 if (configAlarm != null)
                 {
                     // Stored temperature is always Celsius and is converted only for display when
