@@ -152,6 +152,11 @@ namespace Monitor.View.Configure.UC_Config
                 NovaMessageBox.Show("用户名不能为空！", DialogTypeEnum.Default);
                 return;
             }
+            if (screenAddresses == null || ScreenAddressUI == null)
+            {
+                NovaMessageBox.Show("获取屏体信息失败!", DialogTypeEnum.Default);
+                return;
+            }
             // A copy of the address list is sent, so the refresh that follows a successful
             // registration does not change the list passed to the service.
             var screens = screenAddresses.ToList();
