@@ -213,7 +213,8 @@ namespace Monitor.View.Configure.UC_Config
             }
             else
             {
-                if (strategyConvert.SaveStrategyModel(lstModel, ScreenSummaryViewModel.Screen.ScreenAddress))
+                if (ScreenSummaryViewModel?.Screen?.ScreenAddress != null &&
+                    strategyConvert.SaveStrategyModel(lstModel, ScreenSummaryViewModel.Screen.ScreenAddress))
                 {
                     NovaMessageBox.Show(ViewModelBase.GetResource("SaveSuccess"), DialogTypeEnum.ShowOk);
                     return true;
