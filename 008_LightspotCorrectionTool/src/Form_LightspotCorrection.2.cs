@@ -843,8 +843,8 @@ namespace LightspotCorrectionTool
                 {
                     return;
                 }
-                // This index uses _iScreenCols, while the rest of the file indexes by m_iCols.
-                int index = row * _iScreenCols + col;
+                // This index uses m_iCols, like the rest of the file.
+                int index = row * m_iCols + col;
                 if (_coefsNew.Length < (index + 1) * 9)
                 {
                     return;
