@@ -22,7 +22,7 @@ namespace Monitor.Persistance.Core
         /// </summary>
         public static IEnumerable<SystemMonitorType> GetSystemMonitorTypes(this T_ScreenMonitorConfig model)
         {
-            return model.ReadTypes.Split(separator).ToList().Select(type => (SystemMonitorType)Enum.Parse(typeof(SystemMonitorType), type));
+            return model.ReadTypes.Split(new[] { separator }, StringSplitOptions.RemoveEmptyEntries).ToList().Select(type => (SystemMonitorType)Enum.Parse(typeof(SystemMonitorType), type));
         }
 
         /// <summary>

@@ -70,6 +70,9 @@ namespace Embedded.Tests
             var loadedMonitor = monitorConfigs.GetMonitorConfig(address);
             Assert.False(loadedMonitor.IsMonitorEnable);
             Assert.Equal(monitorConfig.ReadTypes, loadedMonitor.ReadTypes);
+            monitorConfig.ReadTypes.Clear();
+            Assert.True(monitorConfigs.UpdateMonitorConfig(monitorConfig));
+            Assert.Empty(monitorConfigs.GetMonitorConfig(address).ReadTypes);
             Assert.True(monitorConfigs.DeleteMonitorConfig(address));
             Assert.Null(monitorConfigs.GetMonitorConfig(address));
 
