@@ -48,7 +48,10 @@ namespace Monitor.Persistance.Core
                 // Delete must run before insert, or the new rows would sit alongside the old ones
                 // for the same key.
                 DeleteStrategyConfig(dto.Address);
-                InsertStrategyConfig(dto);
+                if (!InsertStrategyConfig(dto))
+                {
+                    throw new System.InvalidOperationException("Strategy rows could not be inserted.");
+                }
             });
         }
         #endregion
