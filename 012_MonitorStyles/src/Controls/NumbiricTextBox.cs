@@ -31,9 +31,9 @@ namespace Monitor.Styles.Controls
         private bool IsSelectAllFlag = true;
         // 匹配正则表达式
         // 匹配是数字正则
-        private readonly Regex numberCharRegex = new Regex("^[0-9,\\.]$");
+        private readonly Regex numberCharRegex = new Regex("^[0-9\\.]$");
         // 匹配可以负数数字正则
-        private readonly Regex negtiveNumberCharRegex = new Regex("^[0-9,\\.,-]$");
+        private readonly Regex negtiveNumberCharRegex = new Regex("^[0-9\\.-]$");
         // 匹配是数字正则
         private readonly Regex numberRegex = new Regex("^[0-9]*(\\.\\d+)?$");
         // 匹配可以负数数字正则
