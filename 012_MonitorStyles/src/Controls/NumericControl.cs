@@ -371,6 +371,7 @@ namespace Monitor.Styles.Controls
         private void buttonUp_Click(object sender, RoutedEventArgs e)
         {
             Value += Increment;
+            this.PART_TextBox.Text = this.Value.ToString();
         }
 
         /// <summary>
@@ -385,6 +386,7 @@ namespace Monitor.Styles.Controls
         private void buttonDown_Click(object sender, RoutedEventArgs e)
         {
             Value -= Increment;
+            this.PART_TextBox.Text = this.Value.ToString();
         }
 
         /// <summary>
