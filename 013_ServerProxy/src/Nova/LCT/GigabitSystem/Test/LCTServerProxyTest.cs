@@ -828,8 +828,8 @@ namespace Nova.LCT.GigabitSystem.Test
                     }
 
                     // data[3] lands in byte 0, so with 11 bytes all 8 stored bytes are updated;
-                    // any data beyond 11 bytes would index past the 8-byte block.
-                    for (int idx = 3; idx < data.Length; idx++)
+                    // any data beyond 11 bytes is ignored.
+                    for (int idx = 3; idx < data.Length && idx - 3 < bYellowGreen.Length; idx++)
                     {
                         if (idx % 2 == 0)
                         {
