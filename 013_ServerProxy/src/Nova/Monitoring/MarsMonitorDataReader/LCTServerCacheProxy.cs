@@ -160,9 +160,9 @@ namespace Nova.Monitoring.MarsMonitorDataReader
                     }
                     else
                     {
-                        // Woken by EnqueueRequest, SetCacheEnable or Terminate. SetCacheDisable
-                        // does not signal, so queued requests wait for the next enqueue after
-                        // caching is turned off.
+                        // Woken by EnqueueRequest, SetCacheEnable, SetCacheDisable or Terminate.
+                        // SetCacheDisable signals, so queued requests are sent once caching is
+                        // turned off.
                         _autoEvent.WaitOne();
                     }
                 }
@@ -188,6 +188,7 @@ namespace Nova.Monitoring.MarsMonitorDataReader
         public void SetCacheDisable()
         {
             _isCache = false;
+            _autoEvent.Set();
         }
 
         /// <summary>
