@@ -98,9 +98,9 @@ namespace Nova.Monitoring.MarsMonitorDataReader
                     // unhooked, so packages with higher serial numbers are dropped first.
                     if (_cachePackage.Count > 100)//超出区间范围，解除挂载
                     {
-                        // Skip is lazy over the list being changed in the loop; an error from that
-                        // is swallowed by the empty catch below.
-                        var queue = _cachePackage.Skip(100);//可能被没有回复队列
+                        // The entries past the first 100 are copied out before the loop changes
+                        // the list.
+                        var queue = _cachePackage.Skip(100).ToList();//可能被没有回复队列
                         if (queue != null && queue.Count() > 0)
                         {
                             foreach (var item in queue)
