@@ -219,11 +219,12 @@ namespace ServerProxy
 
         /// <summary>
         /// Makes sure the server process is running, then tries to register, waiting 1 second
-        /// between attempts. Each retry is a recursive call, so a large repeat count also means
-        /// deep recursion if registration keeps failing.
+        /// between attempts. Each retry jumps back to the start, so a large repeat count does not
+        /// grow the stack.
         /// </summary>
         bool ReRegisteProxy(int repeat)
         {
+        retry:
             // Check service is ok
             ReStartMarsService();
             if (_proxySub is LCTServerMessageProxy)
@@ -245,7 +246,8 @@ namespace ServerProxy
                         return false;
                     }
                     Thread.Sleep(1000);
-                    return ReRegisteProxy(repeat - 1);
+                    repeat--;
+                    goto retry;
                 }
                 return true;
             }
