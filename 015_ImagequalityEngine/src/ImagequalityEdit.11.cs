@@ -31,9 +31,9 @@ namespace ImagequalityEngine
     {
         /// <summary>
         /// Saves the receiving-card parameters to flash on every port of the selected screen.
-        /// Returns true unless the ack for the last port failed or the follow-up poll reported
-        /// failure. Only the last port's request carries a callback, so failures on earlier ports
-        /// are never seen here.
+        /// Returns true unless the ack for the last port failed, the follow-up poll reported
+        /// failure, or the wait timed out. Only the last port's request carries a callback, so
+        /// failures on earlier ports are never seen here.
         /// </summary>
         private bool WriteScanerSdramToSlaveFlash()
         {
@@ -110,7 +110,7 @@ namespace ImagequalityEngine
                                  });
                             });
                             // This assignment runs before the poll completes. If the wait below
-                            // times out, the method returns true even though the poll never
+                            // times out, the method returns false because the poll never
                             // reported a result.
                             re = true;
                         }
@@ -124,10 +124,11 @@ namespace ImagequalityEngine
                 if (i == listPortAddrInfo.Count - 1)
                 {
                     // Writing to flash followed by a poll is given 20 seconds, far longer than the
-                    // 2 s used by the register writes. On timeout only a log entry is written and
-                    // `re` keeps whatever value it last had.
+                    // 2 s used by the register writes. On timeout a log entry is written and
+                    // `re` is set to false.
                     if (!waitForMoudelInfo.WaitOne(20000, false))
                     {
+                        re = false;
                         SystemLogCtrl.Error(string.Format("ImagequalityEditFunction >> SaveToHardware >> 保存接收卡参数轮询等待超时!"));
                     }
 
