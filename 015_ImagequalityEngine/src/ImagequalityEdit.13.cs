@@ -119,9 +119,11 @@ namespace ImagequalityEngine
                 _serverProxy.SendRequestWriteData(packInfo);
                 if (i == scanBrdAdrrInfo.Count - 1)
                 {
-                    // The wait is bounded at 2 s and its outcome is ignored. On a timeout, result
-                    // keeps its initial true unless the callback fires later.
-                    _waitForMoudelInfo.WaitOne(2000, false);
+                    // The wait is bounded at 2 s. On a timeout, result is set to false.
+                    if (!_waitForMoudelInfo.WaitOne(2000, false))
+                    {
+                        result = false;
+                    }
                 }
             }
             return result;
@@ -323,11 +325,14 @@ namespace ImagequalityEngine
                    _waitForMoudelInfo.Set();
                });
             _serverProxy.SendRequestReadData(packData);
-            // On a timeout or an acknowledged failure, data stays the zero-filled buffer. The
-            // method still returns true, so callers receive zeros as if the read had worked.
-            _waitForMoudelInfo.WaitOne(2000, false);
+            // On a timeout or an acknowledged failure, data stays the zero-filled buffer and the
+            // method returns false.
+            if (!_waitForMoudelInfo.WaitOne(2000, false))
+            {
+                result = false;
+            }
             Array.Copy(data, 0, da, 0, lenth);
-            return true;
+            return result;
         }
 
         /// <summary>
