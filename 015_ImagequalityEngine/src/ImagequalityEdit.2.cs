@@ -543,7 +543,7 @@ namespace ImagequalityEngine
                                 }
                                 else
                                 {
-                                    reply = "{\"cmd\": " + (byte)ScannerProtocolCommand.CMD_ReadGrayScaleValue + ",\"error\": 1,\"data\":" + "{\"graybit\":" + 16 + ",\"gamma\":}}";
+                                    reply = "{\"cmd\": " + (byte)ScannerProtocolCommand.CMD_ReadGrayScaleValue + ",\"error\": 1,\"data\":" + "{\"graybit\":" + 16 + ",\"gamma\":\"\"}}";
                                 }
                                 socket.Send(GetReComMessage(reply));
                                 break;
@@ -780,7 +780,7 @@ namespace ImagequalityEngine
                                 }
                                 else
                                 {
-                                    reply = "{\"cmd\": " + (byte)ScannerProtocolCommand.CMD_GetFineGrayCoefficient + ",\"error\": 1,\"data\":" + "{\"rGrayCoeffs\":" + strrGray.ToString() + ",\"gGrayCoeffs\":" + "," + "\"bGrayCoeffs\":" + "," + "\"magnitude\":}}";
+                                    reply = "{\"cmd\": " + (byte)ScannerProtocolCommand.CMD_GetFineGrayCoefficient + ",\"error\": 1,\"data\":" + "{\"rGrayCoeffs\":\"" + strrGray.ToString() + "\",\"gGrayCoeffs\":\"\"" + "," + "\"bGrayCoeffs\":\"\"" + "," + "\"magnitude\":\"\"}}";
                                     socket.Send(GetReComMessage(reply));
                                 }
 
