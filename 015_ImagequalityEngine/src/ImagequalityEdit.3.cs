@@ -122,7 +122,10 @@ namespace ImagequalityEngine
             // The original brightness is backed up before full brightness is forced, so
             // ExitToColorManage can put it back from _scanBoardGammaBackUp.
             SetXbitSwitchStatue(100);
-            GetGammaBackUpInfo();
+            if (!GetGammaBackUpInfo())
+            {
+                return false;
+            }
             ScanBoardGammaBackUpInfo brightnessPara = new ScanBoardGammaBackUpInfo();
             brightnessPara.Brightness = 255;
             brightnessPara.RBrightness = 255;
