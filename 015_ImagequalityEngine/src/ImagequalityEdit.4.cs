@@ -37,7 +37,8 @@ namespace ImagequalityEngine
             string labelText = GetLanguageInfo("CoverageRate", "色域覆盖率");
             // The three caption labels start 3 pixels right of the left border and of each divider
             // at x 100 and 195, with y = (Height - 4) / 6, which is 10 for a height of 64.
-            Label lbl_GradientCoefficient = new Label();
+            Label lbl_GradientCoefficient = panel_draw.Controls["lbl_GradientCoefficient"] as Label ?? new Label();
+            lbl_GradientCoefficient.Name = "lbl_GradientCoefficient";
             lbl_GradientCoefficient.Text = labelText;
             lbl_GradientCoefficient.Location = new Point(3, (panel_draw.Height - 4) / 6);
             lbl_GradientCoefficient.AutoSize = false;
@@ -45,11 +46,12 @@ namespace ImagequalityEngine
             lbl_GradientCoefficient.AutoEllipsis = true;
             lbl_GradientCoefficient.Width = 75;
             lbl_GradientCoefficient.Height = 20;
-            // A new label is added to panel_draw.Controls on every Paint event, so the panel's
-            // control count grows with each repaint.
+            // Each label is created once and reused on later Paint events, so the panel's
+            // control count stays the same across repaints.
             panel_draw.Controls.Add(lbl_GradientCoefficient);
             labelText = GetLanguageInfo("ColorTemperature", "色温");
-            Label lbl_SingleLineGray = new Label();
+            Label lbl_SingleLineGray = panel_draw.Controls["lbl_SingleLineGray"] as Label ?? new Label();
+            lbl_SingleLineGray.Name = "lbl_SingleLineGray";
             lbl_SingleLineGray.Text = labelText;
             lbl_SingleLineGray.Location = new Point(103, (panel_draw.Height - 4) / 6);
             lbl_SingleLineGray.AutoSize = false;
@@ -59,7 +61,8 @@ namespace ImagequalityEngine
             lbl_SingleLineGray.Height = 20;
             panel_draw.Controls.Add(lbl_SingleLineGray);
             labelText = GetLanguageInfo("WhitePoint", "白点坐标");
-            Label lbl_gentleBias = new Label();
+            Label lbl_gentleBias = panel_draw.Controls["lbl_gentleBias"] as Label ?? new Label();
+            lbl_gentleBias.Name = "lbl_gentleBias";
             lbl_gentleBias.Text = labelText;
             lbl_gentleBias.Location = new Point(198, (panel_draw.Height - 4) / 6);
             lbl_gentleBias.AutoSize = false;
@@ -339,9 +342,9 @@ namespace ImagequalityEngine
         /// <returns></returns>
         private bool SaveColorGamutInfo()
         {
-            // An empty list is never written, so deleting the last gamut leaves the previous file
-            // contents on disk.
-            if (_colorGamuts == null || _colorGamuts.Count < 1)
+            // An empty list is written as an empty root element, so deleting the last gamut
+            // clears the file contents on disk.
+            if (_colorGamuts == null)
                 return false;
             XmlDocument doc = new XmlDocument();
 
@@ -398,12 +401,13 @@ namespace ImagequalityEngine
                 doc.AppendChild(name);
                 doc.Save(_colorPath);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                SystemLogCtrl.Error($"#yx >> ImagequalityEdit >> SaveColorGamutInfo Error:{ex.Message}");
+                return false;
             }
 
-            // Once past the empty-list check this returns true whatever the outcome of the save,
-            // because exceptions are caught above.
+            // Returns true only when the document was saved without an exception.
             return true;
         }
 
@@ -558,9 +562,11 @@ namespace ImagequalityEngine
             ColorGamut goalColor = _colorCoordinatesSource.Find(_g => _g.ColorGamutName == _originalName);//原始色域
             ColorGamut targetColor = _colorCoordinatesSource.Find(_g => _g.ColorGamutName == _targetName);
 
-            // This branch runs when the original gamut is missing or not four items, yet it still
-            // reads goalColor, so a null or incomplete original gamut throws here.
+            // Without a complete original gamut there is nothing to restore; a missing or
+            // incomplete target gamut restores only the original gamut.
             if (goalColor == null || goalColor.ColorItemList?.Count != 4)
+                return;
+            if (targetColor == null || targetColor.ColorItemList?.Count != 4)
             {
                 ResetColorGamut(null,
                     new ColorGamutMode()
@@ -574,7 +580,7 @@ namespace ImagequalityEngine
                         bp = new PointF(goalColor.ColorItemList.Find(_c => _c.ColLedType == LedType.BlueLed).LedCx, goalColor.ColorItemList.Find(_c => _c.ColLedType == LedType.BlueLed).LedCy),
                         wp = new PointF(goalColor.ColorItemList.Find(_c => _c.ColLedType == LedType.WhiteLed).LedCx, goalColor.ColorItemList.Find(_c => _c.ColLedType == LedType.WhiteLed).LedCy)
                     },
-                    isVisible);
+                    false);
             }
             else
             {
