@@ -53,14 +53,17 @@ namespace ImagequalityEngine
                     ColorItem item = targetItem.ColorItemList.Find(delegate (ColorItem c)
                     {
                         // Only the white point changes with colour temperature. If the gamut has
-                        // no WhiteLed item, item is null and the assignments below throw.
+                        // no WhiteLed item, item is null and no coordinates are assigned.
                         return c.ColLedType == LedType.WhiteLed;
                     });
                     double cx = 0.0;
                     double cy = 0.0;
                     GetXYFromTemperature(temp, out cx, out cy);
-                    item.LedCx = (float)cx;
-                    item.LedCy = (float)cy;
+                    if (item != null)
+                    {
+                        item.LedCx = (float)cx;
+                        item.LedCy = (float)cy;
+                    }
                     SaveColorGamutInfo();
 
                     ColorTypeChange(false);
@@ -632,6 +635,10 @@ namespace ImagequalityEngine
                         _haveGary = true;
                     }
                 }
+                else
+                {
+                    colorData = null;
+                }
 
                 //读取软件空间文件
                 if (Path.GetExtension(cfgFileLocation) == ".cfg" && File.Exists(cfgFileLocation))
@@ -661,11 +668,15 @@ namespace ImagequalityEngine
                             _haveGary = true;
                             // Marker 5 in byte 1 records that fine gray data is present, the same
                             // flag that ReadSoftSpace and the read above check. colorData is null
-                            // if the earlier read failed.
-                            colorData[1] = 5;
+                            // if the earlier read failed, and then software space is not rewritten.
+                            if (colorData != null)
+                                colorData[1] = 5;
                             SetGrayUIEnable(true);
-                            SetColorManageCoefData(colorData);//软件空间
-                            SaveToHardware(13);//下发基本参数
+                            if (colorData != null)
+                            {
+                                SetColorManageCoefData(colorData);//软件空间
+                                SaveToHardware(13);//下发基本参数
+                            }
                         }
                         else
                         {
