@@ -212,9 +212,10 @@ namespace ImagequalityEngine
             catch (Exception ex)
             {
                 SystemLogCtrl.Error($"#dev01 >> TcpServer >> ImagequalityEdit_Load error:{ex.Message}");
+                str = GetLanguageInfo("GetScanerFileFild", "获取接收卡参数失败！");
+                return false;
             }
-            // If the read throws, the catch above only logs and param stays null, so this line
-            // then throws a NullReferenceException out of this method.
+            // If the read throws, the catch above logs and returns false, so param is set here.
             RecvCardParam = new byte[param.RecvCardParam.Length];
             Array.Copy(param.RecvCardParam, 0, RecvCardParam, 0, RecvCardParam.Length);
             _lastInfoList.ScanBdProp.FromArray(param.RecvCardParam);
@@ -331,10 +332,10 @@ namespace ImagequalityEngine
                            locker.Set();
                        });
 
-                    // Unlike the other chip branches, nothing here waits on this locker. The
-                    // method returns true before the reply is parsed, and the parse then runs on
-                    // the callback thread.
+                    // Like the other chip branches, this waits on the locker for the reply to be
+                    // parsed on the callback thread.
                     _serverProxy.SendRequestReadData(request);
+                    locker.WaitOne(1500);
                 }
                 else if (_lastInfoList.ScanBdProp.StandardLedModuleProp.DriverChipType == ChipType.ICND2055)
                 {
