@@ -575,9 +575,14 @@ namespace ImagequalityEngine
             }
             else if (scanBoardp.StandardLedModuleProp.DriverChipType == ChipType.LS9929 || scanBoardp.StandardLedModuleProp.DriverChipType == ChipType.LS9935 || scanBoardp.StandardLedModuleProp.DriverChipType == ChipType.LS9926 || scanBoardp.StandardLedModuleProp.DriverChipType == ChipType.LS9930)
             {
-                // The result is ignored here. If the computation throws, RedGammaTable still holds
-                // whatever the clone had, and the method goes on to report success.
-                Change9929GammaTo1(ref scanBoardp, value, redGammFile);
+                // If the computation fails, the method reports failure instead of using the
+                // clone's existing table.
+                isSucc = Change9929GammaTo1(ref scanBoardp, value, redGammFile);
+                if (!isSucc)
+                {
+                    SystemLogCtrl.Error("#LD >> ImagequalityEdit >> GetEnterCorrectionSendParam >> Change9929GammaTo1 : False");
+                    return isSucc;
+                }
                 redGammaTable = scanBoardp.RedGammaTable;
             }
             else
