@@ -454,9 +454,12 @@ namespace ImagequalityEngine
 
                 if (i == m_ScreenPortAddrInfoList.Count - 1)
                 {
-                    // Waits up to 2000 ms for the last request. If it times out, res keeps its
-                    // initial true.
-                    waitForMoudelInfo.WaitOne(2000, false);
+                    // Waits up to 2000 ms for the last request. If it times out, the upload
+                    // counts as failed.
+                    if (!waitForMoudelInfo.WaitOne(2000, false))
+                    {
+                        res = false;
+                    }
 
                 }
 
@@ -620,7 +623,10 @@ namespace ImagequalityEngine
 
                 if (i == m_ScreenPortAddrInfoList.Count - 1)
                 {
-                    waitForMoudelInfo.WaitOne(2000, false);
+                    if (!waitForMoudelInfo.WaitOne(2000, false))
+                    {
+                        res = false;
+                    }
 
                 }
 
