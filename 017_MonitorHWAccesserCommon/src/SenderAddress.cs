@@ -49,12 +49,14 @@ namespace Monitor.HWAccesser.Common
         }
 
         /// <summary>
-        /// Reference-based hash, so two equal instances can hash differently; they will not meet as
-        /// keys in a hash-based collection.
+        /// Hash built from Com, SenderIndex and SlaveModel, so equal instances hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            int hash = (Com == null) ? 0 : Com.GetHashCode();
+            hash = hash * 31 + SenderIndex;
+            hash = hash * 31 + SlaveModel.GetHashCode();
+            return hash;
         }
 
         /// <summary>
