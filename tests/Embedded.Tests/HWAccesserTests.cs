@@ -214,7 +214,10 @@ namespace Embedded.Tests
             var accesser = new SmartBrightAccesser();
             var sender = new SenderAddress(Com, 1);
             Assert.True(accesser.SetSmartConfig(sender, new SmartBrightConfigHW(new DisplaySmartBrightEasyConfigBase { IsSmartEnable = true, AutoAdjustPeriod = 120, OneDayConfigList = new List<OneSmartBrightEasyConfig>() })));
-            Assert.Equal(120, accesser.ReadSmartConfig(sender).DisplaySmartBrightEasyConfigBase.AutoAdjustPeriod);
+            // the smallest block the cards keep, no sensors and no schedule, is read back whole
+            DisplaySmartBrightEasyConfigBase read = accesser.ReadSmartConfig(sender).DisplaySmartBrightEasyConfigBase;
+            Assert.Equal(120, read.AutoAdjustPeriod);
+            Assert.Empty(read.OneDayConfigList);
             Assert.True(accesser.SetHWHeartbeat(sender));
             Assert.Equal(60, Read(proxy, DeviceType.Sender, 1, 0, 0, 0x0200003F, 1)[0]);
 

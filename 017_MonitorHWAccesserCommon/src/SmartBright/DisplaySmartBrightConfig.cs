@@ -550,15 +550,14 @@ namespace Monitor.HWAccesser.Common.SmartBright
             SetBrightData bright = new SetBrightData();
             byte[] setbright = new byte[256];
 
-            // The block must reach at least byte 18 + 256, which is 274 bytes, or parsing stops
-            // with false. This is why even a minimal configuration cannot be decoded from a short
-            // block.
-            if (data.Length - 18 < setbright.Length)
+            // The image is taken from byte 18 on. A block shorter than 274 bytes leaves the rest
+            // of the 256-byte image zero.
+            if (data.Length < 18)
             {
                 return false;
             }
             // The SetBrightData image overlaps the night-mode bytes, starting at byte 18.
-            Array.Copy(data, 18, setbright, 0, setbright.Length);
+            Array.Copy(data, 18, setbright, 0, Math.Min(data.Length - 18, setbright.Length));
             bright.FromBytes(setbright);
          
             #endregion
