@@ -44,12 +44,12 @@ namespace Monitor.HWAccesser.Common.SmartBright
                     this.R_GammaTableHW = new GammaTableHW(gammaMode, gammaPart);
                     break;
 
-                // RGB creates all three tables with part RGB; GammaTableHW maps RGB to the red
-                // address, so all three share one address and length.
+                // RGB creates all three tables, each with its own part, so each uses its own
+                // address.
                 case GammaPart.RGB:
-                    this.G_GammaTableHW = new GammaTableHW(gammaMode, gammaPart);
-                    this.B_GammaTableHW = new GammaTableHW(gammaMode, gammaPart);
-                    this.R_GammaTableHW = new GammaTableHW(gammaMode, gammaPart);
+                    this.G_GammaTableHW = new GammaTableHW(gammaMode, GammaPart.G);
+                    this.B_GammaTableHW = new GammaTableHW(gammaMode, GammaPart.B);
+                    this.R_GammaTableHW = new GammaTableHW(gammaMode, GammaPart.R);
                     break;
             }
         }
