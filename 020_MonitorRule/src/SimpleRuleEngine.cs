@@ -81,12 +81,13 @@ namespace Monitor.Rule
         /// </summary>
         public List<T> Values { get; set; }
         /// <summary>
-        /// The Values list is stored only on this subclass; VerifyRules reads Value, so Values
-        /// takes no part in the comparison.
+        /// The Values list is also stored in Value, which VerifyRules reads for the
+        /// comparison.
         /// </summary>
         public Rule(string propertyName, Operator op, List<T> values) : base(propertyName, op)
         {
             Values = values;
+            Value = values;
         }
 
     }
