@@ -313,8 +313,9 @@ namespace Nova.LCT.GigabitSystem.UI
             _portName = portName;
             _visionInf = visonInf;
             _lctServerProxy = lctServerProxy;
-            FontAdjuster = new FontAdjuster();
-            FontAdjuster.Attach(this);
+            _fontAdjuster = new FontAdjuster();
+            _fontAdjuster.Attach(this);
+            FontAdjuster = _fontAdjuster;
             LoadCurLanguage();   //更新指定对象语言
         }
 
@@ -326,6 +327,8 @@ namespace Nova.LCT.GigabitSystem.UI
 
         //该属性为窗体时窗体调用
         public static FontAdjuster FontAdjuster = null;
+
+        private FontAdjuster _fontAdjuster = null;
 
         #endregion
 
@@ -343,7 +346,12 @@ namespace Nova.LCT.GigabitSystem.UI
         /// <returns>成功返回真，失败返回假</returns>
         public bool UpdateFont(Font font)
         {
-            FontAdjuster.UpdateFont(font);
+            if (_fontAdjuster == null)
+            {
+                _fontAdjuster = new FontAdjuster();
+                _fontAdjuster.Attach(this);
+            }
+            _fontAdjuster.UpdateFont(font);
             return true;
         }
         #endregion
@@ -587,18 +595,18 @@ namespace Nova.LCT.GigabitSystem.UI
         {
             // Calls that arrive from a worker thread are sent back to the UI thread, because every
             // step below touches controls.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    this.button_RefreshVer_Click(sender, e);
+                }));
+
+
+                return;
+            }
             lock (this)  //避免用多线程操作此对话框
             {
-                if (this.InvokeRequired)
-                {
-                    this.Invoke(new MethodInvoker(() =>
-                    {
-                        this.button_RefreshVer_Click(sender, e);
-                    }));
-
-
-                    return;
-                }
                 // In demo mode, or when no vision info has been set, the click does nothing and
                 // shows no message.
                 if (_isDemoMode || _visionInf == null)
@@ -1206,7 +1214,6 @@ namespace Nova.LCT.GigabitSystem.UI
                     if (!TreeView_HWVersionInfo.Nodes[_strHwInfo].Nodes[_strScanerCard].Nodes[_strScanerCardMcu].Nodes[str1].Nodes.ContainsKey(strLocation))//接收卡2
                     {
                         TreeView_HWVersionInfo.Nodes[_strHwInfo].Nodes[_strScanerCard].Nodes[_strScanerCardMcu].Nodes[str1].Nodes.Add(strLocation, strLocation);
-                        break;
                     }
 
 
@@ -1315,7 +1322,6 @@ namespace Nova.LCT.GigabitSystem.UI
                     if (!TreeView_HWVersionInfo.Nodes[_strHwInfo].Nodes[_strSender3D].Nodes[_strSender3DMcu].Nodes[str1].Nodes.ContainsKey(strLocation))
                     {
                         TreeView_HWVersionInfo.Nodes[_strHwInfo].Nodes[_strSender3D].Nodes[_strSender3DMcu].Nodes[str1].Nodes.Add(strLocation, strLocation);
-                        break;
                     }
 
 
@@ -1369,7 +1375,6 @@ namespace Nova.LCT.GigabitSystem.UI
                     if (!this.TreeView_HWVersionInfo.Nodes[_strHwInfo].Nodes[_strSender3D].Nodes[_strSender3DFPGA].Nodes[str1].Nodes.ContainsKey(strLocation))
                     {
                         this.TreeView_HWVersionInfo.Nodes[_strHwInfo].Nodes[_strSender3D].Nodes[_strSender3DFPGA].Nodes[str1].Nodes.Add(strLocation, strLocation);
-                        break;
                     }
 
                 }
