@@ -21,7 +21,7 @@ namespace Monitor.Manager.BasicsControls
     {
         /// <summary>
         /// Static, so every instance shares one queue and every instance's loop drains it. Handlers
-        /// add to it and the polling loop reverses and removes from it without a lock.
+        /// add to it and the polling loop reverses and removes from it under a lock on the list.
         /// </summary>
         private static List<string> NotifyMessages = new List<string>();
         private int _index = 0;
@@ -45,14 +45,25 @@ namespace Monitor.Manager.BasicsControls
             // most about ten notices a second reach BtnContext.
             while (true)
             {
-                if (NotifyMessages.Count > 0)
+                lock (NotifyMessages)
                 {
-                    ShowData();
+                    if (NotifyMessages.Count > 0)
+                    {
+                        ShowData();
+                    }
                 }
 
                 System.Threading.Thread.Sleep(100);
             }
 
+        }
+
+        private static void AddNotifyMessage(string message)
+        {
+            lock (NotifyMessages)
+            {
+                NotifyMessages.Add(message);
+            }
         }
         private string _btnContext;
      
@@ -75,7 +86,7 @@ namespace Monitor.Manager.BasicsControls
                     {
                         addressbuilder.Append(string.Format("{0}-{1} ", address.Com, address.SenderIndex));
                     }
-                    NotifyMessages.Add(GetResource("SendingOnlineStr", "发送卡上线") + Environment.NewLine + addressbuilder.ToString() + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    AddNotifyMessage(GetResource("SendingOnlineStr", "发送卡上线") + Environment.NewLine + addressbuilder.ToString() + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
                 // Every online notice also queues a snapshot of all sending cards, one line each,
                 // such as "COM3-0-SN-state".
@@ -87,11 +98,11 @@ namespace Monitor.Manager.BasicsControls
                     {
                         ss.AppendLine(string.Format("{0} {1}-{2}-{3}-{4}", GetResource("SendingCard", "发送卡"), sender.Address.Com, sender.Address.SenderIndex, sender.FirstSenderSN, sender.OnLineState));
                     }
-                    NotifyMessages.Add(ss + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    AddNotifyMessage(ss + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
                 else
                 {
-                    NotifyMessages.Add(GetResource("EmptySendingCardStr", "发送卡为空!") + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    AddNotifyMessage(GetResource("EmptySendingCardStr", "发送卡为空!") + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
             });
 
@@ -106,7 +117,7 @@ namespace Monitor.Manager.BasicsControls
                     {
                         addressbuilder.Append(string.Format("{0}-{1} ", address.Com, address.SenderIndex));
                     }
-                    NotifyMessages.Add(GetResource("SendingOfflineStr", "发送卡下线") + Environment.NewLine + addressbuilder.ToString() + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    AddNotifyMessage(GetResource("SendingOfflineStr", "发送卡下线") + Environment.NewLine + addressbuilder.ToString() + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
                 List<SenderMonitor> list = GetService<ISenderInfoGet>().GetSenderMonitors();
 
@@ -117,11 +128,11 @@ namespace Monitor.Manager.BasicsControls
                     {
                         ss.AppendLine(string.Format("{0} {1}-{2}-{3}-{4}", GetResource("SendingCard", "发送卡"), sender.Address.Com, sender.Address.SenderIndex, sender.FirstSenderSN, sender.OnLineState));
                     }
-                    NotifyMessages.Add(ss + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    AddNotifyMessage(ss + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
                 else
                 {
-                    NotifyMessages.Add(GetResource("EmptySendingCardStr", "发送卡为空!") + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    AddNotifyMessage(GetResource("EmptySendingCardStr", "发送卡为空!") + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
 
             });
@@ -129,7 +140,7 @@ namespace Monitor.Manager.BasicsControls
             messageNotifyService.RegisterScreenComplateReceive("", (a) =>
             {
                 // This line has no timestamp, unlike the other queued messages.
-                NotifyMessages.Add(GetResource("ReadScreenCompleteStr", "显示屏读取完成!"));
+                AddNotifyMessage(GetResource("ReadScreenCompleteStr", "显示屏读取完成!"));
                 IEnumerable<SystemScreenInfo> screenList = GetService<IScreenInfoGet>().GetSystemScreens();
                 if (screenList != null && screenList.Count() > 0)
                 {
@@ -141,17 +152,17 @@ namespace Monitor.Manager.BasicsControls
                         ss.AppendLine(string.Format("{0} {1}-{2}-{3}-{4}", GetResource("ScreenStr", "显示屏"), screen.Address.Name, screen.Address.ScreenGuid, screen.Address.SN, screen.Topologys == null ? "null" : screen.Topologys.Count.ToString()));
                     }
 
-                    NotifyMessages.Add(ss.ToString() + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    AddNotifyMessage(ss.ToString() + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
                 else
                 {
-                    NotifyMessages.Add(GetResource("EmptyScreenStr", "显示屏为空!") + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    AddNotifyMessage(GetResource("EmptyScreenStr", "显示屏为空!") + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
             });
 
             messageNotifyService.RegisterScreenStartReceive("", (a) =>
             {
-                NotifyMessages.Add(GetResource("StartReadScreenStr", "开始读取显示屏!") + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("StartReadScreenStr", "开始读取显示屏!") + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
 
             messageNotifyService.RegisterScreenAddReceive("", (a) =>
@@ -163,7 +174,7 @@ namespace Monitor.Manager.BasicsControls
                 {
                     ff.Append(FormatAddress(screen) + "  ");
                 }
-                NotifyMessages.Add(GetResource("ScreenAddStr", "显示屏增加!  ") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("ScreenAddStr", "显示屏增加!  ") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
             messageNotifyService.RegisterScreenChangeReceive("", (a) =>
             {
@@ -172,7 +183,7 @@ namespace Monitor.Manager.BasicsControls
                 {
                     ff.Append(FormatAddress(screen) + "  ");
                 }
-                NotifyMessages.Add(GetResource("ScreenChangeStr", "显示屏改变!  ") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("ScreenChangeStr", "显示屏改变!  ") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
             messageNotifyService.RegisterScreenRemoveReceive("", (a) =>
             {
@@ -181,12 +192,12 @@ namespace Monitor.Manager.BasicsControls
                 {
                     ff.Append(FormatAddress(screen) + "  ");
                 }
-                NotifyMessages.Add(GetResource("ScreenRemoveStr", "显示屏移除!  ") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("ScreenRemoveStr", "显示屏移除!  ") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
 
             messageNotifyService.RegisterScreenReduReceive("", (a) =>
             {
-                NotifyMessages.Add(GetResource("RudeInfoReadCompleteStr", "冗余信息读取完成!") + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("RudeInfoReadCompleteStr", "冗余信息读取完成!") + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
 
             // ReadComplateMessage gets a second registration further down with another resource
@@ -194,45 +205,45 @@ namespace Monitor.Manager.BasicsControls
             messageNotifyService.RegisterNotifyMessageReceive("", (ReadComplateMessage a) =>
             {
                 string ff = FormatAddress(a.Address);
-                NotifyMessages.Add(GetResource("ScreenMonitorDataReadCompleteStr", "显示屏监控数据读取完成:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("ScreenMonitorDataReadCompleteStr", "显示屏监控数据读取完成:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
             messageNotifyService.RegisterNotifyMessageReceive("", (ReadItemComplateMessage a) =>
             {
                 string ff = FormatAddress(a.Address);
-                NotifyMessages.Add(GetResource("ScreenItemReadCompleteStr", "显示屏监控项读取完成:") + ff + " " + string.Format("{0}-{1}-{2}-{3}", a.SenderIndex, a.PortIndex, a.ContentIndex, a.IsSucess) + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("ScreenItemReadCompleteStr", "显示屏监控项读取完成:") + ff + " " + string.Format("{0}-{1}-{2}-{3}", a.SenderIndex, a.PortIndex, a.ContentIndex, a.IsSucess) + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
             messageNotifyService.RegisterNotifyMessageReceive("", (StartReadItemMessage a) =>
             {
                 string ff = FormatAddress(a.Address);
-                NotifyMessages.Add(GetResource("ScreenItemStartReadStr", "显示屏监控项开始读取:") + ff + " " + string.Format("{0}-{1}-{2}", a.SenderIndex, a.PortIndex, a.ContentIndex) + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("ScreenItemStartReadStr", "显示屏监控项开始读取:") + ff + " " + string.Format("{0}-{1}-{2}", a.SenderIndex, a.PortIndex, a.ContentIndex) + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
 
             messageNotifyService.RegisterNotifyMessageReceive("", (StartReadMessage a) =>
             {
                 string ff = FormatAddress(a.Address);
-                NotifyMessages.Add(GetResource("ScreenMonitorStartReadStr", "显示屏监控开始读取:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("ScreenMonitorStartReadStr", "显示屏监控开始读取:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
             messageNotifyService.RegisterNotifyMessageReceive("", (ReadComplateMessage a) =>
             {
                 string ff = FormatAddress(a.Address);
-                NotifyMessages.Add(GetResource("ScreenMonitorReadCompleteStr", "显示屏监控读取完成:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("ScreenMonitorReadCompleteStr", "显示屏监控读取完成:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
 
             messageNotifyService.RegisterScreenMonitorMessageReceive("", (a) =>
             {
                 string ff = FormatAddress(a.Monitor.Screen);
-                NotifyMessages.Add(GetResource("ScreenMonitorReciveMsgStr", "显示屏监控数据接收通知:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("ScreenMonitorReciveMsgStr", "显示屏监控数据接收通知:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
 
             messageNotifyService.RegisterScreenScanBDMessageReceive("", (a) =>
             {
                 string ff = FormatAddress(a.Address) + "   " + FormatAddress(a.Monitor.Address);
-                NotifyMessages.Add(GetResource("RecBDCardReciveMsgStr", "接收卡监控数据接收通知:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("RecBDCardReciveMsgStr", "接收卡监控数据接收通知:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
             messageNotifyService.RegisterScreenSenderMessageReceive("", (a) =>
             {
                 string ff = FormatAddress(a.Address) + "   " + FormatAddress(a.Monitor.Address);
-                NotifyMessages.Add(GetResource("SendingCardReciveMsgStr", "发送卡监控数据接收通知:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                AddNotifyMessage(GetResource("SendingCardReciveMsgStr", "发送卡监控数据接收通知:") + ff + "    " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             });
         }
 
