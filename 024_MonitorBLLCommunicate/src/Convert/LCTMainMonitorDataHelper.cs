@@ -262,18 +262,17 @@ namespace Monitor.BLL.Communicate.Convert {
             // Only sender DVI exceptions and scan-board crash/demolition state are counted; all
             // other counters stay zero.
             if (senderTotals.ContainsKey(SystemMonitorType.ScanScreenDvi)) {
-                // Find returns only the first entry in range, so the count comes from that one
-                // entry, not a sum over all matching entries.
-                var rs = senderTotals[SystemMonitorType.ScanScreenDvi].Find(w => w.Level >= levelRange1 && w.Level <= levelRange2);
-                if (rs != null) {
+                // The count is the sum over all entries whose level falls in the range.
+                var rs = senderTotals[SystemMonitorType.ScanScreenDvi].Where(w => w.Level >= levelRange1 && w.Level <= levelRange2).ToList();
+                if (rs.Count != 0) {
                     // The count is narrowed to ushort, so a value above 65535 wraps around.
-                    ret.SenderDviExceptionCnt = (ushort)rs.Count;
+                    ret.SenderDviExceptionCnt = (ushort)rs.Sum(w => w.Count);
                 }
             }
             if (scanBDTotals.ContainsKey(SystemMonitorType.CrashDemolitionState)) {
-                var rs = scanBDTotals[SystemMonitorType.CrashDemolitionState].Find(w => w.Level >= levelRange1 && w.Level <= levelRange2);
-                if (rs != null) {
-                    ret.SBStatusErrCount = (ushort)rs.Count;
+                var rs = scanBDTotals[SystemMonitorType.CrashDemolitionState].Where(w => w.Level >= levelRange1 && w.Level <= levelRange2).ToList();
+                if (rs.Count != 0) {
+                    ret.SBStatusErrCount = (ushort)rs.Sum(w => w.Count);
                 }
             }
             return ret;
