@@ -201,8 +201,9 @@ namespace Nova.GigabitController
             {
                 Image img = null;
                 using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (Image src = Image.FromStream(fs))
                 {
-                    img = Image.FromStream(fs);
+                    img = new Bitmap(src);
                 }
 
                 if (img != null)
