@@ -163,6 +163,7 @@ namespace Nova.GigabitController
             {
                 this._emailPointDetectInfoList.Clear();
                 _allLedDisplayDic.Clear();
+                _portName = string.Empty;
                 GetAllCommPortLedDisplayDic();
                 ReadNextReadChipType();
             }
@@ -178,11 +179,11 @@ namespace Nova.GigabitController
         {
             foreach (string key in _allLedDisplayDic.Keys)
             {
-                if (_portName == key)
+                if (_portName != key)
                 {
-                    // When the key equals the port of the previous step, the index restarts, so
-                    // the next screen is named "port-1". Otherwise the index keeps counting from
-                    // its last value.
+                    // When the key differs from the port of the previous step, the index restarts,
+                    // so the next screen is named "port-1". Otherwise the index keeps counting
+                    // from its last value.
                     _screenIndex = 0;
                 }
                 _portName = key;
@@ -327,9 +328,8 @@ namespace Nova.GigabitController
         private void DeleteErrInfo()
         {
             EmailPointDetectInfo emailInfo = new EmailPointDetectInfo();
-            // Uses _screenIndex - 1, the same offset GetPointDetectConfig uses, not the name
-            // ReadNextReadChipType built.
-            emailInfo.ScreenName = _portName + "-" + (_screenIndex - 1).ToString();
+            // Uses the name ReadNextReadChipType built for the screen being checked.
+            emailInfo.ScreenName = _portName + "-" + _screenIndex.ToString();
             if (this._emailPointDetectInfoList.Find(data => data.Equals(emailInfo)) != null)
             {
                 this._emailPointDetectInfoList.Remove(emailInfo);
@@ -653,6 +653,7 @@ namespace Nova.GigabitController
                     if (!_isColseDisplayAdjustment)
                     {
                         _isColseDisplayAdjustment = !_isColseDisplayAdjustment;
+                        Interlocked.Exchange(ref _stripBtLockState, 0);
                         return;
                     }
 
