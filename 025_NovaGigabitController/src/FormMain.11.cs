@@ -441,11 +441,12 @@ namespace Nova.GigabitController
                 {
                     bool hideOtherFrmSucc = HideOtherModules(CurDisplayModule.QuickScreenConfig);
                     // When _isColseDisplayAdjustment is false, this click only sets it to true and
-                    // returns; the next click proceeds. This return leaves _stripBtLockState at 1,
-                    // so later clicks are ignored until something else resets it.
+                    // returns; the next click proceeds. This return first resets _stripBtLockState
+                    // to 0, so later clicks are not ignored.
                     if (_isColseDisplayAdjustment == false)
                     {
                         _isColseDisplayAdjustment = !_isColseDisplayAdjustment;
+                        Interlocked.Exchange(ref _stripBtLockState, 0);
                         return;
                     }
                     // If the other modules could not be hidden, release the flag here so a later
