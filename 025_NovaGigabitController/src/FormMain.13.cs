@@ -426,7 +426,7 @@ namespace Nova.GigabitController
 
                             if (lum != -1)
                             {
-                                if (lastscreenLum != null && lastscreenLum.Count > 0)
+                                if (lastscreenLum != null)
                                 {
                                     if (lastscreenLum.ContainsKey(selectedScreen))
                                     {
