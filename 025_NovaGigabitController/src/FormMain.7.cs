@@ -237,7 +237,7 @@ namespace Nova.GigabitController
                 string strValue = "";
                 if (node == null)
                 {
-                    strValue = "100.0";
+                    strValue = 100.0f.ToString();
                 }
                 else
                 {
