@@ -468,8 +468,8 @@ namespace Nova.GigabitController
                 _selectedFileName = proFiledlg.FileName;
                 textBox_fileName.Text = _selectedFileName;
                 // Besides parsing, this checks the file against the equipment on SelectedPortName,
-                // so the port should be chosen before browsing. Changing the port afterwards does
-                // not check the file again.
+                // so the port should be chosen before browsing. Changing the port afterwards clears
+                // the loaded file.
                 bool blRes = DeserializeSysConfigFile(_selectedFileName, out _sysParaCfg);
                 if (!blRes)
                 {
@@ -495,6 +495,17 @@ namespace Nova.GigabitController
                 // Fills _graphicsDVIInfo and _ledDisplayInfo by ref from the file's screen bytes.
                 // These take the place of the display list picked up when the port was selected.
                 blRes = SoftWareSpaceAnalyser.ArrayToDviScreenInfo(screenCfgInfobyte, ref this._graphicsDVIInfo, out senderCount, ref this._ledDisplayInfo, out ledDisplayCount);
+                if (!blRes)
+                {
+                    textBox_fileName.Text = "";
+                    _sysParaCfg = null;
+                    string strMsg = "";
+                    if (!CustomTransform.GetLanguageString("SystemProfilesError", _hsLangTable, out strMsg))
+                    {
+                        strMsg = "系统配置文件错误，请重新选择系统配置文件!";
+                    }
+                    Nova.Windows.Forms.CustomMessageBox.ShowCustomMessageBox(this, strMsg, "", MessageBoxButtons.OK, MessageBoxIconType.Warning);
+                }
             }
         }
 
@@ -1143,6 +1154,12 @@ namespace Nova.GigabitController
                         packReq1.Reserved2 = SpecialPackID.SAVE_PARAMS_ID;
                         _serverProxy.SendRequestWriteData(packReq1);
                     }
+                    else
+                    {
+                        _sendSysCfgRes = SendSysConfigRes.ReduInforError;
+                        this.CloseProcessForm();
+                        this.CloseDialog(DialogResult.OK);
+                    }
                 }
             }
             else
@@ -1161,7 +1178,7 @@ namespace Nova.GigabitController
             {
                 // Waits SAVE_PARAMS_TIMEOUT * 1000 on the UI thread before checking the reply. The
                 // chain goes on only when the package, communication and ack results all show
-                // success (AckCode 0); a failed step starts no further request.
+                // success (AckCode 0); a failed step closes the progress form and the dialog.
                 PackageRequestWrite request = (PackageRequestWrite)e.Request;
                 if (request != null)
                 {
@@ -1176,6 +1193,12 @@ namespace Nova.GigabitController
                             "SetSaveDistributeParameters", false, 0, null, SetSaveDistributeParametersCallBack);
                         packReq2.Reserved2 = SpecialPackID.SAVE_PARAMS_ID;
                         _serverProxy.SendRequestWriteData(packReq2);
+                    }
+                    else
+                    {
+                        _sendSysCfgRes = SendSysConfigRes.ReduInforError;
+                        this.CloseProcessForm();
+                        this.CloseDialog(DialogResult.OK);
                     }
                 }
             }
@@ -1212,6 +1235,12 @@ namespace Nova.GigabitController
                         //刷新在线监控
                         MonitorClient.Instance().SendCommand(2, "Update", null);
                         _sendSysCfgRes = SendSysConfigRes.Success;
+                        this.CloseProcessForm();
+                        this.CloseDialog(DialogResult.OK);
+                    }
+                    else
+                    {
+                        _sendSysCfgRes = SendSysConfigRes.ReduInforError;
                         this.CloseProcessForm();
                         this.CloseDialog(DialogResult.OK);
                     }
@@ -1488,6 +1517,12 @@ namespace Nova.GigabitController
             // A port with no entry in a dictionary gets an empty list. _sendProp keeps its
             // previous value when SenderPropDict lacks the port.
             SelectedPortName = comboBox_SerilPort.Text;
+            if (_sysParaCfg != null)
+            {
+                _sysParaCfg = null;
+                _selectedFileName = string.Empty;
+                textBox_fileName.Text = "";
+            }
             if (_allCommPortLedDisplayDic != null && _allCommPortLedDisplayDic.ContainsKey(_selectedPortName))
             {
                 LEDDisplayInfo = _allCommPortLedDisplayDic[_selectedPortName];

@@ -69,6 +69,9 @@ namespace Embedded.Tests
                     SysConfigSteps.Click(dialog, "crystalButton_LoadFromFile");
                     Show("file", dialog.Controls.Find("textBox_fileName", true)[0].Text);
                 }
+                // a file checked against COM3 is not sent on another port
+                SysConfigSteps.Choose(dialog, "comboBox_SerilPort", "COM4");
+                Show("file", dialog.Controls.Find("textBox_fileName", true)[0].Text);
                 SysConfigSteps.Click(dialog, "crystalButton_sendToHW");
                 Show("stillOpen", dialog.Visible);
                 SysConfigSteps.Click(dialog, "crystalButton_closeFrm");

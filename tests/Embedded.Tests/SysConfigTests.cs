@@ -65,7 +65,7 @@ namespace Embedded.Tests
         }
 
         /// <summary>Writes a system configuration file as the maker's tools save it; its backup pair uses the given slave sending card.</summary>
-        internal static string WriteScfg(string name, byte slaveSender)
+        internal static string WriteScfg(string name, byte slaveSender, int screenBytes = int.MaxValue)
         {
             var scanBoard = new ScanBoardProperty { Width = 128, Height = 64, Brightness = 200, GammaValue = 28 };
             scanBoard.StandardLedModuleProp.DriverChipType = ChipType.ICND2153;
@@ -80,6 +80,7 @@ namespace Embedded.Tests
                 // per sending card: its index, then five sync and total-data bytes
                 SyncVideoData = new byte[] { 0, 1, 2, 3, 4, 5, 1, 0x11, 0x12, 0x13, 0x14, 0x15 }
             };
+            config.ScreenCfgInfo = config.ScreenCfgInfo.Take(screenBytes).ToArray();
             Directory.CreateDirectory(SimulatedServer.Folder);
             string file = Path.Combine(SimulatedServer.Folder, name + ".scfg");
             using (var stream = File.Create(file))
@@ -140,15 +141,20 @@ namespace Embedded.Tests
             File.WriteAllText(broken, "<SystemParameterConfig><SacnBdProp>");
             // a backup pair on a third sending card, which COM3 does not have
             string foreign = WriteScfg("sysconfig-foreign", 2);
+            // screen bytes cut off inside the first screen
+            string truncated = WriteScfg("sysconfig-truncated", 1, 12);
+            // a good file, loaded before the user switches to another port
+            string good = WriteScfg("sysconfig-good", 1);
 
             string settings = TwoSenders + "<Com Name='COM4'><Sender SN='2001' ModuleID='4355'><ScanBoards Port='0' Count='1'/></Sender></Com>";
 
-            var shown = ControllerTests.Run("SysConfigBadFiles", "zh-CN", SimulatedServer.Use("sysconfig-bad", settings), "\"" + broken + "\" \"" + foreign + "\"");
+            var shown = ControllerTests.Run("SysConfigBadFiles", "zh-CN", SimulatedServer.Use("sysconfig-bad", settings), "\"" + broken + "\" \"" + foreign + "\" \"" + truncated + "\" \"" + good + "\"");
 
             // with two controllers the user has to choose one first
             Assert.Equal(new[] { ",COM3,COM4" }, ControllerTests.Values(shown, "ports"));
-            Assert.Equal(new[] { "", "" }, ControllerTests.Values(shown, "file"));
-            Assert.Equal(new[] { "请选择当前操作通信口！", "系统配置文件错误，请重新选择系统配置文件!", "系统配置文件错误，请重新选择系统配置文件!", "请选择系统配置文件！" },
+            Assert.Equal(new[] { "", "", "", good, "" }, ControllerTests.Values(shown, "file"));
+            Assert.Equal(new[] { "请选择当前操作通信口！", "系统配置文件错误，请重新选择系统配置文件!", "系统配置文件错误，请重新选择系统配置文件!",
+                "系统配置文件错误，请重新选择系统配置文件!", "请选择系统配置文件！" },
                 ControllerTests.Values(shown, "message"));
             Assert.Equal(new[] { "True" }, ControllerTests.Values(shown, "stillOpen"));
             Assert.Equal(new[] { "Cancel" }, ControllerTests.Values(shown, "dialogResult"));
