@@ -56,6 +56,7 @@ namespace Nova.GigabitController
         public Frm_ReduInfoSetting()
         {
             this.InitializeComponent();
+            this._senderReduInfo = new SenderRedundancyInfo(1, 1, 1, 2);
         }
 
         public Frm_ReduInfoSetting(SenderRedundancyInfo senderReduInfo, ReduEditType reduEditType, int settingRowIndex)
