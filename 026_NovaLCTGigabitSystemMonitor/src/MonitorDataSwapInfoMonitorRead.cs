@@ -24,6 +24,7 @@ namespace Nova.LCT.GigabitSystem.Monitor
             var result = Proxy.ReadDataSynchronize(readrqm);
 
             var monitorDataSwapInfo = new MonitorDataSwapInfo();
+            monitorDataSwapInfo.Address = readaddress;
             // The result status is recorded before parsing, so a failed read is still reported,
             // with empty fields.
             monitorDataSwapInfo.SetResult(result.Result);
