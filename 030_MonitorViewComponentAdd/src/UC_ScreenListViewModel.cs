@@ -30,8 +30,8 @@ namespace Monitor.View.ComponentAdd
                 foreach (var item in screens)
                 {
                     bool exist = realTimeCardService.ScreenExist(item.Address);                    
-                    // Screens that already have a view are added disabled, but Select All still
-                    // checks them and adds them.
+                    // Screens that already have a view are added disabled, and Select All skips
+                    // them.
                     ScreenList.Add(new ListItem(false, item.Address, !exist));
                 }
             }
@@ -86,6 +86,10 @@ namespace Monitor.View.ComponentAdd
                 {                    
                     ScreenList.ForEach(item =>
                     {
+                        if (!item.IsEnable)
+                        {
+                            return;
+                        }
                         item.IsSelected = true;
 
                         if (!this.SelectedScreenList.Contains(item.Text))
