@@ -16,12 +16,11 @@ namespace Monitor.View.ComponentAdd
             set
             {
                 // The value is stored and reported first. If that leaves all three off, the field
-                // is flipped back without a change notification, so the bound checkbox can show
-                // unchecked while the model is true.
+                // is flipped back and the change is reported again, so the bound checkbox follows.
                 SetProperty(ref _isBreakdown, value);
                 if(this.IsAllNoChecked())
                 {
-                    _isBreakdown = !_isBreakdown;
+                    SetProperty(ref _isBreakdown, !_isBreakdown);
                 }
             }
         }
@@ -35,7 +34,7 @@ namespace Monitor.View.ComponentAdd
                 SetProperty(ref _isAlarm, value);
                 if (this.IsAllNoChecked())
                 {
-                    _isAlarm = !_isAlarm;
+                    SetProperty(ref _isAlarm, !_isAlarm);
                 }
             }
         }
@@ -49,7 +48,7 @@ namespace Monitor.View.ComponentAdd
                 SetProperty(ref _isNormal, value);
                 if (this.IsAllNoChecked())
                 {
-                    _isNormal = !_isNormal;
+                    SetProperty(ref _isNormal, !_isNormal);
                 }
             }
         }
