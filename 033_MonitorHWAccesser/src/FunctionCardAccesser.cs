@@ -78,10 +78,12 @@ namespace Monitor.HWAccesser
 
             FunctionCardFinderAccessor accesser = new FunctionCardFinderAccessor(this.Proxy.GetRealProxy() as Nova.LCT.Message.Client.ILCTServerBaseProxy);
 
-            // The callback may run for each port found. Only the first call can start the task; a
-            // second Start on the same task throws.
+            // The callback may run for each port found. Only the first call starts the task; later
+            // calls leave it as it is.
             accesser.ReadAllFunctionCardOnPort((FunctionCardLocateInfo location, object tonken) =>
                 {
+                  lock (reloction)
+                  {
                     if (location.UseableFunctionCardList!=null&& location.UseableFunctionCardList.Count>0)
                     {
                         foreach (Nova.LCT.GigabitSystem.Common.FunctionCardLocation item in location.UseableFunctionCardList)
@@ -92,16 +94,23 @@ namespace Monitor.HWAccesser
                         }
                     }
 
-                    task.Start();
+                    if (task.Status == TaskStatus.Created)
+                    {
+                        task.Start();
+                    }
+                  }
 
                 }, null);
 
             // Waits at most 2 seconds. On timeout the list is returned with whatever cards were
-            // collected so far, possibly empty, and the callback may still be adding to it
-            // afterwards.
+            // collected so far, possibly empty. A copy is returned, so later callbacks do not
+            // change it.
             task.Wait(2000);
 
-            return reloction;
+            lock (reloction)
+            {
+                return new List<FunctionCardLoction>(reloction);
+            }
 
         }
     }
