@@ -54,15 +54,12 @@ namespace Log4NetLibrary
             string filePath = string.Format("{0}/{1}/{2}.txt", RootPath, t, DateTime.Now.ToString("yyyy-MM-dd"));
 
             // Registers the path once so every writer locks the same string instance for that
-            // file; the second check inside the lock stops a duplicate Add.
-            if (!_locks.ContainsKey(filePath))
+            // file; the check runs inside the lock so no duplicate Add occurs.
+            lock (_locks)
             {
-                lock (_locks)
+                if (!_locks.ContainsKey(filePath))
                 {
-                    if (!_locks.ContainsKey(filePath))
-                    {
-                        _locks.Add(filePath, filePath);
-                    }
+                    _locks.Add(filePath, filePath);
                 }
             }
 
@@ -87,7 +84,12 @@ namespace Log4NetLibrary
             try
             {
                 count++;
-                lock (_locks[filePath])
+                string fileLock;
+                lock (_locks)
+                {
+                    fileLock = _locks[filePath];
+                }
+                lock (fileLock)
                 {
                     // Creates missing folders before appending; AppendAllLines creates the file
                     // itself.
