@@ -626,8 +626,7 @@ namespace Nova.GigabitController
             }
 
             // _stripBtLockState lets only one toolbar module open at a time. When
-            // _isColseDisplayAdjustment is false the flag is only toggled and the lock stays held;
-            // the display adjustment close event releases it.
+            // _isColseDisplayAdjustment is false the flag is only toggled and the lock released.
             if (Interlocked.Exchange(ref _stripBtLockState, 1) == 0)
             {
                 if (_dataBaseManager == null || _dataBaseManager.IsDisposed)
@@ -642,6 +641,7 @@ namespace Nova.GigabitController
                 if (!_isColseDisplayAdjustment)
                 {
                     _isColseDisplayAdjustment = !_isColseDisplayAdjustment;
+                    Interlocked.Exchange(ref _stripBtLockState, 0);
                 }
                 else
                 {
@@ -829,6 +829,7 @@ namespace Nova.GigabitController
                 if (!_isColseDisplayAdjustment)
                 {
                     _isColseDisplayAdjustment = !_isColseDisplayAdjustment;
+                    Interlocked.Exchange(ref _stripBtLockState, 0);
                 }
                 else
                 {
@@ -861,6 +862,7 @@ namespace Nova.GigabitController
                     if (!_isColseDisplayAdjustment)
                     {
                         _isColseDisplayAdjustment = !_isColseDisplayAdjustment;
+                        Interlocked.Exchange(ref _stripBtLockState, 0);
                     }
                     else
                     {

@@ -276,10 +276,11 @@ namespace Nova.GigabitController
             bool bResult = HideOtherModules(CurDisplayModule.GlobalSetting);
 
             // While _isColseDisplayAdjustment is false, this click only flips it to true and shows
-            // nothing. The lock is released only in the else branch.
+            // nothing. The lock is released in both branches.
             if (_isColseDisplayAdjustment == false)
             {
                 _isColseDisplayAdjustment = !_isColseDisplayAdjustment; //change to true
+                Interlocked.Exchange(ref _stripBtLockState, 0);
             }
             else
             {
@@ -359,6 +360,7 @@ namespace Nova.GigabitController
             if (_isColseDisplayAdjustment == false)
             {
                 _isColseDisplayAdjustment = !_isColseDisplayAdjustment; //change to true
+                Interlocked.Exchange(ref _stripBtLockState, 0);
             }
             else
             {
@@ -668,6 +670,7 @@ namespace Nova.GigabitController
             if (_isColseDisplayAdjustment == false)
             {
                 _isColseDisplayAdjustment = !_isColseDisplayAdjustment; //change to true
+                Interlocked.Exchange(ref _stripBtLockState, 0);
             }
             else
             {
@@ -768,6 +771,7 @@ namespace Nova.GigabitController
             if (_isColseDisplayAdjustment == false)
             {
                 _isColseDisplayAdjustment = !_isColseDisplayAdjustment; //change to true
+                Interlocked.Exchange(ref _stripBtLockState, 0);
             }
             else
             {
@@ -796,8 +800,9 @@ namespace Nova.GigabitController
                 if (_isColseDisplayAdjustment == false)
                 {
                     _isColseDisplayAdjustment = !_isColseDisplayAdjustment; //change to true
-                    // This return leaves the using block, which disposes the window, and skips the
-                    // lock release at the end of the method.
+                    Interlocked.Exchange(ref _stripBtLockState, 0);
+                    // This return leaves the using block, which disposes the window; the lock is
+                    // released just above.
                     return;
                 }
                 if (bResult == true)

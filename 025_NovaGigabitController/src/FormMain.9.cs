@@ -186,11 +186,12 @@ namespace Nova.GigabitController
                 _frmPointDetect.UpdateFont(_softwareFont);
                 bool isHide = HideOtherModules(CurDisplayModule.PointDetect);
 
-                // While _isColseDisplayAdjustment is false the flag is only switched to true; the
-                // window is not centred and the lock is not released on this path.
+                // While _isColseDisplayAdjustment is false the flag is only switched to true and the
+                // lock released; the window is not centred on this path.
                 if (!_isColseDisplayAdjustment)
                 {
                     _isColseDisplayAdjustment = !_isColseDisplayAdjustment;
+                    Interlocked.Exchange(ref _stripBtLockState, 0);
                 }
                 else
                 {
@@ -249,6 +250,7 @@ namespace Nova.GigabitController
                 if (!_isColseDisplayAdjustment)
                 {
                     _isColseDisplayAdjustment = !_isColseDisplayAdjustment;
+                    Interlocked.Exchange(ref _stripBtLockState, 0);
                 }
                 else
                 {
