@@ -703,7 +703,7 @@ namespace Nova.GigabitController
             if (!this.InvokeRequired)
             {
                 // The grid is cleared first so a failed load leaves it empty. The outward list is
-                // emptied as well, through the getter.
+                // then replaced by a new empty one, and listeners are told.
                 this._reduInfoBinding.Clear();
                 string strDes = "";
                 if (args.Result != CommonInfoCompeleteResult.NoError
@@ -714,7 +714,8 @@ namespace Nova.GigabitController
                         strDes = "冗余信息不存在，请重新配置冗余信息！";
                     }
                     this.MsgBoxResult=CustomMessageBox.ShowCustomMessageBox(this.ParentForm, strDes, "", MessageBoxButtons.OK, MessageBoxIconType.Information);
-                    SenderReduInfoList.Clear();
+                    _senderReduInfoList = new List<SenderRedundancyInfo>();
+                    OnReduInformationChange(this, EventArgs.Empty);
                     return;
                 }
                 this._reduInfoBinding.Clear();
