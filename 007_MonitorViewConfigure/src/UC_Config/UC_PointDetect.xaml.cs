@@ -144,8 +144,9 @@ namespace Monitor.View.Configure.UC_Config
             }
 
 
-            // A failed write returns false without showing a message.
-            if (!spotCheckConfigFileService.SaveSpotCheckConfig(ScreenSummaryViewModel.Screen.ScreenAddress, model))
+            // No chosen screen or a failed write returns false without showing a message.
+            if (ScreenSummaryViewModel?.Screen?.ScreenAddress == null ||
+                !spotCheckConfigFileService.SaveSpotCheckConfig(ScreenSummaryViewModel.Screen.ScreenAddress, model))
                 return false;
 
             NovaMessageBox.Show(GetResource("SaveSuccess"));
