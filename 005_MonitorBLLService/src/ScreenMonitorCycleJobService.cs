@@ -108,6 +108,12 @@ namespace Monitor.BLL.Service
                             // month.
                             foreach (int sign in cycle.Sign)
                             {
+                                // Days outside the week or the month are skipped, as the
+                                // spot-check schedules do.
+                                if ((cycle.Cycle == PeriodType.Week && (sign < 0 || sign > 6)) || (cycle.Cycle == PeriodType.Month && (sign < 1 || sign > 31)))
+                                {
+                                    continue;
+                                }
                                 // Joining sign, cycle and mark keeps names apart, e.g. "A1
                                 // 3Weekm1" and "A1 3Monthm1".
                                 string identity = sn + " " + sign.ToString() + cycle.Cycle.ToString() + cycle.JobMark;
