@@ -190,6 +190,10 @@ namespace Monitor.BLL.Service.Strategy
                     }
                 }
 
+                if (s.SmartModelMonitorTables == null)
+                {
+                    continue;
+                }
                 // Smart module tables hold a list per type, hence AddRange where the other tables
                 // add a single item.
                 foreach (var m in s.SmartModelMonitorTables)
