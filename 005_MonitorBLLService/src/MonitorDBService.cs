@@ -858,16 +858,9 @@ namespace Monitor.BLL.Service
             var reporsitity = _persistanceContext.GetService<IStrategyConfigRepository>();
             try
             {
-                try
-                {
-                    // Any previous strategy for the address is removed first; delete failures are
-                    // ignored so a first save works.
-                    reporsitity.DeleteStrategyConfig(strategyConfigDTO.Address);
-                }
-                catch (Exception)
-                {
-                }
-                var reslut = reporsitity.InsertStrategyConfig(strategyConfigDTO);
+                // Any previous strategy for the address is replaced in one transaction, so a failed
+                // insert keeps the rows stored before.
+                var reslut = reporsitity.UpdateStrategyConfig(strategyConfigDTO);
                 LogReturnDebug(reslut);
                 return reslut;
             }
