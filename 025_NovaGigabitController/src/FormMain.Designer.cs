@@ -2,7 +2,7 @@ namespace Nova.GigabitController
 {
     partial class FormMain
     {
-        // components 字段在 FormMain.cs 中声明，Dispose(bool) 在 FormMain.12.cs 中实现。
+        // components 字段在 FormMain.cs 中声明，Dispose(bool) 在 FormMain.QuickConfig.cs 中实现。
 
         #region Windows 窗体设计器生成的代码
 
