@@ -1,8 +1,9 @@
-// Plays the program that calls the colour-message library (032): it connects to the simulated
-// controller (SimulatedServer.xml beside it: COM3, one sending card, two receiving cards on each
-// of ports 0 and 1), hands the library that screen, and sends three commands to the library's
-// receive window as WM_COPYDATA messages (in-process; see stubs/Nova.Core/Native/User32.cs). The
-// library answers each with JSON to this program's own window, which prints it.
+// Plays the program that calls the colour-message library (ColorMessageCommon): it connects to the
+// simulated controller (SimulatedServer.xml beside it: COM3, one sending card, two receiving cards
+// on each of ports 0 and 1), hands the library that screen, and sends three commands to the
+// library's receive window as WM_COPYDATA messages (in-process; see
+// stubs/Nova.Core/Native/User32.cs). The library answers each with JSON to this program's own
+// window, which prints it.
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -45,7 +45,7 @@ namespace Monitor.Rule
         /// 自定义验证
         /// </summary>
         CustomVerify = 9,
-        // 001 的规则属性使用的写法
+        // Monitor.BLL.Common 的规则属性使用的写法
         Custom = CustomVerify,
         Default_True = Equal,
         Default_False = NotEqual,

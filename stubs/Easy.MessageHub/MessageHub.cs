@@ -1,7 +1,7 @@
 // Stand-in for the third-party Easy.MessageHub library (no registry serves it): only the members
-// 005's EasyMessageHub calls. A message published is handed, on the publishing thread, to every
-// subscriber of its type or of a type it derives from, after the global handler; a subscriber that
-// throws is reported through OnError and the others still get the message.
+// Monitor.BLL.Service's EasyMessageHub calls. A message published is handed, on the publishing
+// thread, to every subscriber of its type or of a type it derives from, after the global handler; a
+// subscriber that throws is reported through OnError and the others still get the message.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 // Stand-in for the third-party RuleEngine library (not served by any registry): only the members
-// 020's SimpleRuleEngine calls. A rule (member, operator, target value) is compiled to a predicate
-// with System.Linq.Expressions, so a member type's own operators (==, <, > ...) take part.
+// Monitor.Rule's SimpleRuleEngine calls. A rule (member, operator, target value) is compiled to a
+// predicate with System.Linq.Expressions, so a member type's own operators (==, <, > ...) take
+// part.
 using System;
 using System.Collections;
 using System.Linq;

@@ -1,6 +1,6 @@
-// Stand-in for Prism's DelegateCommand<T> (Microsoft.Practices.Composite.Presentation.Commands;
-// no registry serves that version): the command 012's NumbiricTextBox builds. It runs the given
-// action and asks the given predicate whether it may run.
+// Stand-in for Prism's DelegateCommand<T> (Microsoft.Practices.Composite.Presentation.Commands; no
+// registry serves that version): the command Monitor.Styles's NumbiricTextBox builds. It runs the
+// given action and asks the given predicate whether it may run.
 using System;
 using System.Windows.Input;
 

@@ -7,8 +7,9 @@ using Nova.LCT.Message.Client;
 namespace Embedded.Tests
 {
     /// <summary>
-    /// The KT8 relay dialogs (019) opened from the tools menu after the advanced login: the sending
-    /// cards' relay (RelayForm), the light switch (LightForm) and the thresholds (ThresholdtForm).
+    /// The KT8 relay dialogs (KT8RelaySwitch) opened from the tools menu after the advanced login:
+    /// the sending cards' relay (RelayForm), the light switch (LightForm) and the thresholds
+    /// (ThresholdtForm).
     /// </summary>
     public static partial class ControllerHost
     {

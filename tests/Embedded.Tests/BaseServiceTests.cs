@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Embedded.Tests
 {
-    /// <summary>The Monitor's base services (002) through the accessers (033) and the read engine (026) against a simulated controller on COM25.</summary>
+    /// <summary>The Monitor's base services (Monitor.BLL.BaseService) through the accessers (Monitor.HWAccesser) and the read engine (Nova.LCT.GigabitSystem.Monitor) against a simulated controller on COM25.</summary>
     [Collection("simulated server")]
     public class BaseServiceTests
     {

@@ -15,9 +15,10 @@ using Xunit;
 namespace Embedded.Tests
 {
     /// <summary>
-    /// The colour-message library (032): commands reach its receive window as WM_COPYDATA
-    /// messages and its JSON replies come back to the caller's window, against a simulated
-    /// controller on COM9 (one sending card, two receiving cards on each of ports 0 and 1).
+    /// The colour-message library (ColorMessageCommon): commands reach its receive window as
+    /// WM_COPYDATA messages and its JSON replies come back to the caller's window, against a
+    /// simulated controller on COM9 (one sending card, two receiving cards on each of ports 0 and
+    /// 1).
     /// </summary>
     [Collection("simulated server")]
     public class ColorMessageTests : IDisposable

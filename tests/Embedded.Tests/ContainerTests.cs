@@ -6,9 +6,9 @@ using Xunit;
 namespace Embedded.Tests
 {
     /// <summary>
-    /// The monitor back end's container (036) with the rules IocInject and the services rely on:
-    /// one instance a type, mappings given (implementation, interface), classes nobody registered
-    /// built on request once.
+    /// The monitor back end's container (Monitor.Container) with the rules IocInject and the
+    /// services rely on: one instance a type, mappings given (implementation, interface), classes
+    /// nobody registered built on request once.
     /// </summary>
     public class ContainerTests
     {

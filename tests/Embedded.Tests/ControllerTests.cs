@@ -7,11 +7,11 @@ using Xunit;
 namespace Embedded.Tests
 {
     /// <summary>
-    /// The controller program's main window (025) against the simulated LCT server. The program
-    /// finds its files beside the running executable, so each scenario runs in ControllerHost, a
-    /// process started from this output folder; its "name=value" lines are checked here.
-    /// Each run has a home of its own (configuration and documents folders), by default one named
-    /// after its settings file, so that the test classes can run side by side.
+    /// The controller program's main window (NovaGigabitController) against the simulated LCT
+    /// server. The program finds its files beside the running executable, so each scenario runs in
+    /// ControllerHost, a process started from this output folder; its "name=value" lines are
+    /// checked here. Each run has a home of its own (configuration and documents folders), by
+    /// default one named after its settings file, so that the test classes can run side by side.
     /// </summary>
     public class ControllerTests
     {

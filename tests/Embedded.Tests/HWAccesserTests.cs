@@ -19,7 +19,7 @@ using OneSmartBrightEasyConfig = Monitor.HWAccesser.Common.SmartBright.OneSmartB
 
 namespace Embedded.Tests
 {
-    /// <summary>The monitoring hardware accessers (033) against a simulated controller on COM22.</summary>
+    /// <summary>The monitoring hardware accessers (Monitor.HWAccesser) against a simulated controller on COM22.</summary>
     [Collection("simulated server")]
     public class HWAccesserTests
     {

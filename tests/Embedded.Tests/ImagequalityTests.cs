@@ -13,8 +13,8 @@ using static Embedded.Tests.ControllerTests;
 namespace Embedded.Tests
 {
     /// <summary>
-    /// The image-quality engine (015) opened from the controller program's toolbar against a
-    /// simulated screen of two receiving cards (scenarios in ControllerHost's
+    /// The image-quality engine (ImagequalityEngine) opened from the controller program's toolbar
+    /// against a simulated screen of two receiving cards (scenarios in ControllerHost's
     /// Scenarios.Imagequality.cs).
     /// </summary>
     public class ImagequalityTests

@@ -12,9 +12,9 @@ using static Embedded.Tests.ControllerTests;
 namespace Embedded.Tests
 {
     /// <summary>
-    /// The lightspot correction tool (008), opened from the controller program's menu in
-    /// ControllerHost (Scenarios.Lightspot.cs) on a screen of two 32 x 16 receiving cards; the
-    /// coefficient databases are made with the tool's own database save.
+    /// The lightspot correction tool (LightspotCorrectionTool), opened from the controller
+    /// program's menu in ControllerHost (Scenarios.Lightspot.cs) on a screen of two 32 x 16
+    /// receiving cards; the coefficient databases are made with the tool's own database save.
     /// </summary>
     public class LightspotTests
     {

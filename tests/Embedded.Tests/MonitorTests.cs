@@ -9,10 +9,10 @@ using Xunit;
 namespace Embedded.Tests
 {
     /// <summary>
-    /// The monitor back end started as the Monitor app starts it (029's IocStart), in MonitorHost, a
-    /// process of its own, over a simulated controller on COM13 whose screen has two receiving cards
-    /// at 25.0 °C and 90.0 °C; its WCF host listens on a free loopback port. The controller
-    /// program's side runs in ControllerHost.
+    /// The monitor back end started as the Monitor app starts it (Monitor.IocInject's IocStart), in
+    /// MonitorHost, a process of its own, over a simulated controller on COM13 whose screen has two
+    /// receiving cards at 25.0 °C and 90.0 °C; its WCF host listens on a free loopback port. The
+    /// controller program's side runs in ControllerHost.
     /// </summary>
     public class MonitorTests
     {

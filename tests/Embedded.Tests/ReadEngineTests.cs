@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Embedded.Tests
 {
-    /// <summary>The scan-board read engine (026) reading a simulated screen's monitoring registers.</summary>
+    /// <summary>The scan-board read engine (Nova.LCT.GigabitSystem.Monitor) reading a simulated screen's monitoring registers.</summary>
     [Collection("simulated server")]
     public class ReadEngineTests
     {

@@ -5,9 +5,9 @@ using static Embedded.Tests.ControllerTests;
 namespace Embedded.Tests
 {
     /// <summary>
-    /// The KT8 relay dialogs (019) from the controller program's tools menu (scenarios in
-    /// ControllerHost's Scenarios.Relay.cs): what they write to the simulated cards is read back.
-    /// A card's type is its ModuleID, the NSCardType member's number.
+    /// The KT8 relay dialogs (KT8RelaySwitch) from the controller program's tools menu (scenarios
+    /// in ControllerHost's Scenarios.Relay.cs): what they write to the simulated cards is read
+    /// back. A card's type is its ModuleID, the NSCardType member's number.
     /// </summary>
     public class RelayTests
     {

@@ -26,9 +26,10 @@ using static Monitor.BLL.Common.AlarmConfig;
 namespace Embedded.Tests
 {
     /// <summary>
-    /// The monitor screens' view models (006, 007, 030) that Mono can load, and the back-end calls
-    /// of those it cannot, over the Monitor composed as in ServiceTests (COM12, one screen of two
-    /// receiving cards) with the command dispatch (024) the screens ask for.
+    /// The monitor screens' view models (Monitor.View.RealtimeMonitor, Monitor.View.Configure,
+    /// Monitor.View.ComponentAdd) that Mono can load, and the back-end calls of those it cannot,
+    /// over the Monitor composed as in ServiceTests (COM12, one screen of two receiving cards) with
+    /// the command dispatch (Monitor.BLL.Communicate) the screens ask for.
     /// </summary>
     [Collection("simulated server")]
     public class ScreenTests

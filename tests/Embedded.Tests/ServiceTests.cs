@@ -32,8 +32,9 @@ using Xunit;
 namespace Embedded.Tests
 {
     /// <summary>
-    /// The Monitor's service layer (005, 014) composed once as 029's IocInject composes it, over the
-    /// simulated controller on COM12 and the Monitor's SQLite folder of the test run.
+    /// The Monitor's service layer (Monitor.BLL.Service, Monitor.BLL.SpotCheckConfigFileService)
+    /// composed once as Monitor.IocInject's IocInject composes it, over the simulated controller on
+    /// COM12 and the Monitor's SQLite folder of the test run.
     /// </summary>
     [Collection("simulated server")]
     public class ServiceTests : IClassFixture<ServiceTests.Closing>
@@ -67,7 +68,7 @@ namespace Embedded.Tests
             ReadEngineTests.Register(Com, 0, 0, 0, 0, 0x01000200, "2C 01 00 80") +
             ReadEngineTests.Register(Com, 2, 0, 1, 0, 0x08000200, "80 F4 01");
 
-        /// <summary>The 005 services registered as IocInject registers them.</summary>
+        /// <summary>The Monitor.BLL.Service services registered as IocInject registers them.</summary>
         static readonly Dictionary<Type, object> Services = new Dictionary<Type, object>();
         static readonly object Composing = new object();
         static SenderInfoService Senders;

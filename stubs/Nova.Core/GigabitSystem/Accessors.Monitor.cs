@@ -1,9 +1,9 @@
-// Stand-ins for the maker's accessors the monitoring hardware accessers (033) hand the LCT server
-// proxy to (Nova.LCT.GigabitSystem.CommonInfoAccessor and .HWConfigAccessor): the base information
-// of every port (screens, redundancy, first sending card), a receiving card's parameters, the
-// sending cards' state (work state, redundancy, refresh rate, version, input source, PCB
-// version), the output ports' links and the function cards found behind the ports. Each reads
-// through the proxy and answers through its callback on a worker thread.
+// Stand-ins for the maker's accessors the monitoring hardware accessers (Monitor.HWAccesser) hand
+// the LCT server proxy to (Nova.LCT.GigabitSystem.CommonInfoAccessor and .HWConfigAccessor): the
+// base information of every port (screens, redundancy, first sending card), a receiving card's
+// parameters, the sending cards' state (work state, redundancy, refresh rate, version, input
+// source, PCB version), the output ports' links and the function cards found behind the ports. Each
+// reads through the proxy and answers through its callback on a worker thread.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,8 @@
-// Stand-in for the maker's colour-management (NICC) pieces the colour-message library (032) uses:
-// the file of target-gamut conversion matrices and screen values (ColorManageConfig, read by
-// ColorManageConfigHelper), the gamut a frame is shown in (FrameColorType) and the matrix
-// coefficients' byte form (ColorManageConvert.ConvertComplementCode).
+// Stand-in for the maker's colour-management (NICC) pieces the colour-message library
+// (ColorMessageCommon) uses: the file of target-gamut conversion matrices and screen values
+// (ColorManageConfig, read by ColorManageConfigHelper), the gamut a frame is shown in
+// (FrameColorType) and the matrix coefficients' byte form
+// (ColorManageConvert.ConvertComplementCode).
 using System;
 using System.IO;
 using System.Xml.Serialization;
@@ -88,7 +89,7 @@ namespace Nova.LCT.GigabitSystem.SupperDisplayConstruct
         public int BGain { get; set; }
     }
 
-    /// <summary>A chromaticity point of a custom gamut; 032 only names it in a reply and leaves it unset.</summary>
+    /// <summary>A chromaticity point of a custom gamut; ColorMessageCommon only names it in a reply and leaves it unset.</summary>
     public class ColorPoint
     {
     }

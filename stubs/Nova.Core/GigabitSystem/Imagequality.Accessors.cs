@@ -1,7 +1,7 @@
 // Stand-ins for the maker's hardware accessors (Nova.LCT.GigabitSystem.PollingScannerRegister,
 // .HWConfigAccessor, .HWConfigAccessor.Accessors, .Correction): the blocking or promised reads and
-// writes of receiving cards that the image-quality engine (015) builds on. Each sends its
-// packages through the LCT server proxy and waits for their answers.
+// writes of receiving cards that the image-quality engine (ImagequalityEngine) builds on. Each
+// sends its packages through the LCT server proxy and waits for their answers.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
 // Stand-in for the maker's driver-chip library (Nova.LCT.GigabitSystem.ChipDataClass, .ChipMaker and
 // the chip records in Nova.LCT.GigabitSystem.Common): the register sets of the driver chips the
-// image-quality engine (015) reads back, and the per-chip gray-depth rules.
+// image-quality engine (ImagequalityEngine) reads back, and the per-chip gray-depth rules.
 //
 // The register sets of the ICND2055 / ICN2065 families come as 8-byte records, one per register:
 // bytes 0-1 red, 2-3 green, 4-5 blue, 6-7 the V channel, little-endian. Within a channel the

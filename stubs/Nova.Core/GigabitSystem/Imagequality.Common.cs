@@ -1,5 +1,5 @@
-// Stand-in for the maker's common library (Nova.LCT.GigabitSystem.Common): the temporary files
-// and static functions the image-quality engine (015) uses besides those in Files.cs.
+// Stand-in for the maker's common library (Nova.LCT.GigabitSystem.Common): the temporary files and
+// static functions the image-quality engine (ImagequalityEngine) uses besides those in Files.cs.
 namespace Nova.LCT.GigabitSystem.Common
 {
     public static partial class ConstValue

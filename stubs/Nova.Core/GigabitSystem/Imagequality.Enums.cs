@@ -1,5 +1,5 @@
 // Stand-in for the maker's common library (Nova.LCT.GigabitSystem.Common): the enumerations the
-// image-quality engine (015) uses besides those in Enums.cs.
+// image-quality engine (ImagequalityEngine) uses besides those in Enums.cs.
 namespace Nova.LCT.GigabitSystem.Common
 {
     /// <summary>

@@ -1,6 +1,6 @@
 // Stand-ins for the maker's monitoring client (Nova.LCT.GigabitSystem.MonitorClientManager: the
 // smart-brightness switch) and correction watcher (Nova.LCT.GigabitSystem.CorrectionController) as
-// the image-quality engine (015) uses them.
+// the image-quality engine (ImagequalityEngine) uses them.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

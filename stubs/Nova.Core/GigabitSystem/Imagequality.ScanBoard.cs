@@ -1,6 +1,6 @@
 // Stand-in for the maker's common library (Nova.LCT.GigabitSystem.Common): what the image-quality
-// engine (015) needs of the receiving-card record (Properties.cs) besides what it has, and the
-// record of a card's state when correction starts.
+// engine (ImagequalityEngine) needs of the receiving-card record (Properties.cs) besides what it
+// has, and the record of a card's state when correction starts.
 //
 // A receiving card's parameters travel as one 512-byte image (AddressMapping.ScanBdParamAddr).
 // Bytes 0..32 are laid out as ScanBoardProperty.ToParameterBytes gives them; the engine adds:

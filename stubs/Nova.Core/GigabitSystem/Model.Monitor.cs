@@ -1,7 +1,7 @@
-// Stand-in for the maker's common library (Nova.LCT.GigabitSystem.Common): the monitoring values
-// a receiving card reports (temperature, humidity, voltage, smoke, work state, backup-line state)
-// and the smart-module topology kept in the card's flash, as the scan-board read engine (026)
-// decodes them.
+// Stand-in for the maker's common library (Nova.LCT.GigabitSystem.Common): the monitoring values a
+// receiving card reports (temperature, humidity, voltage, smoke, work state, backup-line state) and
+// the smart-module topology kept in the card's flash, as the scan-board read engine
+// (Nova.LCT.GigabitSystem.Monitor) decodes them.
 using System;
 using System.Collections.Generic;
 

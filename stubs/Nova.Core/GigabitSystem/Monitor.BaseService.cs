@@ -1,8 +1,8 @@
 // Stand-in for the maker's common library (Nova.LCT.GigabitSystem.Common, .ChipMaker and
-// .ChipDataClass): what the monitoring base services (002) read besides what the other parts
-// have: a receiving card's monitoring settings (the monitoring card's group order and colour
-// order, the smart modules and their topology), the sockets a module takes, the screens a super
-// display is made of, and whether a driver chip detects bad points by itself.
+// .ChipDataClass): what the monitoring base services (Monitor.BLL.BaseService) read besides what
+// the other parts have: a receiving card's monitoring settings (the monitoring card's group order
+// and colour order, the smart modules and their topology), the sockets a module takes, the screens
+// a super display is made of, and whether a driver chip detects bad points by itself.
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Nova.LCT.GigabitSystem.ChipDataClass.ChipInterface;

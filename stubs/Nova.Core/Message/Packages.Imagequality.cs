@@ -1,5 +1,5 @@
 // Stand-in for the maker's packet library (Nova.Message.Common): what the image-quality engine
-// (015) reads from a completion event besides the package.
+// (ImagequalityEngine) reads from a completion event besides the package.
 namespace Nova.Message.Common
 {
     public partial class CompletePackageRequestEventArgs

@@ -1,8 +1,9 @@
-// Stand-in for the two user32.dll calls of the colour-message library (032), FindWindow and
-// SendMessage, which exist only on Windows. Windows messages between programs do not exist under
-// Mono, so these reach the windows of the running program itself: FindWindow finds an open form by
-// its title, and SendMessage copies the data block into memory, as Windows does for WM_COPYDATA,
-// and runs the window's own message handling on the window's thread, returning its result.
+// Stand-in for the two user32.dll calls of the colour-message library (ColorMessageCommon),
+// FindWindow and SendMessage, which exist only on Windows. Windows messages between programs do not
+// exist under Mono, so these reach the windows of the running program itself: FindWindow finds an
+// open form by its title, and SendMessage copies the data block into memory, as Windows does for
+// WM_COPYDATA, and runs the window's own message handling on the window's thread, returning its
+// result.
 using System;
 using System.Reflection;
 using System.Runtime.InteropServices;

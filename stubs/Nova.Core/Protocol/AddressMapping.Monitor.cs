@@ -1,8 +1,9 @@
 // Stand-in for the maker's register map (Nova.Equipment.Protocol.TGProtocol.AddressMapping): the
 // monitoring registers of a receiving card the scan-board read engine (026) reads (region 0x0A00:
 // monitoring blocks; 0x0A10: the smart-module topology flash; 0x0200A1xx-A4xx: program and model
-// information), and the function-card and sending-card registers the hardware accessers (033)
-// use (region 0x0800). The layouts are described at the parsers in TGProtocolParser.Monitor.cs.
+// information), and the function-card and sending-card registers the hardware accessers
+// (Monitor.HWAccesser) use (region 0x0800). The layouts are described at the parsers in
+// TGProtocolParser.Monitor.cs.
 namespace Nova.Equipment.Protocol.TGProtocol
 {
     public static partial class AddressMapping

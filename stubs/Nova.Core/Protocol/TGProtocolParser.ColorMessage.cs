@@ -1,6 +1,7 @@
 // Stand-in for the maker's protocol builder (TGProtocolParser): the receiving-card requests of the
-// colour-message library (032) that the other parts do not already build: the frame colour gamut,
-// the correction switch as a byte, the four RGB brightness bytes and their reads and parsers.
+// colour-message library (ColorMessageCommon) that the other parts do not already build: the frame
+// colour gamut, the correction switch as a byte, the four RGB brightness bytes and their reads and
+// parsers.
 using System;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.Message.Common;

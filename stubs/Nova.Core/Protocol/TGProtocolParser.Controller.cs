@@ -1,5 +1,5 @@
-// Stand-in for the maker's protocol builders/parsers (TGProtocolParser): the members the
-// controller program (025) calls. Device type 0 is a sending card, 1 a receiving card.
+// Stand-in for the maker's protocol builders/parsers (TGProtocolParser): the members the controller
+// program (NovaGigabitController) calls. Device type 0 is a sending card, 1 a receiving card.
 using System;
 using Nova.LCT.GigabitSystem.Common;
 using Nova.Message.Common;
@@ -10,7 +10,7 @@ namespace Nova.Equipment.Protocol.TGProtocol
     {
         public const uint Scanner_DriverTypeAddr = 0x02000008;
         public const uint GammaMaxValue2053Addr = 0x02000007;
-        /// <summary>Byte 51 of the parameter image, where the colour-message library (032) backs it up from.</summary>
+        /// <summary>Byte 51 of the parameter image, where the colour-message library (ColorMessageCommon) backs it up from.</summary>
         public const uint Scanner_CorrectionOnAddr = 0x02000033;
         /// <summary>Receiving card: run time in minutes (4 bytes).</summary>
         public const uint Scanner_RecordTimeAddr = 0x02000044;

@@ -1,8 +1,8 @@
 // Stand-in for the maker's protocol builder (Nova.Equipment.Protocol.TGProtocol.TGProtocolParser):
-// the requests of the image-quality engine (015). Every request goes to receiving cards (device
-// type 1) behind one sending card and port, at the register AddressMapping names for it; the
-// caller hands it to the server proxy. Reads ask for the register's length; writes carry their
-// bytes. scanIndex 0xFFFF, port 0xFF and sender 0xFF address every card.
+// the requests of the image-quality engine (ImagequalityEngine). Every request goes to receiving
+// cards (device type 1) behind one sending card and port, at the register AddressMapping names for
+// it; the caller hands it to the server proxy. Reads ask for the register's length; writes carry
+// their bytes. scanIndex 0xFFFF, port 0xFF and sender 0xFF address every card.
 using System;
 using System.IO;
 using Nova.LCT.GigabitSystem.Common;

@@ -1,8 +1,9 @@
 // Stand-in for the maker's protocol builders/parsers (TGProtocolParser): the parsers of the
-// receiving-card monitoring reads (026's read engine) and the function-card, sensor, power and
-// self-test requests of the hardware accessers (033). A measured byte keeps its validity in bit 7
-// and its value in bits 0-6; a temperature is a flag byte (bit 7 valid, bit 0 negative) and a
-// value byte in half degrees; a fan speed is 2 bytes little-endian (bit 15 valid, rpm).
+// receiving-card monitoring reads (Nova.LCT.GigabitSystem.Monitor's read engine) and the
+// function-card, sensor, power and self-test requests of the hardware accessers
+// (Monitor.HWAccesser). A measured byte keeps its validity in bit 7 and its value in bits 0-6; a
+// temperature is a flag byte (bit 7 valid, bit 0 negative) and a value byte in half degrees; a fan
+// speed is 2 bytes little-endian (bit 15 valid, rpm).
 using System;
 using System.Collections.Generic;
 using Nova.LCT.GigabitSystem.Common;
