@@ -191,16 +191,14 @@ namespace Monitor.BLL.BaseService
         {
             // The cast truncates, and it is not clamped: 100% gives 255, and values above 100% or
             // below 0 wrap or are undefined under unchecked casts.
-            var result = (byte)(brightPercent * 255f / 100f);
-            return result;
+            return (byte)(brightPercent * 255f / 100f);
         }
 
         public static float BrightValueToPercent(byte brightValue)
         {
             // Inverse of the conversion above, but not exact after truncation: 127 gives about
             // 49.8%.
-            var result = (brightValue / 255f) * 100f;
-            return result;
+            return (brightValue / 255f) * 100f;
         }
     }
 }

@@ -78,8 +78,8 @@ namespace Nova.LCT.GigabitSystem.CommonInfoAccessor
                         done(length == 0 ? new byte[0] : null);
                         return;
                     }
-                    uint data = address + 4;
-                    if (!proxy.SendRequestReadData(new PackageRequestReadData(port, 0xFE, sender, 0, 0, 0, data >> 16, (ushort)data, 0,
+                    uint dataAddress = address + 4;
+                    if (!proxy.SendRequestReadData(new PackageRequestReadData(port, 0xFE, sender, 0, 0, 0, dataAddress >> 16, (ushort)dataAddress, 0,
                         CommandTimeOut.SENDER_SIMPLYFILE_TIMEOUT, "ReadSoftwareSpace", length, null, (s2, e2) =>
                         {
                             done(IsOK(e2.Request) ? ((PackageRequestReadData)e2.Request).Data : null);

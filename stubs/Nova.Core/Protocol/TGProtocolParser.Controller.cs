@@ -32,13 +32,13 @@ namespace Nova.Equipment.Protocol.TGProtocol
         private static PackageRequestReadData Read(string port, byte sender, byte device, byte portIndex, ushort scanBoard, uint address, int length,
             int timeout, string tag, object userToken, CompletePackageRequestEventHandler handler)
         {
-            return new PackageRequestReadData(port, 0xFE, sender, device, portIndex, scanBoard, address >> 16, (ushort)address, 0, timeout, tag, length, userToken, handler);
+            return new PackageRequestReadData(port, PcAddress, sender, device, portIndex, scanBoard, address >> 16, (ushort)address, 0, timeout, tag, length, userToken, handler);
         }
 
         private static PackageRequestWriteData Write(string port, byte sender, byte device, byte portIndex, ushort scanBoard, uint address, byte[] data,
             int timeout, string tag, bool isBroadcast, object userToken, CompletePackageRequestEventHandler handler)
         {
-            return new PackageRequestWriteData(port, 0xFE, sender, device, portIndex, scanBoard, address >> 16, (ushort)address, 0, timeout, tag, isBroadcast, data, data.Length, userToken, handler);
+            return new PackageRequestWriteData(port, PcAddress, sender, device, portIndex, scanBoard, address >> 16, (ushort)address, 0, timeout, tag, isBroadcast, data, data.Length, userToken, handler);
         }
 
         private static bool IsReply(PackageRequestReadData pack, int length)
@@ -123,7 +123,7 @@ namespace Nova.Equipment.Protocol.TGProtocol
         public static PackageRequestWriteFile SetRedGammaTable(string port, byte sender, byte portIndex, ushort scanBoard, int timeout, string tag, bool isBroadcast, string fileName, int offset,
             BeginPackageRequestEventHandler beginHandler, CompletePackageRequestEventHandler handler)
         {
-            var pack = new PackageRequestWriteFile(port, 0xFE, sender, 1, portIndex, scanBoard, AddressMapping.RedGammaTableAddr >> 16, unchecked((ushort)AddressMapping.RedGammaTableAddr), 0,
+            var pack = new PackageRequestWriteFile(port, PcAddress, sender, ScanCard, portIndex, scanBoard, AddressMapping.RedGammaTableAddr >> 16, unchecked((ushort)AddressMapping.RedGammaTableAddr), 0,
                 timeout, tag, isBroadcast, fileName, offset, null, handler);
             pack.BeginRequestEvent += beginHandler;
             return pack;

@@ -17,7 +17,7 @@ namespace Nova.Equipment.Protocol.TGProtocol
             string tag, string fileName, object userToken, CompletePackageRequestEventHandler handler, bool isExtend)
         {
             uint address = AddressMapping.RedGammaTableAddr;
-            return new PackageRequestReadFile(portName, 0xFE, senderIndex, 1, portIndex, scanIndex, (ushort)(address >> 16), (ushort)address,
+            return new PackageRequestReadFile(portName, PcAddress, senderIndex, ScanCard, portIndex, scanIndex, (ushort)(address >> 16), (ushort)address,
                 0, timeout, tag, AddressMapping.RedGammaTableOccupancy, fileName, userToken, handler);
         }
 
