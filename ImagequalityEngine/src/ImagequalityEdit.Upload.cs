@@ -666,14 +666,13 @@ namespace ImagequalityEngine
                             temstr = GetLanguageInfo("GrayCoefSendSuccess", "精细灰度系数上传成功");
                             UpdateRecv(temstr);//更新
                             _haveGary = true;
+                            SetGrayUIEnable(true);
                             // Marker 5 in byte 1 records that fine gray data is present, the same
                             // flag that ReadSoftSpace and the read above check. colorData is null
                             // if the earlier read failed, and then software space is not rewritten.
                             if (colorData != null)
-                                colorData[1] = 5;
-                            SetGrayUIEnable(true);
-                            if (colorData != null)
                             {
+                                colorData[1] = 5;
                                 SetColorManageCoefData(colorData);//软件空间
                                 SaveToHardware(13);//下发基本参数
                             }
