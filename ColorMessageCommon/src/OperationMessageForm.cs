@@ -183,8 +183,8 @@ namespace ColorMessageCommon
                     Cds = cds
                 };
 
-                // Packets are queued by ReceiveID. SendLoop later removes every packet with the
-                // same ID, so duplicates collapse into one execution.
+                // Packets are queued in arrival order; SendLoop runs and removes each in turn, so
+                // every request gets its own reply.
                 _packList.Add(receivePack);
                 return res;
             }
@@ -272,11 +272,11 @@ namespace ColorMessageCommon
                             }
                             catch (Exception)
                             { }
-                            // Every queued packet with this command number is dropped, including
-                            // ones that arrived while this one was running.
+                            // Only this packet is dropped; one with the same command number that
+                            // arrived while it was running is run next.
                             lock (_cdsObj)
                             {
-                                _packList.RemoveAll(h=>h.ReceiveID==sendPack.ReceiveID);
+                                _packList.Remove(sendPack);
                             }
                         }
                     }

@@ -803,11 +803,11 @@ namespace ImagequalityEngine
                                 }
                                 if (ret)
                                 {
-                                    reply = "{\"cmd\": " + (byte)ScannerProtocolCommand.CMD_ConfigScannerUploadGSparFile + ",\"error\": 0}";
+                                    reply = "{\"cmd\": " + (byte)ScannerProtocolCommand.CMD_ManageCoefUpload + ",\"error\": 0}";
                                 }
                                 else
                                 {
-                                    reply = "{\"cmd\": " + (byte)ScannerProtocolCommand.CMD_ConfigScannerUploadGSparFile + ",\"error\": 1}";
+                                    reply = "{\"cmd\": " + (byte)ScannerProtocolCommand.CMD_ManageCoefUpload + ",\"error\": 1}";
                                 }
                                 socket.Send(GetReComMessage(reply));
                                 break;

@@ -33,7 +33,7 @@ namespace ImagequalityEngine
         /// <summary>
         /// Reads one color channel's fine-grayscale coefficients from a single live receiving card,
         /// not from every card. colorType picks the channel, and the result is copied into a fresh
-        /// buffer of lenth bytes. If no reply arrives within the wait, da holds only zeros.
+        /// buffer of lenth bytes. If no reply arrives within the wait, it returns false.
         /// </summary>
         bool ReadScannerGrayScaleCoef(int colorType,out byte[] da,int lenth= 2048)
         {
@@ -78,8 +78,11 @@ namespace ImagequalityEngine
             _serverProxy.SendRequestReadData(packageRequestData);
             // The callback runs on another thread, so this wait is the only thing keeping data
             // from being read before the reply lands. The 2000 ms limit stops a silent card from
-            // blocking the caller.
-            locker.WaitOne(2000, false);
+            // blocking the caller, and a card that did not answer in it counts as a failed read.
+            if (!locker.WaitOne(2000, false))
+            {
+                return false;
+            }
             Array.Copy(data, 0, da, 0, lenth);
 
             return res;

@@ -122,8 +122,8 @@ namespace ImagequalityEngine
         }
 
         /// <summary>
-        /// Each receive is treated as one whole message: the first 4 bytes are skipped as a header
-        /// and the rest is UTF-8 JSON.
+        /// Each message is a 4-byte header with its length, then UTF-8 JSON; a receive holds one
+        /// message.
         /// </summary>
         private void RecMsg(object sokConnectionparn)
         {
@@ -147,6 +147,21 @@ namespace ImagequalityEngine
                     if (count <= 0)
                     {
                         break;
+                    }
+                    // A message longer than one receive comes in several: the rest is received
+                    // until the length in its header is in.
+                    while (count >= 4 && count - 4 < BitConverter.ToInt32(buffer, 0))
+                    {
+                        if (count == buffer.Length)
+                        {
+                            Array.Resize(ref buffer, buffer.Length * 2);
+                        }
+                        var more = socket.Receive(buffer, count, buffer.Length - count, SocketFlags.None);
+                        if (more <= 0)
+                        {
+                            break;
+                        }
+                        count += more;
                     }
                     // A receive of fewer than 4 bytes makes a negative length and throws, which
                     // ends the connection through the general catch below.

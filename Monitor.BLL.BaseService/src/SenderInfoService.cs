@@ -217,7 +217,9 @@ namespace Monitor.BLL.BaseService
 
                 return new Tuple<SenderRedundantStateInfo, ValueInfo, VersionItem, WorkStatusType, string ,int>(redunState, refreshRate, version, workState, inputSource ,pcbVersion);
             }
-            return null;
+            // A port the read has no entry for gets the same defaults as one whose entry lacks
+            // the values.
+            return new Tuple<SenderRedundantStateInfo, ValueInfo, VersionItem, WorkStatusType, string ,int>(null, new ValueInfo(), new VersionItem(), WorkStatusType.DISCONNECT, string.Empty, 0);
         }
 
         /// <summary>
@@ -395,8 +397,6 @@ namespace Monitor.BLL.BaseService
                 {
                     foreach (var item in addrs)
                     {
-                        // redstate is null when the read result has no entry for this port, and
-                        // the property reads below would then throw.
                         var redstate = this.GetRedunState(list, item.Key);
                         var mon = new SenderMonitor
                         {

@@ -169,7 +169,7 @@ namespace Nova.LCT.GigabitSystem.Monitor
                         MSRvCardWork = MSRvCardWorkType.ERROR;
                     }
 
-                    if (type == 1)
+                    if (type == 0)
                     {
                         IsMasterCard = true;
                     }

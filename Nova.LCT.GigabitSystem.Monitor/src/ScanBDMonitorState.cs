@@ -62,7 +62,7 @@ namespace Nova.LCT.GigabitSystem.Monitor
 
                     // Bit layout of byte 4: bit0 backup line present, bit1 data good, bit2
                     // re-decode valid, bit3 line type. Example: 0x0B gives backup 1, good 1, reset
-                    // 0, type 1, which yields NORMAL, ERROR and IsMasterCard true.
+                    // 0, type 1, which yields NORMAL, ERROR and IsMasterCard false.
                     int backup = monitorstatus & 0x01;//是否具有冗余线 0-无 1-有
                     int GoodData = (monitorstatus & 0x02) >> 1;//当前数据线状态 0-数据不好 1-数据好
                     int reset = (monitorstatus & 0x04) >> 2;//重新解码是否有效 0-无效 1-有效
@@ -100,8 +100,8 @@ namespace Nova.LCT.GigabitSystem.Monitor
                         MSRvCardWork = MSRvCardWorkType.ERROR;
                     }
 
-                    // IsMasterCard is true exactly when bit3 is 1.
-                    if (type == 1)
+                    // IsMasterCard is true exactly when bit3 is 0.
+                    if (type == 0)
                     {
                         IsMasterCard = true;
                     }

@@ -197,8 +197,8 @@ namespace Nova.GigabitController
             // The redundancy list for the current port, or null if the port has no entry.
             var ssi = _senderRedundancyDic.Where(a => a.Key == _selectedPortName).Select(a => a.Value).FirstOrDefault();
           
-            // Tag stays null until a read succeeds and is set back to null when a read fails. In
-            // that case the backup sender paired with this master sender and port is read instead.
+            // Tag is cleared before the read and set only when it succeeds. Otherwise the backup
+            // sender paired with this master sender and port is read instead.
             if (textBox_ScreenTime.Tag == null && ssi != null)
             {
                 // A backup entry matches only when both the master sender and the master port
@@ -466,6 +466,10 @@ namespace Nova.GigabitController
 
             // The Chinese text is used when the language table has no "Reading" key.
             string message = Nova.LCT.GigabitSystem.Assistant.Assistant.GetLanguagesString(HsLangTable, "Reading", "读取中……");
+            // A read that gets no answer or does not parse leaves neither the previous screen's
+            // time shown nor its success mark.
+            textBox_ScreenTime.Text = string.Empty;
+            textBox_ScreenTime.Tag = null;
 
             // The read runs on a pool thread. The modal progress window opened next runs a message
             // loop, so Invoke calls from that thread and from request callbacks are still

@@ -84,15 +84,16 @@ namespace Nova.GigabitController
                     else
                     {
                         CustomMessageBox.ShowCustomMessageBox(this, GetCustomMessage("UnZipFailed", "导入配置失败!"), "", MessageBoxButtons.OK, MessageBoxIconType.Information);
+                        return;
                     }
-                }
-                // Copies the config folder's LCT subfolder back into the documents folder,
-                // overwriting files of the same name.
-                string sourcePath = this.ConfigFilePath + "\\LCT";
-                string targetPath = ConstValue.MYDOCUMENT_PATH + "\\LCT";
-                if (!this.CopyDir(sourcePath, targetPath))
-                {
-                    return;
+                    // Copies the config folder's LCT subfolder back into the documents folder,
+                    // overwriting files of the same name, once the archive is extracted.
+                    string sourcePath = this.ConfigFilePath + "\\LCT";
+                    string targetPath = ConstValue.MYDOCUMENT_PATH + "\\LCT";
+                    if (!this.CopyDir(sourcePath, targetPath))
+                    {
+                        return;
+                    }
                 }
             }
         }

@@ -107,7 +107,14 @@ namespace Nova.GigabitController
                     // the administrator check and opens the form, while this one exits without a
                     // message loop.
                     info.Verb = "runas";
-                    System.Diagnostics.Process.Start(info);
+                    try
+                    {
+                        System.Diagnostics.Process.Start(info);
+                    }
+                    catch (System.ComponentModel.Win32Exception)
+                    {
+                        // The user declined the elevation prompt: this copy just exits.
+                    }
                     Application.Exit();
                 }
                 else

@@ -181,6 +181,8 @@ namespace Embedded.Tests
                 Show("pictureColour", Card(1, AddressMapping.SelfTestRGBAddr, 3));
                 Command(client, "not json", false);
                 Show("unknown", Command(client, "{\"cmd\":200}"));
+                // longer than one receive of the server
+                Show("coefUpload", Command(client, "{\"cmd\":29,\"data\":\"" + new string('x', 1100) + "\"}"));
                 Show("fineGray", Command(client, "{\"cmd\":12,\"data\":\"1\"}"));
                 Show("fineGraySwitch", Card(0, AddressMapping.GrayCoefficientENAddr, 1));
             }

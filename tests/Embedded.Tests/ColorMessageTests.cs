@@ -99,7 +99,9 @@ namespace Embedded.Tests
         {
             _library.SetPhysicalDisplay(_display);
 
-            Assert.Equal(new[] { "10 {\"Res\":\"0\",\"ReplyData\":null}" }, Send(10, "{\"Lum\":77}"));
+            // the same command twice in a row: each runs and is answered, the last one stays
+            Assert.Empty(Send(10, "{\"Lum\":50}", 0, 0));
+            Assert.Equal(Enumerable.Repeat("10 {\"Res\":\"0\",\"ReplyData\":null}", 2), Send(10, "{\"Lum\":77}", 2));
             Assert.Equal(new[] { "6 {\"Res\":\"0\",\"ReplyData\":{\"Lum\":77,\"RLum\":0,\"GLum\":0,\"BLum\":0,\"RedGain\":255,\"GreenGain\":255,\"BlueGain\":255}}" }, Send(6, "{}"));
             Assert.Equal(new byte[] { 77 }, Read(1, 1, AddressMapping.GlobalBrightnessAddr, 1));
         }

@@ -174,6 +174,8 @@ namespace Embedded.Tests
             Assert.Equal(new[] { "{\"cmd\": 8,\"error\": 0}" }, Values(shown, "picture"));
             Assert.Equal(new[] { "0A-14-1E" }, Values(shown, "pictureColour"));
             Assert.Equal(new[] { "{\"cmd\": 200,\"error\": 1}" }, Values(shown, "unknown"));
+            // a long message comes in several parts; an upload of a file that is not there fails
+            Assert.Equal(new[] { "{\"cmd\": 29,\"error\": 1}" }, Values(shown, "coefUpload"));
             Assert.Equal(new[] { "{\"cmd\": 12,\"error\": 0}" }, Values(shown, "fineGray"));
             Assert.Equal(new[] { "03" }, Values(shown, "fineGraySwitch"));
             // what the commands did is logged; the log is saved, then cleared

@@ -73,8 +73,8 @@ namespace Embedded.Tests
         public void EveryBoardIsReadThroughTheChainAndItsValuesAreDecoded()
         {
             Connect("readengine", "COM21", Screen("COM21") +
-                // card 0-0-0: 25.0 °C, 50 %, 5.0 V, lines good, 10000 bit errors; monitoring card: -5.0 °C, smoke, fan 1200 rpm, 12.0 V, door open
-                Register("COM21", 1, 0, 0, 0, 0x0A000000, "80 32 B2 B2 0F 10 27 00 00 00 00 01 81 0A A8 01 B0 84 00 00 00 00 00 00 F8 00 00 00 00 00 00 00 00 00 00 00 01") +
+                // card 0-0-0: 25.0 °C, 50 %, 5.0 V, lines good, on the master line, 10000 bit errors; monitoring card: -5.0 °C, smoke, fan 1200 rpm, 12.0 V, door open
+                Register("COM21", 1, 0, 0, 0, 0x0A000000, "80 32 B2 B2 07 10 27 00 00 00 00 01 81 0A A8 01 B0 84 00 00 00 00 00 00 F8 00 00 00 00 00 00 00 00 00 00 00 01") +
                 // two smart modules of two groups each; the first at 30.0 °C, 0.5 W, 3600 s, flat-cable bytes AA BB CC DD
                 Register("COM21", 1, 0, 0, 0, 0x0A100000, "02 05 01 02 00 00 00 00 00 00 00 00 00 00 00 00 00 00 02 01 00 00 00 00 40 00 20 00 02 00 00 00 00 01 02 01 40 00 00 00 40 00 20 00 02") +
                 Register("COM21", 1, 0, 0, 0, 0x0A001000, "01 80 3C 85 10 0E 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 AA BB CC DD") +

@@ -577,6 +577,11 @@ namespace Embedded.Tests
 
                 Assert.IsType<AlarmConfigChangeEventArgs>(changes[0]);
                 Assert.Equal(new object[] { 120, email.EmailTitle, "127.0.0.2", "127.0.0.2" }, changes.Skip(1));
+
+                // a UI config removed by a service that has not loaded it is gone from storage too
+                Assert.True(Config.SaveSystemUIRealTimeConfig(new SystemUIRealTimeConfig { Address = fresh, ShowAlarmLevels = new List<AlarmConfig.AlarmLevel>() }));
+                Assert.True(new SystemConfigService().RemoveSystemUIRealTimeConfig(fresh));
+                Assert.Null(new SystemConfigService().GetSystemUIRealTimeConfig(fresh));
             }
             finally
             {

@@ -54,14 +54,20 @@ namespace Embedded.Tests
         {
             string home = NewHome("config-fails");
             string zip = Path.Combine(home, "all.zip");
+            // an archive that stops extracting after its LCT file: its last entry is a file named like the LCT folder
             string notZip = Path.Combine(home, "not.zip");
-            File.WriteAllText(notZip, "not a zip");
+            using (var archive = new ZipOutputStream(File.Create(notZip)))
+            {
+                archive.PutNextEntry(new ZipEntry("LCT/Stale.xml"));
+                archive.PutNextEntry(new ZipEntry("LCT"));
+            }
 
             var shown = RunAt(home, "ConfigExportImport", SimulatedServer.Use("user-config-fails", OneController), "\"" + zip + "\" \"" + notZip + "\"");
 
             Assert.Equal(new[] { "导出配置失败!" }, ControllerTests.Values(shown, "export"));
             Assert.False(File.Exists(zip));
             Assert.Equal(new[] { "导入配置失败!" }, ControllerTests.Values(shown, "import"));
+            Assert.Equal(new[] { "" }, ControllerTests.Values(shown, "documentsLct"));
         }
 
         [Fact]

@@ -722,14 +722,13 @@ namespace Monitor.BLL.Service.Config
                 return false;
             string key = SystemConfigToken.GetSystemUIRealTimeConfigKey(address.SN);
             ConfigBase config = _cache.GetItem(key);
-            // The database row is deleted only when the item is in the cache; an uncached entry
-            // stays in the database.
             if (config != null)
                 if (config is SystemUIRealTimeConfig)
                 {
                     _cache.DeleteItem(config);
-                    _dbService.DeleteUIRealTimeConfig(address);
                 }
+            // The database row is deleted whether or not the item was loaded into the cache.
+            _dbService.DeleteUIRealTimeConfig(address);
             //屏关闭定时监控
             var screenm = GetScreenConfig(address);
             // Monitoring for the screen is switched off even when no UI config was found.
