@@ -177,7 +177,9 @@ namespace Monitor.BLL.BaseService
         /// </summary>
         private Tuple<SenderRedundantStateInfo, ValueInfo, VersionItem, WorkStatusType, string ,int> GetRedunState(List<SenderInfo> senders, SenderAddress address)
         {
-            SenderInfo sender = senders.Where(a => a.Com == address.Com).FirstOrDefault();
+            // A port the read has no entry for gets the same defaults as one whose entry lacks
+            // the values.
+            SenderInfo sender = senders.Where(a => a.Com == address.Com).FirstOrDefault() ?? new SenderInfo();
             if (sender != null)
             {
                 SenderRedundantStateInfo redunState = null;
@@ -217,9 +219,7 @@ namespace Monitor.BLL.BaseService
 
                 return new Tuple<SenderRedundantStateInfo, ValueInfo, VersionItem, WorkStatusType, string ,int>(redunState, refreshRate, version, workState, inputSource ,pcbVersion);
             }
-            // A port the read has no entry for gets the same defaults as one whose entry lacks
-            // the values.
-            return new Tuple<SenderRedundantStateInfo, ValueInfo, VersionItem, WorkStatusType, string ,int>(null, new ValueInfo(), new VersionItem(), WorkStatusType.DISCONNECT, string.Empty, 0);
+            return null;
         }
 
         /// <summary>
